@@ -1,0 +1,10 @@
+namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
+{
+    class ApplicationConfigurationFilesRepository
+    {
+        public string[] GetApplicationConfigFiles(string model, string version)
+        {
+            return new string[]{""};
+        }
+    }
+}

@@ -1,0 +1,44 @@
+namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
+{
+    /// <summary>
+    /// The object create result.
+    /// </summary>
+    public class ObjectCreateResult
+    {
+        /// <summary>
+        /// Gets or sets a value indicating whether is success full.
+        /// </summary>
+        public bool IsSuccessFull
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Gets or sets the error code.
+        /// </summary>
+        public uint ErrorCode
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Gets or sets the error class.
+        /// </summary>
+        public uint ErrorClass
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Gets or sets the object id of created object.
+        /// </summary>
+        public uint ObjectIdOfCreatedObject
+        {
+            get;
+            set;
+        }
+    }
+}
