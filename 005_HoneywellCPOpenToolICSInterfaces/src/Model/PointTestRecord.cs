@@ -18,7 +18,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Model
         public string Comment { get; set; }
         public string StateText { get; set; }
         public string EngineeringUnit { get; set; }
-        public List<CheckoutReason> CheckoutReasons { get; set; }
+        public List<PointCheckoutReasons> CheckoutReasons { get; set; }
         public PointCheckoutStatus CheckoutStatusValue { get; set; }
         public CheckoutType CheckoutType { get; set; }
         public int HistoryId { get; set; }
