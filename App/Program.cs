@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using Honeywell.CPOpen.Tool.ICS.Core.Init;
+using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Logger;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.IoC;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Init;
+using Honeywell.CPOpen.Tool.ICS.Presentation.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.Presentation.Presenters;
 
 namespace Honeywell.CPOpen.Tool.ICS.App
 {
@@ -33,7 +36,9 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             FileLogger.SetLogLevel(int.Parse(settings.Get("loglevel", "4")));
             Logger.Info("Start", () => $"Started with settings from {settings.Folder}");
 
+            RegisterPresenters(container);
             var shell = new Shell(Console.Out);
+            EulaCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -46,6 +51,16 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         private static void RegisterPlatform(IInversionOfControlWrapper container, string storage)
         {
             container.RegisterInstance<IFileManager>(new FileManager(storage));
+            container.RegisterInstance<IUserPreferences>(new UserPreferences(Path.Combine(storage, "preferences")));
+        }
+
+        /// <summary>
+        /// The presenters of the jobs the start offers, as 006's RegisterInterfaces registers them; that step
+        /// registers the whole Core layer and joins the start once all of it is in the build.
+        /// </summary>
+        private static void RegisterPresenters(IInversionOfControlWrapper container)
+        {
+            container.Register<IEulaPresenter, EulaPresenter>();
         }
     }
 }
