@@ -28,6 +28,11 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Enums
         /// <summary>
         /// Selection is subnet
         /// </summary>
-        Subnet
+        Subnet,
+
+        /// <summary>
+        /// The controller filters' first level: the plant controllers by name.
+        /// </summary>
+        Name = 0
     }
 }
