@@ -1,6 +1,16 @@
 using System;
 using System.IO;
+using System.Net;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CpOpen.Tool.ICS.Core.Coordinator;
+using Honeywell.CPOpen.Tool.ICS.Core;
 using Honeywell.CPOpen.Tool.ICS.Core.Init;
+using Honeywell.CPOpen.Tool.ICS.Core.Interfaces.Services;
+using Honeywell.CPOpen.Tool.ICS.Core.Service;
+using Honeywell.CPOpen.Tool.ICS.DAL.Database;
+using Honeywell.CPOpen.Tool.ICS.DAL.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Logger;
@@ -9,6 +19,9 @@ using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.IoC;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Init;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Presenters;
+using Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels;
+using SQLite.Net.Interop;
+using SQLite.Net.Platform.Generic;
 
 namespace Honeywell.CPOpen.Tool.ICS.App
 {
@@ -32,13 +45,24 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
             var initializer = new Initializer();
             initializer.Add(new RegisterLogger());
+            initializer.Add(new RegisterDataBaseInterfaces());
+            initializer.Add(new BacnetInitializer());
             initializer.Initialize();
             FileLogger.SetLogLevel(int.Parse(settings.Get("loglevel", "4")));
             Logger.Info("Start", () => $"Started with settings from {settings.Folder}");
+            var database = settings.GetPath("database", storage);
+            if (!container.Create<IDatabaseSetupHandler>().Initialise(database))
+            {
+                Console.Error.WriteLine($"The database {database} could not be set up; the log says why.");
+                System.Threading.Thread.Sleep(500);
+                return 1;
+            }
 
+            StartBacnet(container, settings);
             RegisterPresenters(container);
             var shell = new Shell(Console.Out);
             EulaCommands.Add(shell, container, Console.Out);
+            NetworkCommands.Add(shell, container, settings, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -52,14 +76,60 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         {
             container.RegisterInstance<IFileManager>(new FileManager(storage));
             container.RegisterInstance<IUserPreferences>(new UserPreferences(Path.Combine(storage, "preferences")));
+            var platform = new SQLitePlatformGeneric();
+            container.RegisterInstance<ISQLitePlatform>(platform);
+            container.RegisterInstance<IDatabaseContext>(new DatabaseContext(platform));
+            container.RegisterInstance<IBacnetStackWrapper>(new BacnetStackWrapper());
         }
 
         /// <summary>
-        /// The presenters of the jobs the start offers, as 006's RegisterInterfaces registers them; that step
-        /// registers the whole Core layer and joins the start once all of it is in the build.
+        /// Starts BACnet communication on the settings' local address, mask and UDP port (addresses as
+        /// their four bytes in network order).
         /// </summary>
-        private static void RegisterPresenters(IInversionOfControlWrapper container)
+        private static void StartBacnet(IInversionOfControlWrapper container, Settings settings)
         {
+            var ipAddress = BitConverter.ToUInt32(IPAddress.Parse(settings.Get("bacnet.ip")).GetAddressBytes(), 0);
+            var subnetMask = BitConverter.ToUInt32(IPAddress.Parse(settings.Get("bacnet.mask")).GetAddressBytes(), 0);
+            var port = ushort.Parse(settings.Get("bacnet.port"));
+            container.Create<IBacnetCommunicationInitializer>().InitializeCommunication(ipAddress, subnetMask, port);
+            Logger.Info("Start", () => $"BACnet started on {settings.Get("bacnet.ip")}:{port}");
+        }
+
+        /// <summary>
+        /// The services and presenters of the jobs the start offers, as 006's RegisterInterfaces registers them
+        /// (those lines, in its order); that step registers the whole Core layer and joins the start once all of it
+        /// is in the build.
+        /// </summary>
+        public static void RegisterPresenters(IInversionOfControlWrapper container)
+        {
+            container.RegisterInstance<IEventAggregator>(new EventAggregator());
+            container.RegisterInstance<IObjectExtractor>(new ObjectExtractor());
+            container.RegisterSingleton(typeof(IObjectRecycler<>), typeof(ObjectRecycler<>));
+            container.Register<ITransactionCoordinator, TransactionCoordinator>();
+            container.Register<IChangeTrackerSubscriber, ChangeTrackerSubscriber>();
+            container.RegisterInstance<IOpenProjectManager>(new OpenProjectManager());
+            container.RegisterInstance<IEntityComparer>(new EntityComparer(container.Create<IObjectExtractor>()));
+            container.RegisterInstance<IChangeTracker>(new ChangeTracker(container.Create<IEntityComparer>()));
+            container.Register(typeof(IRepository<>), typeof(Repository<>));
+            container.Register<ISubnetService, SubnetService>();
+            container.Register<IChannelService, ChannelService>();
+            container.Register<IControllerService, ControllerService>();
+            container.RegisterInstance<IControllerSummaryCoordinator>(new ControllerSummaryCoordinator(
+                container.Create<IControllerService>(),
+                container.Create<ISubnetService>(),
+                container.Create<IChannelService>(),
+                container.Create<IDeviceDiscoveryBacnetHandler>(),
+                container.Create<IControllerSummaryBacnetHandler>(),
+                container.Create<IOpenProjectManager>()));
+            container.RegisterInstance<ISharedNetworkPresenter>(new SharedNetworkPresenter(
+                container.Create<ISubnetService>(),
+                container.Create<IControllerService>(),
+                container.Create<IControllerSummaryCoordinator>(), container.Create<IChannelService>()));
+            container.Register<ControllerPropertiesViewModel, ControllerPropertiesViewModel>();
+            container.Register<INetworkPresenter, NetworkPresenter>();
+            container.Register<IControllerPropertiesCoordinator, ControllerPropertiesCoordinator>();
+            container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();
+            container.RegisterInstance<IUnmappedControllerPresenter>(new UnmappedControllerPresenter(container.Create<IControllerSummaryCoordinator>()));
             container.Register<IEulaPresenter, EulaPresenter>();
         }
     }

@@ -50,6 +50,9 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces
         /// <summary>Present_Value.</summary>
         PresentValue = BacNetPropertyType.dimens_60,
 
+        /// <summary>Priority_Array.</summary>
+        PriorityArray = BacNetPropertyType.priority_array,
+
         /// <summary>Protocol_Services_Supported.</summary>
         ProtocolServicesSupported = BacNetPropertyType.protocol_services_supported,
 

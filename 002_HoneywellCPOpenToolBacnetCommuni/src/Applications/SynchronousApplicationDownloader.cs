@@ -602,13 +602,13 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
                        {
                            new BacnetProperty
                                {
-                                   PropertyId = (uint)PropertyIdentifier.PropObjectName,
+                                   PropertyId = (uint)BacnetPropertyType.ObjectName,
                                    ParentBacnetObjectType = BacnetObjectType.File,
                                    Value = objectName
                                },
                            new BacnetProperty
                                {
-                                   PropertyId = (uint)PropertyIdentifier.PropFileType,
+                                   PropertyId = (uint)BacnetPropertyType.FileType,
                                    ParentBacnetObjectType = BacnetObjectType.File,
                                    Value = fileType
                                },

@@ -79,28 +79,28 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
             uint deviceInstance)
         {
             var objectIdString =
-                BitOperationsHelper.GetObjectId(BacnetObjectType.BacnetObjectTypeDevice, deviceInstance);
+                BitOperationsHelper.GetObjectId(BacnetObjectType.Deviceobject, deviceInstance);
             return new List<BacnetProperty>
             {
                 new BacnetProperty
                 {
-                    PropertyId = (uint) BuiltInPropertyType.ENUM_OBJECT_NAME,
-                    ParentBacnetObjectType = BacnetObjectType.BacnetObjectTypeTrend,
+                    PropertyId = (uint) BacnetPropertyType.ObjectName,
+                    ParentBacnetObjectType = BacnetObjectType.Trendlogobject,
                     Value = objectName
                 },
                 new BacnetProperty
                 {
-                    PropertyId = (uint) BuiltInPropertyType.ENUM_DESCRIPTION,
-                    ParentBacnetObjectType = BacnetObjectType.BacnetObjectTypeTrend,
+                    PropertyId = (uint) BacnetPropertyType.Description,
+                    ParentBacnetObjectType = BacnetObjectType.Trendlogobject,
                     Value = description
                 },
                 new BacnetProperty
                 {
-                    PropertyId = (uint) BuiltInPropertyType.ENUM_LOG_DEVICE_OBJECT_PROPERTY,
-                    ParentBacnetObjectType = BacnetObjectType.BacnetObjectTypeTrend,
+                    PropertyId = (uint) BacnetPropertyType.LogDeviceObjectProperty,
+                    ParentBacnetObjectType = BacnetObjectType.Trendlogobject,
                     Value =
                         string.Format("[{0},{1},{2},{3}]",
-                            pointObjectId, (uint) BuiltInPropertyType.ENUM_PRESENT_VALUE, -1, objectIdString)
+                            pointObjectId, (uint) BacnetPropertyType.PresentValue, -1, objectIdString)
                 }
             };
         }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
-using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.IoC;
 using System.Linq;
 
 namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache
@@ -15,7 +15,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache
 
         public DeviceChildDetailsFillerCoordinator()
         {
-            var bacnetObjectFetchers = IoC.InversionOfControlWrapper.GetInstance().CreateAll<IBacnetObjectFetcher>();
+            var bacnetObjectFetchers = InversionOfControlWrapper.GetInstance().CreateAll<IBacnetObjectFetcher>();
             // If the container returns null, the list stays null and GetChild and CreateChild will
             // throw NullReferenceException.
             if (bacnetObjectFetchers == null)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Honeywell.CPOpen.Interfaces.Common;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
+using BacnetPropertyType = Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetPropertyType;
 
 namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache
 {
@@ -55,7 +56,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache
             {
                 { BacnetPropertyType.ModelName, HandleModelName },
                 { BacnetPropertyType.ObjectName, HandleObjectName },
-                { BacnetPropertyType.ProtocolServices, HandleProtocolServices }
+                { BacnetPropertyType.ProtocolServicesSupported, HandleProtocolServices }
             };
         }
 

@@ -175,6 +175,13 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache
         }
 
         /// <summary>
+        ///     BacnetDevice holds no schedule children, so there is nothing to add the child to.
+        /// </summary>
+        public void AddScheduleChild(int deviceInstanceId, int scheduleInstanceId, BacnetObjectType bacnetObjectType, BacnetObject child)
+        {
+        }
+
+        /// <summary>
         ///     The API shall be used to add BacnetDevice with instance id.
         /// </summary>
         /// <param name="deviceInstanceId">Device instance identifier.</param>

@@ -388,8 +388,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core
         {
             return new BacnetProperty
             {
-                PropertyId = (uint) BacnetPropertyIdentifier.PROP_PROTOCOL_SERVICES_SUPPORTED,
-                ParentBacnetObjectType = BacnetObjectType.OBJECT_DEVICE,
+                PropertyId = (uint) BacnetPropertyType.ProtocolServicesSupported,
+                ParentBacnetObjectType = BacnetObjectType.Deviceobject,
                 ParentObjectInstanceId = deviceInstance
             };
         }
@@ -413,12 +413,12 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core
                     // Only position 14 of the string is looked at.
                     if (property.Value[14].Equals(flagValueExpectedToBeRpmSupported))
                     {
-                        _nonVolatilePropertiesCache.SetReadPropertyMultipleFlag(response.BacnetDevice.InstanceId, isReadPropertyMultipleSupported: true);
+                        _nonVolatilePropertiesCache.SetReadPropertyMultipleFlag(response.BacnetDevice.InstanceId, isRpmSupported: true);
                         // Each non-empty property overwrites the flag, so when there are several
                         // the last one wins.
                         continue;
                     }
-                    _nonVolatilePropertiesCache.SetReadPropertyMultipleFlag(response.BacnetDevice.InstanceId, isReadPropertyMultipleSupported: false);
+                    _nonVolatilePropertiesCache.SetReadPropertyMultipleFlag(response.BacnetDevice.InstanceId, isRpmSupported: false);
                 }
             }
         }

@@ -30,8 +30,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core
             // rejected here.
             if (bacnetDevice.IsReadPropertyMultipleSupported)
             {
-                if (bacnetDevice.MessageSegmentation == MessageSegmentation.SegmentedTransmiAndRecep ||
-                    bacnetDevice.MessageSegmentation == MessageSegmentation.Segmentedresp)
+                if (bacnetDevice.MessageSegmentation == MessageSegmentation.Both ||
+                    bacnetDevice.MessageSegmentation == MessageSegmentation.Transmit)
                 {
                     return true;
                 }

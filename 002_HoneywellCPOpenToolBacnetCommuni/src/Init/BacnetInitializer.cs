@@ -30,7 +30,6 @@ using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileUploader;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.Application;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache.ObjectCreators;
-using TestBacnetStack;
 #endregion Using Directives
 
 namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init

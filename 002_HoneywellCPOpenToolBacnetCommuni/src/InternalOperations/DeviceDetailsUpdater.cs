@@ -103,7 +103,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.InternalOperations
                         ArrayIndex = -1,
                         ParentBacnetObjectType = BacnetObjectType.Device,
                         ParentObjectInstanceId = instanceId,
-                        PropertyId = (uint)PropertyIdentifiers.PROTOCOL_SERVICES_SUPPORTED
+                        PropertyId = (uint)BacnetPropertyType.ProtocolServicesSupported
                     };
                     protoTypesToRead.Add(proptoRead);
                     bacNetReadWriteRequest.RequestedPropertiesToRead = protoTypesToRead;

@@ -738,7 +738,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
                 var bacnetProperty = new BacnetProperty { Value = String.Empty, PropertyId = unformatedPropertyData.PropertyId, Name = String.Empty, IsFilled = true, ArrayIndex = unformatedPropertyData.ArrayIndex, ParentBacnetObjectType = (BacnetObjectType)BitOperationsHelper.GetObjectType(unformatedPropertyData.ObjectId), ParentObjectInstanceId = BitOperationsHelper.GetInstanceId(unformatedPropertyData.ObjectId) };
                 // Null, no-error and error replies are checked before the formatter map. They
                 // carry no data to format, so their value is fixed text ("NULL") or empty.
-                if (unformatedPropertyData.ApplicationDataType == ApplicationDatatypes.Null)
+                if (unformatedPropertyData.ApplicationDataType == ApplicationDatatypes.AdtNull)
                 {
                     //Return "NULL".
                     bacnetProperty.Value = "NULL";

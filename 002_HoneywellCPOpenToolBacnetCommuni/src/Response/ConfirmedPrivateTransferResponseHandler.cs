@@ -45,7 +45,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
         {
             // Every PrivateTransferResponse reaches this handler, so anything other than a
             // confirmed ack is ignored.
-            if (privateTransferResponse.RecievedPacketType != RecievedPacketType.ConfirmedPrivateTransferAck)
+            if (privateTransferResponse.RecievedPacketType != PrivateTransferResponseDataType.ConfirmedPrivateTransferResponse)
                 return;
 
             // The ack is decoded before the request lookup, so it is decoded even when no request

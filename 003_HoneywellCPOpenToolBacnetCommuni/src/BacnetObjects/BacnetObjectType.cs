@@ -42,6 +42,20 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetOb
         AP = 135, //Analog Point Object
         BP = 136, //Binary Point Object
         PlantObject = 153,
-        
+
+        // The names the framework's code uses for the standard types.
+        AnalogInput = Analoginputobject,
+        AnalogOutput = Analogoutputobject,
+        AnalogValue = Analogvalueobject,
+        BinaryInput = Binaryinputobject,
+        BinaryOutput = Binaryoutputobject,
+        BinaryValue = Binaryvalueobject,
+        Calendar = Calendarobject,
+        Device = Deviceobject,
+        File = Fileobject,
+        MultiStateInput = Multistateinputobject,
+        MultiStateOutput = Multistateoutputobject,
+        Schedule = Scheduleobject,
+        MultiStateValue = Multistatevalueobject
     }
 }

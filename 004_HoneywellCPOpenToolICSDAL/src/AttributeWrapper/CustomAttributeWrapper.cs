@@ -1,3 +1,8 @@
+// sqlite-net-pcl knows the primary key, auto-increment and not-null markers only by their exact types, so these
+// three names are the library's own attributes rather than subclasses of them.
+global using CustomAutoIncrementAttribute = SQLite.AutoIncrementAttribute;
+global using CustomNotNullAttribute = SQLite.NotNullAttribute;
+global using CustomPrimaryKeyAttribute = SQLite.PrimaryKeyAttribute;
 using System;
 using SQLite.Net.Attributes;
 using SQLiteNetExtensions.Attributes;
@@ -8,9 +13,6 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.AttributeWrapper
     /// Wraps the SQLite.Net marker so models reference this namespace rather than the library
     /// attribute directly.
     /// </summary>
-    internal class CustomAutoIncrementAttribute : AutoIncrementAttribute
-    { }
-
     public class CustomDefaultAttribute : DefaultAttribute
     {
         /// <summary>
@@ -43,9 +45,6 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.AttributeWrapper
     public class CustomIgnoreAttribute : IgnoreAttribute
     { }
 
-    internal class CustomNotNullAttribute : NotNullAttribute
-    { }
-
     internal class CustomTableAttribute : TableAttribute
     {
         public CustomTableAttribute(string name)
@@ -53,7 +52,4 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.AttributeWrapper
         {
         }
     }
-
-    public class CustomPrimaryKeyAttribute : PrimaryKeyAttribute
-    { }
 }

@@ -139,7 +139,7 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
             {
                 // Inserts use a separate lookup from updates, so a type name may be known to one
                 // and not the other.
-                var changeTrackingItemList = CreateChangeTrackingObjectList(changedItems, helper.GetEntityTypeForInsert(entityType), Operation.Insert);
+                var changeTrackingItemList = CreateChangeTrackingObjectList(changedItems, helper.GetEntityTypeForInsert(entityType), Operation.Add);
                 if (changeTrackingItemList.Count > 0)
                 {
                     eventAggregator.PublishAsync<ChangeTrackerUpdateEvent>(new ChangeTrackerUpdateEvent()

@@ -95,7 +95,7 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
                 {
                     // This is the first change for this key, so the item is stored as it came,
                     // with its own Operation.
-                    _changeTrackingRepository.Insert(item);
+                    _changeTrackingRepository.Insert(item, false);
                     Logger.Info("ChangeTracking", () =>
                     string.Format("Inserted change tracking for entity {0} with ID {1}, property {2} and Value {3}", item.EntityType, item.EntityId, item.PropertyName, item.PropertyNewValue));
                 }

@@ -64,11 +64,10 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
             _icsEntityNameToEntityTypeMap.Add("AnalogFlag", EntityType.AnalogFlag);
 
             _icsEntityNameToEntityTypeMap.Add("PinPointBinding", EntityType.PinPointBinding);
-            _icsEntityNameToEntityTypeMap.Add("DataPoint", EntityType.DataPoint);
+            _icsEntityNameToEntityTypeMap.Add("DataPoint", EntityType.Datapoint);
             _icsEntityNameToEntityTypeMap.Add("ParameterPoint", EntityType.ParameterPoint);
 
-            // The key "SOO" maps to EntityType.OEM, so the name and the type differ.
-            _icsEntityNameToEntityTypeMap.Add("SOO", EntityType.OEM);
+            _icsEntityNameToEntityTypeMap.Add("SOO", EntityType.SOO);
             _icsEntityNameToEntityTypeMap.Add("Segment", EntityType.Segment);
 
             _icsEntityNameToEntityTypeMap.Add("CheckoutTestHistory", EntityType.CheckoutTestHistory);

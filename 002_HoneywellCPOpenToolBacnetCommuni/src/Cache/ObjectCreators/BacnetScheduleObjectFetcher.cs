@@ -11,5 +11,21 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache.ObjectCreator
         {
             return bacnetObjectType == BacnetObjectType.Schedule;
         }
+
+        /// <summary>
+        /// The device keeps no schedule children, so there is none to find.
+        /// </summary>
+        public BacnetObject GetChild(BacnetDevice device, BacnetObjectType bacnetObjectType, uint childInstanceId)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The device keeps no schedule children, so none is created.
+        /// </summary>
+        public BacnetObject CreateChild(BacnetDevice device, BacnetObjectType bacnetObjectType, uint childInstanceId)
+        {
+            return null;
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android
     using System.Threading;
     using System.Threading.Tasks;
     using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
-    using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
+    using CustomTaskExceptionHandler = Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.CustomTaskExceptionHandler;
     using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.IoC;
 
     public class BacnetResponseListener : IBacnetResponseListener

@@ -86,7 +86,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             bacnetReadWriteRequest.DeviceToSendRequest = _asynchronousBacnetRequestSender.GetDevice(deviceInstance);
             bacnetReadWriteRequest.RequestedPropertiesToWrite = new List<BacnetProperty>()
             {
-                new BacnetProperty() {ArrayIndex = -1, ParentBacnetObjectType = BacnetObjectType.OBJECT_FILE, ParentObjectInstanceId = fileInstance, Value = "0", PropertyId =(UInt32)BacnetPropertyType.PROP_FILE_SIZE}
+                new BacnetProperty() {ArrayIndex = -1, ParentBacnetObjectType = BacnetObjectType.Fileobject, ParentObjectInstanceId = fileInstance, Value = "0", PropertyId =(UInt32)BacnetPropertyType.FileSize}
             };
 
             RequestFileData requestFileData = new RequestFileData()

@@ -31,7 +31,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                 return;
             }
 
-            BacnetProperty apduSizeProperty = _synchronousBasicDeviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.PROP_MAX_APDU_LENGTH_ACCEPTED, "APDU Size");
+            BacnetProperty apduSizeProperty = _synchronousBasicDeviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.MaxApduLengthAccepted, "APDU Size");
             if (apduSizeProperty == null || apduSizeProperty.Value == null)
             {
                 ErrorInvoke(callBackMethod);

@@ -352,7 +352,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             var apduLengthProperty =
                 this._synchronousBasicDeviceDetailsRetriever.GetDeviceProperty(
                     device, 
-                    BacnetPropertyType.BacnetPropertyMaxAPDULengthAccepted, 
+                    BacnetPropertyType.MaxApduLengthAccepted, 
                     "APDU Size");
             var apduLength = int.Parse(apduLengthProperty.Value);
             // Password and callback are kept in fields, so only one download per instance is

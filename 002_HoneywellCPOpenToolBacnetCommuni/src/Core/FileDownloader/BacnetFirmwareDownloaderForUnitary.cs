@@ -199,7 +199,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
         {
             var device = _synchronousBasicDeviceDetailsRetriever.GetDevice(deviceInstance);
             // int.Parse throws if the device returns a non-numeric max APDU length.
-            var maxSizeToDownload = int.Parse(_synchronousBasicDeviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.MAX_APDU_LENGTH_ACCEPTED, "APDU Size").Value);
+            var maxSizeToDownload = int.Parse(_synchronousBasicDeviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.MaxApduLengthAccepted, "APDU Size").Value);
             var expectedRequestId = 0;
             _controllerPassword = controllerPassword;
             _callBackMethod = callBackMethod;

@@ -7,6 +7,7 @@ using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObject
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.ObjectCreate;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coordinators;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketEncoders;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketEncoders.BacnetDataObjects;
 
 namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 {
@@ -203,7 +204,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                 bool isFail = false;
                 // isFail is not checked, so a failed type lookup still produces a block using
                 // whatever type value comes back.
-                var applicationType = (int)applicationDataTypeFetcher.DecodeDataType((int)val.ParentBacnetObjectType, (int)val.PropertyId, out isFail);
+                var applicationType = (int)applicationDataTypeFetcher.DecodeDataType((int)val.ParentBacnetObjectType, (int)val.PropertyId, ref isFail);
 
                 BacnetCreatObjectData creatObjectData = new BacnetCreatObjectData
                 {
@@ -237,13 +238,13 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 
         private void InitializeMap()
         {
-            _propIdEncoders.Add((uint)BacnetPropertyId.PropObjectName, EncodeStringData);
-            _propIdEncoders.Add((uint)BacnetPropertyId.PropDescription, EncodeDescription);
+            _propIdEncoders.Add((uint)BacnetPropertyType.ObjectName, EncodeStringData);
+            _propIdEncoders.Add((uint)BacnetPropertyType.Description, EncodeDescription);
             // Properties 43 and 41 are keyed by bare number and share the string and unsigned
             // encoders respectively.
             _propIdEncoders.Add(43u, EncodeStringData);
             _propIdEncoders.Add(41u, EncodeUint);
-            _propIdEncoders.Add((uint)BacnetPropertyId.PropLogDeviceObjectProperty, EncodeLogDeviceObjectProperty);
+            _propIdEncoders.Add((uint)BacnetPropertyType.LogDeviceObjectProperty, EncodeLogDeviceObjectProperty);
         }
 
         private byte[] EncodeLogDeviceObjectProperty(CreateObjectData createObjectData)
@@ -286,7 +287,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 
             // Big-endian devices get UTF-8 and all others UTF-16 little-endian, so the same
             // description "Ab" is 2 bytes on one and 4 bytes on the other.
-            if (createObjectData.bacnetDevice.EndianType == Endian.BIG_ENDIAN)
+            if (createObjectData.bacnetDevice.EndianType == Endian.BigEndian)
             {
                 values = System.Text.Encoding.UTF8.GetBytes(createObjectData.data);
             }

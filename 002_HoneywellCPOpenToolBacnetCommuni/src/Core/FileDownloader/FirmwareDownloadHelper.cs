@@ -8,10 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.ObjectCreate;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
-using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects.Units;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.ObjectCreate;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.SynchronousApis;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Utils;
@@ -110,7 +108,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             var device = this._deviceDetailsRetriever.GetDevice(deviceInstance);
             var firmwareProperty = this._deviceDetailsRetriever.GetDeviceProperty(
                 device, 
-                BacnetPropertyType.BacnetPropertyFileList, 
+                BacnetPropertyType.ConfigurationFiles, 
                 "Firmware");
             // The device's file list is a ';'-separated list of object ids, given here the name
             // "Firmware".
@@ -196,7 +194,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                               ParentObjectInstanceId = fileInstance, 
                               ObjectId =
                                   BitOperationsHelper.GetObjectId(BacnetObjectType.File, fileInstance), 
-                              PropertyId = (uint)BacnetPropertyType.BacnetPropertyFileType
+                              PropertyId = (uint)BacnetPropertyType.FileType
                           };
             return req;
         }
@@ -214,7 +212,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                               ParentObjectInstanceId = fileInstance, 
                               ObjectId =
                                   BitOperationsHelper.GetObjectId(BacnetObjectType.File, fileInstance), 
-                              PropertyId = (uint)BacnetPropertyType.BacnetPropertyFileObjectName
+                              PropertyId = (uint)BacnetPropertyType.ObjectName
                           };
             return req;
         }
@@ -338,13 +336,13 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                                     {
                                         new BacnetProperty()
                                             {
-                                                PropertyId = (uint)BacnetPropertyType.BacnetPropertyFileObjectName, 
+                                                PropertyId = (uint)BacnetPropertyType.ObjectName, 
                                                 ParentBacnetObjectType = BacnetObjectType.File, 
                                                 Value = file.ObjectName
                                             }, 
                                         new BacnetProperty()
                                             {
-                                                PropertyId = (uint)BacnetPropertyType.BacnetPropertyFileType, 
+                                                PropertyId = (uint)BacnetPropertyType.FileType, 
                                                 ParentBacnetObjectType = BacnetObjectType.File, 
                                                 Value = file.FileType
                                             }, 

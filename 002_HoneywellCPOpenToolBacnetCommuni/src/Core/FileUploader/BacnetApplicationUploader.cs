@@ -52,7 +52,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileUploader
             _controllerPassword = password;
             lock (_lockForMap)
             {
-                var requestId = _bacnetStackWrapper.SendReinitializeDevice(device.InstanceId, password, (int)BacnetReinitializedStates.BacnetReinitBackupPrepare);
+                var requestId = _bacnetStackWrapper.SendReinitializeDevice(device.InstanceId, password, (int)ReinitializeState.StartBackup);
                 _requestIdParameterMap.Add(requestId, param);
             }
         }
@@ -106,7 +106,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileUploader
         private void OnReinitializeDevice(BacnetDevice device, string controllerName, string pathToStore, int maxFileSize,
             Action<UploadAppResult> callbAction)
         {
-            var resp = _deviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.ConfigFiles, "ConfigFiles");
+            var resp = _deviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.ConfigurationFiles, "ConfigFiles");
             if (resp.IsError)
             {
                 callbAction(new UploadAppResult
@@ -199,7 +199,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileUploader
         {
             lock (_lockForMap)
             {
-                var requestId = _bacnetStackWrapper.SendReinitializeDevice(_applicationUploadStore.Device.InstanceId, _controllerPassword, (int) BacnetReinitializedStates.BacnetReinitBackupEnd);
+                var requestId = _bacnetStackWrapper.SendReinitializeDevice(_applicationUploadStore.Device.InstanceId, _controllerPassword, (int) ReinitializeState.EndBackup);
                 var param = new UploadApplicationParams(_applicationUploadStore.Device, string.Empty, string.Empty, 0, _applicationUploadStore.CallbAction);
                 _requestIdParameterMap.Add(requestId, param);
             }

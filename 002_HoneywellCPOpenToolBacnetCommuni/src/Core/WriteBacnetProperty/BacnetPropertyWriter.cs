@@ -38,7 +38,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.WriteBacnetPro
                 bacnetRequestBag.BacnetReadWriteRequest = readWriteRequest;
                 var sBacnetRequestToken = new BacnetRequestToken
                 {
-                    TimeStamp = DateTime.Now.TimeOfDay
+                    TimeStamp = System.DateTime.Now.TimeOfDay
                 };
                 bacnetRequestBag.BacnetRequestToken = sBacnetRequestToken;
 

@@ -132,7 +132,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             }
             unformattedBacnetPropertyData.Data = slaveLists;
             unformattedBacnetPropertyData.PropertyDataType = typeof(List<SlaveList>);
-            return PacketDecoderErrors.PacketDecodeSuccess;
+            return PacketError.fre_noerror;
         }
 
         private static int FillDailyScheduleTimeValue(DecoderMethodDependency decoderMethodDependency, UnformattedBacnetPropertyData unformattedBacnetPropertyData)
@@ -171,7 +171,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             }
             unformattedBacnetPropertyData.Data = timeValues;
             unformattedBacnetPropertyData.PropertyDataType = typeof(List<TimeValue>);
-            return PacketDecoderErrors.PacketDecodeSuccess;
+            return PacketError.fre_noerror;
         }
 
         private int FillObjPropRef(DecoderMethodDependency decoderMethodDependency, UnformattedBacnetPropertyData unformattedBacnetPropertyData)
@@ -195,7 +195,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             }
             unformattedBacnetPropertyData.Data = objectPropertRefernces;
             unformattedBacnetPropertyData.PropertyDataType = typeof(List<ObjectPropertyReference>);
-            return PacketDecoderErrors.PacketDecodeSuccess;
+            return PacketError.fre_noerror;
         }
 
         private ObjectPropertyReference GetObjectPropRef(BacnetByteData bacnetByteData)
@@ -230,7 +230,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             }
             unformattedBacnetPropertyData.Data = listOfTimeStamp;
             unformattedBacnetPropertyData.PropertyDataType = typeof(List<TimeStamp>);
-            return PacketDecoderErrors.PacketDecodeSuccess;
+            return PacketError.fre_noerror;
         }
 
         private int FillCalendarEntryList(DecoderMethodDependency decoderMethodDependency, UnformattedBacnetPropertyData unformattedBacnetPropertyData)
@@ -250,7 +250,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             }
             unformattedBacnetPropertyData.Data = calEntryList;
             unformattedBacnetPropertyData.PropertyDataType = typeof(List<CalendarEntry>);
-            return PacketDecoderErrors.PacketDecodeSuccess;
+            return PacketError.fre_noerror;
         }
 
         private int FillSpecialEventList(DecoderMethodDependency decoderMethodDependency, UnformattedBacnetPropertyData unformattedBacnetPropertyData)
@@ -270,7 +270,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             }
             unformattedBacnetPropertyData.Data = specialEventList;
             unformattedBacnetPropertyData.PropertyDataType = typeof(List<SpecialEvent>);
-            return PacketDecoderErrors.PacketDecodeSuccess;
+            return PacketError.fre_noerror;
         }
 
         private static int GetListOfTimeStamps(bool isPropertyArray, BacnetByteData bacnetByteData, out List<TimeStamp> listOfTimeStamp)
@@ -349,7 +349,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             }
             unformattedBacnetPropertyData.Data = objectType;
             unformattedBacnetPropertyData.PropertyDataType = typeof(List<ValueAndTypePair>);
-            return PacketDecoderErrors.PacketDecodeSuccess;
+            return PacketError.fre_noerror;
         }
     }
 

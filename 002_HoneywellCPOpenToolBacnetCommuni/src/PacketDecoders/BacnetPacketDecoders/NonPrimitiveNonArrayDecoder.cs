@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Honeywell.CPOpen.Interfaces.Common.Exceptional;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.BacnetDataTypes;
-using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.BacnetDataTypes.CalendarTypes;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coordinators;
-using Honeywell.CPOpen.Tool.ICS.Exceptions.Common;
-using Honeywell.CPOpen.Tool.ICS.Globals;
 using Honeywell.CPOpen.Tool.Server.Interfaces.Common;
 using DateTime = Honeywell.CPOpen.Tool.BacnetCommunicationFramework.BacnetDataTypes.DateTime;
 
@@ -230,23 +226,23 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             // value yields an empty EventParameter with nothing read.
             switch ((EventType)decoderMethodDependency.BanetByteData.GetByte)
             {
-                case EventType.EventOutOfRange:
+                case EventType.OutOfRange:
                     eventEnrollmentParams = FillOutOfRangeParams(decoderMethodDependency);
                     break;
 
-                case EventType.EventUnsignedOutOfRange:
+                case EventType.UnsignedRange:
                     eventEnrollmentParams = FillUnsignedRangeParams(decoderMethodDependency);
                     break;
 
-                case EventType.EventFloatingLimit:
+                case EventType.FloatingLimit:
                     eventEnrollmentParams = FillFloatingLimitParams(decoderMethodDependency);
                     break;
 
-                case EventType.EventChangeOfState:
+                case EventType.ChangeOfStateCount:
                     eventEnrollmentParams = FillChangeOfStateParams(decoderMethodDependency);
                     break;
 
-                case EventType.EventCommandFailure:
+                case EventType.CommandFailure:
                     eventEnrollmentParams = FillCommandFailureParams(decoderMethodDependency);
                     break;
             }

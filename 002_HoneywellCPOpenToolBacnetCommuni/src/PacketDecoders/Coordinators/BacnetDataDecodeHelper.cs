@@ -14,6 +14,21 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
         private const int WordLength = 4;
         const int BinaryThreeBits = 7;
 
+        // Tag bytes: tag number in the high nibble, context class 0x08, then 6 opening, 7 closing.
+        public const byte OpeningTagStaticNumberAndDataLength0 = 0x0E;
+        public const byte ClosingTagStaticNumberAndDataLength0 = 0x0F;
+        public const byte ClosingTagStaticNumberAndDataLength2 = 0x2F;
+        public const byte ClosingTagStaticNumberAndDataLength3 = 0x3F;
+        public const byte ContextTagStaticNumberAndDataLength0 = 0x08;
+        public const byte ContextTagStaticNumberAndDataLength1 = 0x18;
+        public const byte ContextTagStaticNumberAndDataLength2 = 0x28;
+        public const byte ContextTagStaticNumberAndDataLength3 = 0x38;
+
+        /// <summary>
+        /// Mask keeping a tag byte's number and class, without its length.
+        /// </summary>
+        public const byte ContextClassTagAndDataLength0 = 0xF8;
+
         #endregion
 
         #region Methods
@@ -135,7 +150,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
             }
 
             string value;
-            if (charsetType == CharacterSetType.ChrsAnsiX34)
+            if (charsetType == CharacterSetType.ChrsAnsi)
             {
                 value = System.Text.Encoding.UTF8.GetString(buffer);
 

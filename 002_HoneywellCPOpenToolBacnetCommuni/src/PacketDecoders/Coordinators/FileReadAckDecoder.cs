@@ -64,7 +64,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
 
                         var fileReadDataList = new FileReadData
                         {
-                            AccessType = fileType == StreamAccess ? BacnetFileAccessType.Stream : BacnetFileAccessType.Record,
+                            AccessType = fileType == StreamAccess ? BacnetFileAccessType.StreamAccess : BacnetFileAccessType.RecordAccess,
                             EndOfFile = endOfFile,
                             Records = records,
                             StartPosition = startPosition

@@ -74,7 +74,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
             {
                 return -45;
             }
-            PacketDecoderError result = decoder.DecodeData(unformattedBacnetPropertyData, data, length);
+            PacketDecodeResult result = decoder.DecodeData(unformattedBacnetPropertyData, data, length);
 
             return (int)result.PacketError;
         }

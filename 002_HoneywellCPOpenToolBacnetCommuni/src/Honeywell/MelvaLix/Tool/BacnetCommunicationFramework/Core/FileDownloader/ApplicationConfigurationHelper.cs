@@ -1,4 +1,4 @@
-namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownloader
+namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 {
     using System;
     using System.Collections.Generic;
@@ -6,11 +6,11 @@ namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownload
     using System.Linq;
     using System.Threading;
 
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces.ObjectCreate;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces.SynchronousApis;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Utils;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.ObjectCreate;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.SynchronousApis;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Utils;
 
     /// <summary>
     /// Works out which file objects the controller needs for the binaries in a folder, creating any
@@ -56,7 +56,7 @@ namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownload
         public IList<ControllerFileInfo> GetConfigurationFiles(uint deviceInstance, string binaryPath)
         {
             BacnetDevice device = _deviceDetailsRetriever.GetDevice(deviceInstance);
-            string[] filesList = _deviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.BACNET_PROPERTY_ID_CONFIGURATION_FILES, "ConfigurationFiles").Value.Split(";".ToCharArray());
+            string[] filesList = _deviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.ConfigurationFiles, "ConfigurationFiles").Value.Split(";".ToCharArray());
 
             // Split never returns an empty array, so an empty property value gives one blank
             // entry, and the All check is what catches it.
@@ -242,19 +242,19 @@ namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownload
                        {
                            new BacnetProperty()
                                {
-                                   PropertyId = (uint)BacnetPropertyType.BACNET_PROPERTY_ID_OBJECT_NAME,
+                                   PropertyId = (uint)BacnetPropertyType.ObjectName,
                                    ParentBacnetObjectType = BacnetObjectType.File,
                                    Value = file.ObjectName
                                },
                            new BacnetProperty()
                                {
-                                   PropertyId = (uint)BacnetPropertyType.BACNET_PROPERTY_ID_FILE_TYPE,
+                                   PropertyId = (uint)BacnetPropertyType.FileType,
                                    ParentBacnetObjectType = BacnetObjectType.File,
                                    Value = file.FileType
                                },
                            new BacnetProperty()
                                {
-                                   PropertyId = (uint)BacnetPropertyType.BACNET_PROPERTY_ID_FILE_ACCESS_METHOD,
+                                   PropertyId = (uint)BacnetPropertyType.FileAccessMethod,
                                    ParentBacnetObjectType = BacnetObjectType.File,
                                    Value = "1"
                                }
@@ -279,7 +279,7 @@ namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownload
                                BitOperationsHelper.GetObjectId(BacnetObjectType.File, fileInstance),
                            PropertyId =
                                (uint)
-                               BacnetPropertyType.BACNET_PROPERTY_ID_FILE_TYPE
+                               BacnetPropertyType.FileType
                        };
         }
     }

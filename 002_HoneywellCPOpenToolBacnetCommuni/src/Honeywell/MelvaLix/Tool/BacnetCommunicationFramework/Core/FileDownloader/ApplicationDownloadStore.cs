@@ -1,10 +1,10 @@
-namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownloader
+namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 {
     using System.Collections.Generic;
     using System.IO;
 
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces.File;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.File;
 
     /// <summary>
     /// Holds the files queued for one download to one device, and which of them is being sent now.

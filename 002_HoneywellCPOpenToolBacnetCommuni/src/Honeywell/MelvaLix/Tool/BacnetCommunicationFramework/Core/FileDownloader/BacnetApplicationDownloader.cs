@@ -1,17 +1,17 @@
-namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownloader
+namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
 
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces.Application;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces.File;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Interfaces.SynchronousApis;
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Utils;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.Application;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.File;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.SynchronousApis;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Utils;
 
-    using Honeywell.MelvaLix.Tool.ICS.Interfaces.Common.Util.IoC;
+    using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.IoC;
 
     /// <summary>
     /// Runs a full download: start restore, send each file in turn, end restore, then call the
@@ -160,7 +160,7 @@ namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownload
 
             if (_currentApplicationFilesForDownload.IsAllFileDownloadComplete)
             {
-                int requestId = _bacnetStackWrapper.SendReinitializeDevice(_currentApplicationFilesForDownload.DeviceInstance, _controllerPassword, (int)BacnetReinitializeStates.ReinitializeMode.ReinitializeStateEndRestore);
+                int requestId = _bacnetStackWrapper.SendReinitializeDevice(_currentApplicationFilesForDownload.DeviceInstance, _controllerPassword, (int)ReinitializeState.EndRestore);
                 // Added without the lock, unlike DownloadBinaries.
                 _reinitializeCommandStore.Add(requestId, _currentApplicationFilesForDownload);
             }
@@ -194,7 +194,7 @@ namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownload
 
             BacnetDevice device = _synchronousBasicDeviceDetailsRetriever.GetDevice(deviceInstance);
             // Max APDU length must parse as an int, otherwise this throws before restore begins.
-            int deviceApduSize = int.Parse(_synchronousBasicDeviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.BACNET_PROPERTY_ID_MAX_APDU_LENGTH_ACCEPTED, "APDU Size").Value);
+            int deviceApduSize = int.Parse(_synchronousBasicDeviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.MaxApduLengthAccepted, "APDU Size").Value);
             lock (_lockForStore)
             {
                 _currentApplicationFilesForDownload = new ApplicationDownloadStore();
@@ -203,7 +203,7 @@ namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.Core.FileDownload
                 _currentApplicationFilesForDownload.SetData(binaryPath, deviceInstance, orderFilesInController, deviceApduSize, 80);
                 // The store is registered under the start-restore request id so the
                 // acknowledgement triggers the first file.
-                int requestId = _bacnetStackWrapper.SendReinitializeDevice(deviceInstance, controllerPassword, (int)BacnetReinitializeStates.ReinitializeMode.ReinitializeStateStartRestore);
+                int requestId = _bacnetStackWrapper.SendReinitializeDevice(deviceInstance, controllerPassword, (int)ReinitializeState.StartRestore);
                 _reinitializeCommandStore.Add(requestId, _currentApplicationFilesForDownload);
             }
         }

@@ -1,6 +1,6 @@
-namespace Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.PacketDecoders.Coordinators
+namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coordinators
 {
-    using Honeywell.MelvaLix.Tool.BacnetCommunicationFramework.BacnetDataTypes;
+    using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.BacnetDataTypes;
     /// <summary>
     /// This class is used to find DataType for different Bacnet object types
     /// </summary>
