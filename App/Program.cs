@@ -63,6 +63,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             var shell = new Shell(Console.Out);
             EulaCommands.Add(shell, container, Console.Out);
             NetworkCommands.Add(shell, container, settings, Console.Out);
+            OverviewCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -113,6 +114,8 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Register(typeof(IRepository<>), typeof(Repository<>));
             container.Register<ISubnetService, SubnetService>();
             container.Register<IChannelService, ChannelService>();
+            container.Register<IOverviewDataService, OverviewDataService>();
+            container.Register<IOverviewPresenter, OverviewPresenter>();
             container.Register<IControllerService, ControllerService>();
             container.RegisterInstance<IControllerSummaryCoordinator>(new ControllerSummaryCoordinator(
                 container.Create<IControllerService>(),

@@ -44,16 +44,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         {
             public Network()
             {
-                var container = InversionOfControlWrapper.GetInstance();
-                if (!container.IsRegisted<ILogger>())
-                {
-                    container.RegisterInstance<ILogger>(new FileLogger(new FileManager(TestDatabase.NewPath())));
-                }
-
-                container.RegisterInstance<IBacnetStackWrapper>(new BacnetStackWrapper());
-                new BacnetInitializer().Initialize();
-                container.Register<IPointCheckoutBacnetHandler, PointCheckoutBacnetHandler>();
-                Assert.True(container.Create<IBacnetCommunicationInitializer>().InitializeCommunication(0x0100007F, 0x00FFFFFF, 47808));
+                var container = TestProgram.Container;
                 var discovery = container.Create<IDeviceDiscoveryBacnetHandler>();
                 discovery.DiscoverAll();
                 Assert.True(WaitFor(() => discovery.GetDiscoveredDevices().Contains(VavController) && discovery.GetDiscoveredDevices().Contains(PlantController)));

@@ -55,6 +55,8 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
 
         private DbControllerType? _onlineControllerType;
 
+        private readonly Dictionary<uint, List<BacnetProperty>> _onlineControllerProperties = new Dictionary<uint, List<BacnetProperty>>();
+
         public ControllerSummaryCoordinator(IControllerService controllerService, ISubnetService subnetService,
             IChannelService channelService, IDeviceDiscoveryBacnetHandler deviceDiscoveryBacnetHandler,
             IControllerSummaryBacnetHandler controllerSummaryBacnetHandler, IOpenProjectManager openProjectManager)
@@ -77,6 +79,7 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
         /// </summary>
         public List<int> Discover()
         {
+            _onlineControllerType = null;
             _lastIam = DateTime.Now;
             var start = _lastIam;
             _deviceDiscoveryBacnetHandler.DiscoverAll();
@@ -91,6 +94,7 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
 
         public void DiscoverRange(uint minInstance, uint maxInstance)
         {
+            _onlineControllerType = null;
             _deviceDiscoveryBacnetHandler.DiscoverRange(minInstance, maxInstance);
         }
 
@@ -136,7 +140,7 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
         /// <summary>
         /// Restarts communication on the interface, then asks every device for its name and model; each device of
         /// the type whose instance no controller of the open project has is reported by
-        /// <see cref="DevicePropertyReceived"/>.
+        /// <see cref="DevicePropertyReceived"/>. The scan goes on until the next discovery of the network screen.
         /// </summary>
         public OperationResult DiscoverOnlineControllers(uint ipAddress, uint subnetMask, ushort port, DbControllerType controllerType)
         {
@@ -144,6 +148,11 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
             if (!result.IsCompleted)
             {
                 return result;
+            }
+
+            lock (_onlineControllerProperties)
+            {
+                _onlineControllerProperties.Clear();
             }
 
             _onlineControllerType = controllerType;
@@ -164,11 +173,31 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
             }
         }
 
+        /// <summary>
+        /// Gathers a device's answers (ReadProperty brings one property a callback) until both properties are in.
+        /// </summary>
         private void OnOnlineControllerPropertiesRead(uint instance, DbControllerType controllerType, BacnetReadWriteRequestCallBackData data)
         {
-            var properties = data.BacnetProperties?.Where(x => !x.IsError).ToList() ?? new List<BacnetProperty>();
-            var name = properties.FirstOrDefault(x => x.PropertyId == (uint) BacnetPropertyType.ObjectName)?.Value;
-            var modelName = properties.FirstOrDefault(x => x.PropertyId == (uint) BacnetPropertyType.ModelName)?.Value;
+            List<BacnetProperty> properties;
+            lock (_onlineControllerProperties)
+            {
+                if (!_onlineControllerProperties.TryGetValue(instance, out properties))
+                {
+                    properties = new List<BacnetProperty>();
+                    _onlineControllerProperties.Add(instance, properties);
+                }
+
+                properties.AddRange(data.BacnetProperties ?? new List<BacnetProperty>());
+                if (OnlineControllerProperties.Any(id => properties.All(x => x.PropertyId != id)))
+                {
+                    return;
+                }
+
+                _onlineControllerProperties.Remove(instance);
+            }
+
+            var name = properties.FirstOrDefault(x => !x.IsError && x.PropertyId == (uint) BacnetPropertyType.ObjectName)?.Value;
+            var modelName = properties.FirstOrDefault(x => !x.IsError && x.PropertyId == (uint) BacnetPropertyType.ModelName)?.Value;
             if (modelName == null ||
                 ControllerTypeMapperHelper.GetDbControllerType(ControllerTypeMapperHelper.GetControllerType(modelName)) != controllerType)
             {

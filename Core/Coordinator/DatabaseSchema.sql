@@ -1,5 +1,5 @@
 -- The tables of the project database: one for each model of the data access layer (004 Models) but ChangedItem,
--- which the entity comparer keeps in memory. Schema version 1: DatabaseInitialiser keeps this script as version 1
+-- which the entity comparer keeps in memory, and OverviewData, a view of counts. Schema version 1: DatabaseInitialiser keeps this script as version 1
 -- in a source database, and DatabaseSetup runs it on a database below that version. Comments here hold no
 -- semicolons and no quote marks, because DatabaseSetup splits the script on semicolons outside quotes.
 
@@ -331,29 +331,32 @@ CREATE TABLE "MultiStateValue" (
     "NotifyType" integer
 );
 
-CREATE TABLE "OverviewData" (
-    "Id" integer PRIMARY KEY AUTOINCREMENT NOT NULL,
-    "ProjectId" integer,
-    "DataPointsCount" integer,
-    "SOOsCount" integer,
-    "ControllersCount" integer,
-    "NotRequiredPointCheckoutCount" integer,
-    "NotRequiredWiringCheckoutCount" integer,
-    "NotRequiredFuncCheckoutCount" integer,
-    "PassedPointCheckoutCount" integer,
-    "PassedWiringCheckoutCount" integer,
-    "PassedFuncCheckoutCount" integer,
-    "UnableToTestPointCheckoutCount" integer,
-    "UnableToTestWiringCheckoutCount" integer,
-    "UnableToTestFuncCheckoutCount" integer,
-    "FailedPointCheckoutCount" integer,
-    "FailedWiringCheckoutCount" integer,
-    "FailedFuncCheckoutCount" integer,
-    "NotTestedPointCheckoutCount" integer,
-    "NotTestedWiringCheckoutCount" integer,
-    "NotTestedFuncCheckoutCount" integer,
-    "InstalledControllersCount" integer
-);
+-- OverviewData is a view: the checkout counts of each project, counted from its controllers, data points
+-- (point and wiring status) and sequence of operation steps (functional status). A status that is not
+-- passed, failed, unable to test or not required counts as not tested. Installed means InstallationStatus 1.
+CREATE VIEW "OverviewData" AS SELECT
+    p."Id" AS "Id",
+    p."Id" AS "ProjectId",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id") AS "DataPointsCount",
+    (SELECT COUNT(*) FROM "SOO" x WHERE x."ProjectId" = p."Id") AS "SOOsCount",
+    (SELECT COUNT(*) FROM "Controller" x WHERE x."ProjectId" = p."Id") AS "ControllersCount",
+    (SELECT COUNT(*) FROM "Controller" x WHERE x."ProjectId" = p."Id" AND x."InstallationStatus" = 1) AS "InstalledControllersCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND x."PointStatusId" = 1) AS "PassedPointCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND x."PointStatusId" = 2) AS "FailedPointCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND x."PointStatusId" = 3) AS "UnableToTestPointCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND x."PointStatusId" = 5) AS "NotRequiredPointCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND COALESCE(x."PointStatusId", 4) NOT IN (1, 2, 3, 5)) AS "NotTestedPointCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND x."WiringStatusId" = 1) AS "PassedWiringCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND x."WiringStatusId" = 2) AS "FailedWiringCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND x."WiringStatusId" = 3) AS "UnableToTestWiringCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND x."WiringStatusId" = 5) AS "NotRequiredWiringCheckoutCount",
+    (SELECT COUNT(*) FROM "DataPoint" x WHERE x."ProjectId" = p."Id" AND COALESCE(x."WiringStatusId", 4) NOT IN (1, 2, 3, 5)) AS "NotTestedWiringCheckoutCount",
+    (SELECT COUNT(*) FROM "SOO" x WHERE x."ProjectId" = p."Id" AND x."CheckoutStatus" = 1) AS "PassedFuncCheckoutCount",
+    (SELECT COUNT(*) FROM "SOO" x WHERE x."ProjectId" = p."Id" AND x."CheckoutStatus" = 2) AS "FailedFuncCheckoutCount",
+    (SELECT COUNT(*) FROM "SOO" x WHERE x."ProjectId" = p."Id" AND x."CheckoutStatus" = 3) AS "UnableToTestFuncCheckoutCount",
+    (SELECT COUNT(*) FROM "SOO" x WHERE x."ProjectId" = p."Id" AND x."CheckoutStatus" = 5) AS "NotRequiredFuncCheckoutCount",
+    (SELECT COUNT(*) FROM "SOO" x WHERE x."ProjectId" = p."Id" AND COALESCE(x."CheckoutStatus", 4) NOT IN (1, 2, 3, 5)) AS "NotTestedFuncCheckoutCount"
+FROM "Project" p;
 
 CREATE TABLE "ParameterPoint" (
     "Id" integer PRIMARY KEY AUTOINCREMENT NOT NULL,
