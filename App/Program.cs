@@ -71,10 +71,19 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         }
 
         /// <summary>
-        /// Registers what the platform hands in on a device.
+        /// Registers what the platform hands in on a device; the console has no UI thread, so the screens' UI work
+        /// runs one piece at a time on the thread that hands it over.
         /// </summary>
         private static void RegisterPlatform(IInversionOfControlWrapper container, string storage)
         {
+            var uiThread = new object();
+            UITaskExecutor.SetDispatcher(action =>
+            {
+                lock (uiThread)
+                {
+                    action();
+                }
+            });
             container.RegisterInstance<IFileManager>(new FileManager(storage));
             container.RegisterInstance<IUserPreferences>(new UserPreferences(Path.Combine(storage, "preferences")));
             var platform = new SQLitePlatformGeneric();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common;
 
 namespace Honeywell.CPOpen.Tool.ICS.App
 {
@@ -84,6 +85,10 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             catch (ArgumentException exception)
             {
                 _output.WriteLine($"{command.Name}: {exception.Message} (usage: {command.Name} {command.Arguments})");
+            }
+            catch (BaseException exception)
+            {
+                _output.WriteLine($"{command.Name}: {exception.UserMessage}");
             }
         }
 
