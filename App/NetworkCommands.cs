@@ -97,6 +97,11 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             _networkPresenter.SetFilter(filter, _subscriber);
             _uiUpdated.WaitOne(AnswerMilliseconds);
             var channels = _networkPresenter.GetData(_subscriber);
+            if (_networkPresenter.Subnets.Count == 0)
+            {
+                _output.WriteLine("The open project has no subnets.");
+            }
+
             foreach (var subnet in _networkPresenter.Subnets)
             {
                 _output.WriteLine($"Subnet {subnet.Id} {subnet.SubnetName}");
