@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
@@ -98,8 +97,8 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         /// </summary>
         private static void StartBacnet(IInversionOfControlWrapper container, Settings settings)
         {
-            var ipAddress = BitConverter.ToUInt32(IPAddress.Parse(settings.Get("bacnet.ip")).GetAddressBytes(), 0);
-            var subnetMask = BitConverter.ToUInt32(IPAddress.Parse(settings.Get("bacnet.mask")).GetAddressBytes(), 0);
+            var ipAddress = NetworkCommands.ToAddress(settings.Get("bacnet.ip"));
+            var subnetMask = NetworkCommands.ToAddress(settings.Get("bacnet.mask"));
             var port = ushort.Parse(settings.Get("bacnet.port"));
             container.Create<IBacnetCommunicationInitializer>().InitializeCommunication(ipAddress, subnetMask, port);
             Logger.Info("Start", () => $"BACnet started on {settings.Get("bacnet.ip")}:{port}");

@@ -32,7 +32,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
 
         private const uint AbsentController = 3999;
 
-        private static readonly TimeSpan Patience = TimeSpan.FromSeconds(20);
+        private static readonly TimeSpan Patience = TestProgram.Patience;
 
         private readonly IInversionOfControlWrapper _container = InversionOfControlWrapper.GetInstance();
 
@@ -47,20 +47,10 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
                 var container = TestProgram.Container;
                 var discovery = container.Create<IDeviceDiscoveryBacnetHandler>();
                 discovery.DiscoverAll();
-                Assert.True(WaitFor(() => discovery.GetDiscoveredDevices().Contains(VavController) && discovery.GetDiscoveredDevices().Contains(PlantController)));
+                Assert.True(TestProgram.WaitFor(() => discovery.GetDiscoveredDevices().Contains(VavController) && discovery.GetDiscoveredDevices().Contains(PlantController)));
             }
         }
 
-        private static bool WaitFor(Func<bool> condition)
-        {
-            var end = DateTime.Now + Patience;
-            while (!condition() && DateTime.Now < end)
-            {
-                Thread.Sleep(20);
-            }
-
-            return condition();
-        }
 
         private static BacnetProperty Property(BacnetObjectType type, uint instance, BacnetPropertyType property, string value = null)
         {
@@ -94,7 +84,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         private void UseReadPropertyMultiple(uint device)
         {
             _container.Create<IControllerSummaryBacnetHandler>().SetRpmFlag(device, false);
-            Assert.True(WaitFor(() => _container.Create<IAsynchronousBacnetRequestSender>().GetDevice(device).IsReadPropertyMultipleSupported));
+            Assert.True(TestProgram.WaitFor(() => _container.Create<IAsynchronousBacnetRequestSender>().GetDevice(device).IsReadPropertyMultipleSupported));
         }
 
         private static string NewFolder(string fileName, int length)
@@ -116,7 +106,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
 
             discovery.DiscoverAll();
 
-            Assert.True(WaitFor(() => heard.Contains(PlantController) && heard.Contains(VavController)));
+            Assert.True(TestProgram.WaitFor(() => heard.Contains(PlantController) && heard.Contains(VavController)));
             discovery.IamReceived -= onIam;
             Assert.DoesNotContain(AbsentController, heard);
         }

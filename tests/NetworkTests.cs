@@ -19,7 +19,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
     /// </summary>
     public class NetworkTests : IDisposable
     {
-        private static readonly TimeSpan Patience = TimeSpan.FromSeconds(20);
+        private static readonly TimeSpan Patience = TestProgram.Patience;
 
         private readonly IInversionOfControlWrapper _container = TestProgram.Container;
 
@@ -61,16 +61,6 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             return Controllers().Where(x => x.IsOnline).Select(x => x.InstanceNumber).Distinct().OrderBy(x => x).ToList();
         }
 
-        private static bool WaitFor(Func<bool> condition)
-        {
-            var end = DateTime.Now + Patience;
-            while (!condition() && DateTime.Now < end)
-            {
-                Thread.Sleep(50);
-            }
-
-            return condition();
-        }
 
         [Fact]
         public void TreeFilteredToAPlantControllerShowsItsChannelAndUnitaryControllers()
@@ -105,7 +95,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
 
             _network.DiscoverRange(3002, 3001);
 
-            Assert.True(WaitFor(() => Online().SequenceEqual(new[] { 3001, 3002 })));
+            Assert.True(TestProgram.WaitFor(() => Online().SequenceEqual(new[] { 3001, 3002 })));
             Thread.Sleep(500);
             Assert.Equal(new[] { 3001, 3002 }, Online());
         }
@@ -141,7 +131,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             var result = presenter.GetOnlineControllers(NetworkCommands.ToAddress("127.0.0.1"), NetworkCommands.ToAddress("255.0.0.0"), 47808, DbControllerType.CP_VAV);
 
             Assert.True(result.IsCompleted);
-            Assert.True(WaitFor(() => found != null));
+            Assert.True(TestProgram.WaitFor(() => found != null));
             Thread.Sleep(1000);
             presenter.DevicePropertyReceived -= received;
             var controller = Assert.Single(found);
@@ -161,7 +151,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
 
             Assert.Equal("PLANT-3001", properties.ControllerName);
             Assert.Equal("3001", properties.InstanceId);
-            Assert.True(WaitFor(() => properties.ApplicationSoftwareVersion != null && properties.ModelName == "PC-TEST"));
+            Assert.True(TestProgram.WaitFor(() => properties.ApplicationSoftwareVersion != null && properties.ModelName == "PC-TEST"));
             Assert.Equal("4.2.1", properties.FirmwareRevision);
             Assert.Equal("Operational", properties.SystemStatus);
             Assert.Equal("1.0.7", properties.ApplicationSoftwareVersion);

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
@@ -45,6 +46,25 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         public static int Vav3004Id { get; private set; }
 
         public static int Vav3005Id { get; private set; }
+
+        /// <summary>
+        /// How long a test waits for the answers of the simulated controllers.
+        /// </summary>
+        public static readonly TimeSpan Patience = TimeSpan.FromSeconds(20);
+
+        /// <summary>
+        /// Waits until the condition holds or the patience runs out; tells whether it holds.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition)
+        {
+            var end = DateTime.Now + Patience;
+            while (!condition() && DateTime.Now < end)
+            {
+                Thread.Sleep(20);
+            }
+
+            return condition();
+        }
 
         private static IInversionOfControlWrapper Start()
         {
