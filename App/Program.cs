@@ -11,6 +11,10 @@ using Honeywell.CPOpen.Tool.ICS.Core.Service;
 using Honeywell.CPOpen.Tool.ICS.DAL.Database;
 using Honeywell.CPOpen.Tool.ICS.DAL.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.Core.Interfaces.Sync;
+using Honeywell.CPOpen.Tool.ICS.Core.Sync;
+using Honeywell.CPOpen.Tool.ICS.Core.Sync.ClientAdapter;
+using Honeywell.CPOpen.Tool.ICS.Core.Sync.EntityProcessor;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Logger;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
@@ -63,6 +67,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             EulaCommands.Add(shell, container, Console.Out);
             NetworkCommands.Add(shell, container, settings, Console.Out);
             OverviewCommands.Add(shell, container, Console.Out);
+            SyncCommands.Add(shell, container, settings, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -117,6 +122,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Register<ITransactionCoordinator, TransactionCoordinator>();
             container.Register<IChangeTrackerSubscriber, ChangeTrackerSubscriber>();
             container.RegisterInstance<IOpenProjectManager>(new OpenProjectManager());
+            container.Register<IProjectService, ProjectService>();
             container.RegisterInstance<IEntityComparer>(new EntityComparer(container.Create<IObjectExtractor>()));
             container.RegisterInstance<IChangeTracker>(new ChangeTracker(container.Create<IEntityComparer>()));
             container.Register(typeof(IRepository<>), typeof(Repository<>));
@@ -136,12 +142,54 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 container.Create<ISubnetService>(),
                 container.Create<IControllerService>(),
                 container.Create<IControllerSummaryCoordinator>(), container.Create<IChannelService>()));
+            container.Register<IStudioClientAdapter, StudioClientAdapter>();
+            container.Register<IChangeTrackingService, ChangeTrackingService>();
+            container.Register<IChangesetDataUpdater, ChangesetDataUpdater>();
+            container.RegisterInstance<IObjectMapperForSync>(new ObjectMapperForSync());
             container.Register<ControllerPropertiesViewModel, ControllerPropertiesViewModel>();
+            container.Register<SyncViewModel, SyncViewModel>();
+            container.Register(typeof(IEntityOperationHandler<>), typeof(EntityOperationHandler<>));
+            container.Register<IChangesetEntityProcessor, AccumulatorEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, AfEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, AiEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, AoEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, AvEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, BfEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, BiEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, BoEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, BvEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, ChannelEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, CheckoutReasonsChangesetEntityProcessor>();
+            container.Register<IChangesetEntityProcessor, CheckoutTestHistoryChangesetEntityProcessor>();
+            container.Register<IChangesetEntityProcessor, DataPointEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, DataPointGroupEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, FunctionalCheckoutHistoryEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, FunctionalCheckoutReasonMapperEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, HistoryReasonMapperChangesetEntityProcessor>();
+            container.Register<IChangesetEntityProcessor, InstallChecklistEntitychangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, MvEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, ParameterPointEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, PlantControllerEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, PlantEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, ProjectEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, SegmentEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, SOOEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, SubnetEntityChangesetProcessor>();
+            container.Register<IChangesetEntityProcessor, UnitaryControllerEntityChangesetProcessor>();
+            container.RegisterInstance<IChangesetDataRetriever>(new ChangesetDataRetriever(container.Create<IObjectMapperForSync>(),
+                container.Create<IChangeTrackingService>(),
+                container.Create<IProjectService>()));
+            container.RegisterSingleton(typeof(ISyncCoordinator), typeof(SyncCoordinator));
+            container.RegisterSingleton(typeof(ISyncPresenter), typeof(SyncPresenter));
             container.Register<INetworkPresenter, NetworkPresenter>();
             container.Register<IControllerPropertiesCoordinator, ControllerPropertiesCoordinator>();
             container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();
+            container.Register<IBinaryImportPresenter, BinaryImportPresenter>();
             container.RegisterInstance<IUnmappedControllerPresenter>(new UnmappedControllerPresenter(container.Create<IControllerSummaryCoordinator>()));
             container.Register<IEulaPresenter, EulaPresenter>();
+
+            // The host starts recording local changes, which the sync export sends.
+            container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
         }
     }
 }

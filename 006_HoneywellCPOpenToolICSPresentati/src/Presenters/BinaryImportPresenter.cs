@@ -11,6 +11,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
     using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Logger;
     using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
     using Presentation.ViewModels;
+    using TimeProvider = Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.TimeProvider;
 
     /// <summary>
     /// Binary Import Presenter class

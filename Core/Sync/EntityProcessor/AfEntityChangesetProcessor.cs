@@ -1,0 +1,22 @@
+using Honeywell.CPOpen.Tool.ICS.DAL.Models;
+using Honeywell.CpOpen.Tool.ICS.DAL.Models;
+using Honeywell.CPOpen.Tool.Server.Interfaces.Common;
+
+namespace Honeywell.CPOpen.Tool.ICS.Core.Sync.EntityProcessor
+{
+    /// <summary>
+    /// Changeset items of analog flag points (keyed by their data point).
+    /// </summary>
+    public class AfEntityChangesetProcessor : EntityChangesetProcessor<AnalogFlag>
+    {
+        public override EntityType EntityType
+        {
+            get { return EntityType.AnalogFlag; }
+        }
+
+        protected override string KeyProperty
+        {
+            get { return "DataPointId"; }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Honeywell.CPOpen.Tool.ICS.DAL.Models;
+using Honeywell.CpOpen.Tool.ICS.DAL.Models;
+using Honeywell.CPOpen.Tool.Server.Interfaces.Common;
+
+namespace Honeywell.CPOpen.Tool.ICS.Core.Sync.EntityProcessor
+{
+    /// <summary>
+    /// Changeset items of channels of plant controllers.
+    /// </summary>
+    public class ChannelEntityChangesetProcessor : EntityChangesetProcessor<Channel>
+    {
+        public override EntityType EntityType
+        {
+            get { return EntityType.Channel; }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Honeywell.CPOpen.Tool.ICS.DAL.Models;
+using Honeywell.CpOpen.Tool.ICS.DAL.Models;
+using Honeywell.CPOpen.Tool.Server.Interfaces.Common;
+
+namespace Honeywell.CPOpen.Tool.ICS.Core.Sync.EntityProcessor
+{
+    /// <summary>
+    /// Changeset items of multi-state value points (keyed by their data point).
+    /// </summary>
+    public class MvEntityChangesetProcessor : EntityChangesetProcessor<MultiStateValue>
+    {
+        public override EntityType EntityType
+        {
+            get { return EntityType.MultiStateValue; }
+        }
+
+        protected override string KeyProperty
+        {
+            get { return "DataPointId"; }
+        }
+    }
+}
