@@ -68,6 +68,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             NetworkCommands.Add(shell, container, settings, Console.Out);
             OverviewCommands.Add(shell, container, Console.Out);
             SyncCommands.Add(shell, container, settings, Console.Out);
+            CloudCommands.Add(shell, container, settings, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -142,6 +143,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 container.Create<ISubnetService>(),
                 container.Create<IControllerService>(),
                 container.Create<IControllerSummaryCoordinator>(), container.Create<IChannelService>()));
+            container.Register<ICloudAdapter, CloudAdapter>();
             container.Register<IStudioClientAdapter, StudioClientAdapter>();
             container.Register<IChangeTrackingService, ChangeTrackingService>();
             container.Register<IChangesetDataUpdater, ChangesetDataUpdater>();
@@ -179,6 +181,8 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.RegisterInstance<IChangesetDataRetriever>(new ChangesetDataRetriever(container.Create<IObjectMapperForSync>(),
                 container.Create<IChangeTrackingService>(),
                 container.Create<IProjectService>()));
+            container.RegisterSingleton(typeof(ICloudSyncCoordinator), typeof(CloudSyncCoordinator));
+            container.RegisterSingleton(typeof(ICloudSyncPresenter), typeof(CloudSyncPresenter));
             container.RegisterSingleton(typeof(ISyncCoordinator), typeof(SyncCoordinator));
             container.RegisterSingleton(typeof(ISyncPresenter), typeof(SyncPresenter));
             container.Register<INetworkPresenter, NetworkPresenter>();

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using Honeywell.CPOpen.Tool.ICS.App;
+using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.Presentation.Interfaces;
+using Xunit;
+
+namespace Honeywell.CPOpen.Tool.ICS.Tests
+{
+    /// <summary>
+    /// Sync with the cloud through the presenter as the start wires it, against the sync stand-in serving a copy
+    /// of its sample data on a free port of this machine; the cloud URL comes from the preferences.
+    /// </summary>
+    public class CloudSyncTests : IDisposable
+    {
+        private static readonly IUserPreferences Preferences = RegisterPreferences();
+
+        private readonly ICloudSyncPresenter _cloud;
+
+        private readonly SyncServer.SyncServer _server;
+
+        private int _tokenExpired;
+
+        private string _serviceNotAvailable;
+
+        public CloudSyncTests()
+        {
+            string folder, address;
+            _server = SyncTests.StartServer(out folder, out address);
+            Preferences.SetValue("CloudUrl", "http://" + address + "/cloud");
+            _cloud = TestProgram.Container.Create<ICloudSyncPresenter>();
+            _cloud.OnTokenExpired += TokenExpired;
+            _cloud.OnServiceNotAvailable += ServiceNotAvailable;
+        }
+
+        public void Dispose()
+        {
+            _cloud.OnTokenExpired -= TokenExpired;
+            _cloud.OnServiceNotAvailable -= ServiceNotAvailable;
+            _server.Dispose();
+        }
+
+        [Fact]
+        public void CloudProjectListAndDownloadFillTheDatabase()
+        {
+            var list = _cloud.GetCloudProjectList("sample-token");
+
+            Assert.True(list.IsCompleted, string.Join(" ", list.ErrorMessages));
+            Assert.Equal(new[] { "Sample building", "Second building" }, list.Projects.Select(x => x.Name));
+            var result = _cloud.SyncFromCloud(SyncTests.SampleProject, "sample-token");
+            Assert.True(result.IsCompleted, string.Join(" ", result.ErrorMessages));
+            Assert.Equal(15, SyncTests.SamplePoints().Count);
+        }
+
+        [Fact]
+        public void AnExpiredTokenRaisesTokenExpired()
+        {
+            var result = _cloud.SyncFromCloud(SyncTests.SampleProject, "expired-token");
+
+            Assert.False(result.IsCompleted);
+            Assert.Equal(1, _tokenExpired);
+            Assert.Null(_serviceNotAvailable);
+        }
+
+        [Fact]
+        public void AStoppedCloudRaisesServiceNotAvailable()
+        {
+            _server.Dispose();
+
+            var list = _cloud.GetCloudProjectList("sample-token");
+
+            Assert.False(list.IsCompleted);
+            Assert.Equal("The cloud service is not available.", _serviceNotAvailable);
+            Assert.Equal(0, _tokenExpired);
+        }
+
+        private static IUserPreferences RegisterPreferences()
+        {
+            var preferences = new UserPreferences(TestDatabase.NewPath());
+            TestProgram.Container.RegisterInstance<IUserPreferences>(preferences);
+            return preferences;
+        }
+
+        private void TokenExpired(object sender, EventArgs e)
+        {
+            _tokenExpired++;
+        }
+
+        private void ServiceNotAvailable(object sender, string message)
+        {
+            _serviceNotAvailable = message;
+        }
+    }
+}
