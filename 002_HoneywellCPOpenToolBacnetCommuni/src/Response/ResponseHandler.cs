@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.BacnetDataTypes;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
 
@@ -127,7 +128,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
         public void RemoveRequestBagAndRaiseError(BacnetRequestBag bacnetRequestBag)
         {
             RemoveRequestBag(bacnetRequestBag);
-            RaiseErrorCallBack(bacnetRequestBag, 256u);
+            RaiseErrorCallBack(bacnetRequestBag, 255u, 256u);
         }
 
         private IEnumerable<BacnetProperty> GetCachedProperties(BacnetRequestBag bacnetRequestBag)
@@ -273,11 +274,13 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
         {
             var bacnetDevice = bacnetRequestBag.BacnetReadWriteRequest.DeviceToSendRequest;
             var decodedPropertyDatas = GetDecodedPropertyDatas(bacnetDevice, bacnetResponseData);
-            // A null decode result is reported as error code 255 on every requested read property
-            // instead of throwing.
-            if (decodedPropertyDatas == null)
+            // A null decode result is reported as error 255/255, and an Error PDU answering a
+            // ReadProperty (it names no property) as its class and code, on every requested read
+            // property instead of throwing.
+            var error = bacnetResponseData.ResponseType == ResponseType.Read ? decodedPropertyDatas?.FirstOrDefault(x => x.ApplicationDataType == ApplicationDatatypes.AdtError) : null;
+            if (decodedPropertyDatas == null || error != null)
             {
-                RaiseErrorCallBack(bacnetRequestBag, 255u);
+                RaiseErrorCallBack(bacnetRequestBag, error == null ? 255u : error.ErrorClass, error == null ? 255u : (uint)error.ErrorCode);
                 return;
             }
             var bacnetPropertiesRecieved =
@@ -290,10 +293,9 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
         }
 
         /// <summary>
-        /// The argument ends up as the property's ErrorCode; the ErrorClass is always 255. Only
-        /// read properties are marked, so write properties are not reported.
+        /// Only read properties are marked, so write properties are not reported.
         /// </summary>
-        private void RaiseErrorCallBack(BacnetRequestBag bacnetRequestBag, uint errorClassCode)
+        private void RaiseErrorCallBack(BacnetRequestBag bacnetRequestBag, uint errorClass, uint errorCode)
         {
             var bacnetDevice = bacnetRequestBag.BacnetReadWriteRequest.DeviceToSendRequest;
 
@@ -301,19 +303,16 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
                 bacnetRequestBag.BacnetReadWriteRequest.RequestedPropertiesToRead.ToList();
             bacnetPropertiesRecieved.ForEach(x =>
             {
-                InitializeError(x, errorClassCode);
+                InitializeError(x, errorClass, errorCode);
             });
 
             DoCallBack(bacnetRequestBag, bacnetPropertiesRecieved, bacnetDevice);
         }
 
-        /// <summary>
-        /// The parameter is stored as ErrorCode, not ErrorClass; ErrorClass is fixed at 255.
-        /// </summary>
-        private static void InitializeError(BacnetProperty bacnetProperty, uint errorClassCode)
+        private static void InitializeError(BacnetProperty bacnetProperty, uint errorClass, uint errorCode)
         {
-            bacnetProperty.ErrorClass = 255u;
-            bacnetProperty.ErrorCode = errorClassCode;
+            bacnetProperty.ErrorClass = errorClass;
+            bacnetProperty.ErrorCode = errorCode;
         }
 
         private void DoCallBack(BacnetRequestBag bacnetRequestBag,

@@ -200,9 +200,9 @@
                 decoderMethodDependency.BanetByteData.NextSeekIndex = seekIndex;
                 string val = BacnetDataDecodeHelper.DecodeCharacterString(dataLength, decoderMethodDependency.BanetByteData);
                 stringList.Add(val);
-                // 0x4F ends the string list early, so a closing tag stops the loop before the
-                // limit is reached.
-                if (decoderMethodDependency.BanetByteData.GetByte == 0x4F)
+                // A closing tag (0x4F in ReadPropertyMultiple, 0x3F in ReadProperty) ends the
+                // string list before the limit is reached.
+                if (decoderMethodDependency.BanetByteData.GetByte == 0x4F || decoderMethodDependency.BanetByteData.GetByte == 0x3F)
                 {
                     break;
                 }

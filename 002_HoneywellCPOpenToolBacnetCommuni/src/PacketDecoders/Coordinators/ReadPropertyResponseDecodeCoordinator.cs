@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.BacnetDataTypes;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Utils;
@@ -18,7 +19,14 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
             data.MoveToNextByte();
             data.MoveToNextByte();
 
-            UnformattedBacnetPropertyData unformattedBacnetPropertyData = new UnformattedBacnetPropertyData();
+            // -1 (the whole property) unless the answer names an array index.
+            UnformattedBacnetPropertyData unformattedBacnetPropertyData = new UnformattedBacnetPropertyData { ArrayIndex = -1 };
+
+            // An Error PDU (50 id 0C) carries the error class and code.
+            if (buffer[0] >> 4 == 5)
+            {
+                return new List<UnformattedBacnetPropertyData> { new UnformattedBacnetPropertyData { ApplicationDataType = ApplicationDatatypes.AdtError, ErrorClass = BacnetDataDecodeHelper.DecodeEnum(data), ErrorCode = (int)BacnetDataDecodeHelper.DecodeEnum(data) } };
+            }
 
             int segment = BitOperationsHelper.GetIntValueFromLsb(data.GetByte);
 

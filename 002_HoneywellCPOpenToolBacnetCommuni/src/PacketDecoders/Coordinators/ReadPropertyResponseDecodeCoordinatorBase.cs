@@ -27,7 +27,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
                 ApplicationDatatypes.AdtTimeStamp,
                 ApplicationDatatypes.AdtCalendarEntry,
             };
-            _lisofPropertyTypesDoesNotNeedCorrection = new List<uint>{7u, 39u};
+            _lisofPropertyTypesDoesNotNeedCorrection = new List<uint>{7u, 39u, 87u};
         }
         #endregion
 
