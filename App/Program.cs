@@ -63,6 +63,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             EulaCommands.Add(shell, container, Console.Out);
             NetworkCommands.Add(shell, container, settings, Console.Out);
             OverviewCommands.Add(shell, container, Console.Out);
+            PointCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -120,8 +121,10 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.RegisterInstance<IEntityComparer>(new EntityComparer(container.Create<IObjectExtractor>()));
             container.RegisterInstance<IChangeTracker>(new ChangeTracker(container.Create<IEntityComparer>()));
             container.Register(typeof(IRepository<>), typeof(Repository<>));
+            container.Register<IPlantService, PlantService>();
             container.Register<ISubnetService, SubnetService>();
             container.Register<IChannelService, ChannelService>();
+            container.Register<IDataPointService, DataPointService>();
             container.Register<IOverviewDataService, OverviewDataService>();
             container.Register<IOverviewPresenter, OverviewPresenter>();
             container.Register<IControllerService, ControllerService>();
@@ -137,6 +140,8 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 container.Create<IControllerService>(),
                 container.Create<IControllerSummaryCoordinator>(), container.Create<IChannelService>()));
             container.Register<ControllerPropertiesViewModel, ControllerPropertiesViewModel>();
+            container.Register<IPointSummaryCoordinator, PointSummaryCoordinator>();
+            container.Register<IPointSummaryPresenter, PointSummaryPresenter>();
             container.Register<INetworkPresenter, NetworkPresenter>();
             container.Register<IControllerPropertiesCoordinator, ControllerPropertiesCoordinator>();
             container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();

@@ -52,8 +52,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         {
             var priorityArray = Read(ReadPropertyDevice, BacnetObjectType.AnalogValue, BacNetPropertyType.priority_array).Value.Split(';');
 
-            Assert.Equal(16, priorityArray.Length);
-            Assert.Equal(15, priorityArray.Count(x => x == "NULL"));
+            Assert.Equal(Enumerable.Repeat("NULL", 16), priorityArray);
         }
 
         [Fact]

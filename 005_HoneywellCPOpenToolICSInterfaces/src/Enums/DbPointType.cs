@@ -29,6 +29,17 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums
         Floating = 22,
         ReheatRelay = 23,
         AP = 24,
-        UNKNOWN = -1
+        UNKNOWN = -1,
+
+        // The names the point summary presenter uses.
+        Analog = AI,
+        Multistate = MI,
+        Accumulator = ACC,
+        BinaryInput = BI,
+        BinaryOutput = BO,
+        BinaryValue = BV,
+        MultiStateInput = MI,
+        MultiStateOutput = MO,
+        MultiStateValue = MV
     }
 }

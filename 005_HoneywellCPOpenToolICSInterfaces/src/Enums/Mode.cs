@@ -7,6 +7,9 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums
     {
         Unknown = 0,
         Manual = 1,
-        Auto = 2
+        Auto = 2,
+
+        // The name the point summary view models start with: not known yet.
+        Test = Unknown
     }
 }

@@ -11,10 +11,11 @@ using Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Enums = Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums;
 
 namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
 {
+    using Enums = Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums;
+
     public class PointSummaryPresenter : IPointSummaryPresenter
     {
         #region "Private member"

@@ -5,9 +5,9 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels
     using System.ComponentModel;
     using System.Runtime.CompilerServices;
     using System.Collections.Generic;
-    using Interfaces.Common.Enums;
-    using Interfaces.Common.Model;
-    using Interfaces.Common.Util;    
+    using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums;
+    using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Model;
+    using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
     #endregion
 
     /// <summary>
