@@ -69,6 +69,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             OverviewCommands.Add(shell, container, Console.Out);
             SyncCommands.Add(shell, container, settings, Console.Out);
             CloudCommands.Add(shell, container, settings, Console.Out);
+            PointCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -127,8 +128,10 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.RegisterInstance<IEntityComparer>(new EntityComparer(container.Create<IObjectExtractor>()));
             container.RegisterInstance<IChangeTracker>(new ChangeTracker(container.Create<IEntityComparer>()));
             container.Register(typeof(IRepository<>), typeof(Repository<>));
+            container.Register<IPlantService, PlantService>();
             container.Register<ISubnetService, SubnetService>();
             container.Register<IChannelService, ChannelService>();
+            container.Register<IDataPointService, DataPointService>();
             container.Register<IOverviewDataService, OverviewDataService>();
             container.Register<IOverviewPresenter, OverviewPresenter>();
             container.Register<IControllerService, ControllerService>();
@@ -185,6 +188,8 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.RegisterSingleton(typeof(ICloudSyncPresenter), typeof(CloudSyncPresenter));
             container.RegisterSingleton(typeof(ISyncCoordinator), typeof(SyncCoordinator));
             container.RegisterSingleton(typeof(ISyncPresenter), typeof(SyncPresenter));
+            container.Register<IPointSummaryCoordinator, PointSummaryCoordinator>();
+            container.Register<IPointSummaryPresenter, PointSummaryPresenter>();
             container.Register<INetworkPresenter, NetworkPresenter>();
             container.Register<IControllerPropertiesCoordinator, ControllerPropertiesCoordinator>();
             container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();
