@@ -63,6 +63,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             EulaCommands.Add(shell, container, Console.Out);
             NetworkCommands.Add(shell, container, settings, Console.Out);
             OverviewCommands.Add(shell, container, Console.Out);
+            ApplicationDownloadCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -142,6 +143,11 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();
             container.RegisterInstance<IUnmappedControllerPresenter>(new UnmappedControllerPresenter(container.Create<IControllerSummaryCoordinator>()));
             container.Register<IEulaPresenter, EulaPresenter>();
+            container.RegisterInstance<IApplicationDownloaderCoordinator>(new ApplicationDownloaderCoordinator(
+                container.Create<IApplicationDownloaderBacnetHandler>(),
+                container.Create<IDeviceDiscoveryBacnetHandler>(),
+                container.Create<IControllerService>()));
+            container.RegisterInstance<IApplicationDownloaderPresenter>(new ApplicationDownloaderPresenter(container.Create<IQueuedProcessorfactory>()));
         }
     }
 }

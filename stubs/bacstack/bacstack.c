@@ -15,14 +15,14 @@
  *   0x8003 RPM ack     30 id 0E, per object 0C oid(4) 1E, per property 29 pp [39 ii] then
  *                      4E value(s) 4F or 5E 91 class 91 code 5F, 1F after each object
  *   0x8004 simple ack  20 id 0F (WriteProperty), 20 id 14 (ReinitializeDevice);
- *          error       50 id svc 91 class 91 code (also for AtomicWriteFile, svc 07)
- *   0x8005 file ack    the single byte 30
+ *          error       50 id svc 91 class 91 code
+ *   0x8005 file ack    the single byte 30; error 50 id 07 91 class 91 code
  *   0x8009 create ack  30 id 0A C4 oid(4); error 50 id 0A 0E 91 class 91 code 0F
  *   0x8008 timeout     a2 = 0, a3 = id, timeout-ms after a request to a device not in the file
  * Values are application-tagged; Integer always takes 4 octets (34 xx xx xx xx) because 002
  * sign-extends with FF. Errors (class/code): unknown object 1/31, unknown property 2/32, not an
  * array 2/50, bad array index 2/42, read-only 2/40, wrong datatype 2/9, object exists 1/24,
- * password 4/26, file start position 5/11.
+ * password 4/26, file start position 5/11, file access denied 1/5.
  *
  * Request payloads (no length is passed; integers little-endian). WriteProperty by datatype id:
  * 0 Null (1 byte), 1 Boolean (1), 2 Unsigned (4), 3 Integer (4), 4 Real (4, float),
@@ -35,7 +35,9 @@
  * WriteProperty passes no priority: present-value of an object with a priority-array goes to
  * slot 16, and present-value follows the array, else relinquish-default. Writing a smaller
  * file-size (0 before a download) cuts a file object's data; AtomicWriteFile (start -1 appends)
- * updates file-size. A created file object is added to the device's configuration-files.
+ * updates file-size. A device with a password takes AtomicWriteFile only during a restore (from
+ * an accepted ReinitializeDevice start-restore 4 to end-restore 5 or abort-restore 6). A
+ * created file object is added to the device's configuration-files.
  *
  * Data file: $BACSTACK_DEVICES, else bacstack-devices.txt beside this .so, else in the current
  * directory; read at BacstackInitialize (again after BacstackDeInitialize). '#' starts a comment
@@ -78,7 +80,7 @@ typedef void (*callback_t)(int msg, uint32_t a2, int a3);
 typedef struct { uint8_t *p; size_t n, cap; } buf_t;
 typedef struct { uint32_t id; int is_array, count; buf_t *el; } prop_t; /* el: encoded values */
 typedef struct { uint32_t oid; int nprops; prop_t *props; buf_t file; } obj_t;
-typedef struct { uint32_t inst; char *password; int nobjs; obj_t **objs; } device_t;
+typedef struct { uint32_t inst; char *password; int restoring, nobjs; obj_t **objs; } device_t;
 typedef struct ev { struct ev *next; long long due; int msg; uint32_t a2; int a3; } ev_t;
 typedef struct resp { struct resp *next; int id; buf_t data; } resp_t;
 
@@ -946,17 +948,17 @@ EXPORT int BACStack_ReinitializeDevice(uint32_t device, const char *password, ui
     device_t *d;
     int id = begin_request("reinitialize-device", device, &d), bad;
     buf_t out = {0};
-    (void)state;
     if (id < 0) return id;
     if (d) {
         bad = d->password && (!password || strcmp(password, d->password));
         enc_header(&out, bad ? 0x50 : 0x20, id, SVC_REINIT);
         if (bad) enc_error(&out, ERR(4, 26));
+        else if (state >= 4 && state <= 6) d->restoring = state == 4; /* start/end/abort restore */
     }
     return end_request(d, MSG_ACK, id, &out);
 }
 
-/* The 0x8005 buffer is one byte, so errors go out as 0x8004 Error PDUs. */
+/* A device with a password refuses file writes outside a restore. */
 EXPORT int BACStack_Atomicwritefile(uint32_t device, uint32_t file, uint32_t access,
                                     uint32_t start, uint32_t count, const uint8_t *data)
 {
@@ -970,13 +972,15 @@ EXPORT int BACStack_Atomicwritefile(uint32_t device, uint32_t file, uint32_t acc
     if (!d) return end_request(d, MSG_FILE, id, &out);
     if (!(o = find_obj(d, (uint32_t)T_FILE << 22 | file)))
         err = ERR(1, 31);
+    else if (d->password && !d->restoring)
+        err = ERR(1, 5);
     else if (start == UINT32_MAX) /* -1: append */
         start = (uint32_t)o->file.n;
     if (!err && (start > o->file.n || (count && !data))) err = ERR(5, 11);
     if (err) {
         enc_header(&out, 0x50, id, SVC_FILE);
         enc_error(&out, err);
-        return end_request(d, MSG_ACK, id, &out);
+        return end_request(d, MSG_FILE, id, &out);
     }
     size = o->file.n;
     o->file.n = start;

@@ -23,5 +23,13 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util
         {
             return value == null ? 0 : Convert.ToInt32(value, CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// The number as an unsigned one (a BACnet property id).
+        /// </summary>
+        public static uint ToUInt(this int value)
+        {
+            return (uint)value;
+        }
     }
 }

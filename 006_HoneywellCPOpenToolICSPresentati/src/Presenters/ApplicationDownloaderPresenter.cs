@@ -18,6 +18,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
 
     using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.Application;
     using Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels;
+    using TimeProvider = Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.TimeProvider;
 
     /// <summary>
     /// Presenter for sending application binaries to a controller. It can first write setup values

@@ -482,9 +482,9 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android
 
                     if (msg == AtominFileWriteResponse)
                     {
-                        // ResponseLength is not copied here, so ProcessFileWriteResponseData reads
-                        // the reply with the property's default length.
-                        var fileWriteReponseData = new FileWriteReponseData { RequestId = requestId, };
+                        // The whole reply is read, so an Error PDU reaches the decoder with its
+                        // error class and code.
+                        var fileWriteReponseData = new FileWriteReponseData { RequestId = requestId, ResponseLength = responseLength };
                         OnWriteFileResponseAvailable(new EventArgs<FileWriteReponseData>(fileWriteReponseData));
                         return;
                     }
