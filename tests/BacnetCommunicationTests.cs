@@ -32,6 +32,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
 
         private const uint AbsentController = 3999;
 
+        private const uint UnitaryController = 5201;
+
         private static readonly TimeSpan Patience = TestProgram.Patience;
 
         private readonly IInversionOfControlWrapper _container = InversionOfControlWrapper.GetInstance();
@@ -173,6 +175,22 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             var file = files.Value.Split(';').Select(x => uint.Parse(x) & 0x3FFFFF).Single();
             var created = Read(PlantController, Property(BacnetObjectType.File, file, BacnetPropertyType.ObjectName), Property(BacnetObjectType.File, file, BacnetPropertyType.FileSize));
             Assert.Equal(new[] { "3000", "Firmware" }, created.OrderBy(x => x.PropertyId).Select(x => x.Value));
+        }
+
+        [Fact]
+        public void FirmwareDownloadToAUnitaryControllerWritesTheFileIntoItsFileObject()
+        {
+            var folder = NewFolder("controller.bin", 900);
+            var result = new BlockingCollection<FileDownloadResult>();
+
+            _container.Create<IBacnetFirmwareDownloader>().DownloadBinaries(folder, UnitaryController, result.Add, "", 0);
+
+            FileDownloadResult downloaded;
+            Assert.True(result.TryTake(out downloaded, TimeSpan.FromSeconds(60)));
+            Assert.True(downloaded.IsDownloadComplete, downloaded.ReasonForFailure);
+            var files = Read(UnitaryController, Property(BacnetObjectType.Deviceobject, UnitaryController, BacnetPropertyType.ConfigurationFiles)).Single();
+            var file = files.Value.Split(';').Select(x => uint.Parse(x) & 0x3FFFFF).Single();
+            Assert.Equal("900", Read(UnitaryController, Property(BacnetObjectType.File, file, BacnetPropertyType.FileSize)).Single().Value);
         }
 
         [Fact]
