@@ -70,6 +70,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             SyncCommands.Add(shell, container, settings, Console.Out);
             CloudCommands.Add(shell, container, settings, Console.Out);
             PointCommands.Add(shell, container, Console.Out);
+            ApplicationDownloadCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -196,6 +197,11 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Register<IBinaryImportPresenter, BinaryImportPresenter>();
             container.RegisterInstance<IUnmappedControllerPresenter>(new UnmappedControllerPresenter(container.Create<IControllerSummaryCoordinator>()));
             container.Register<IEulaPresenter, EulaPresenter>();
+            container.RegisterInstance<IApplicationDownloaderCoordinator>(new ApplicationDownloaderCoordinator(
+                container.Create<IApplicationDownloaderBacnetHandler>(),
+                container.Create<IDeviceDiscoveryBacnetHandler>(),
+                container.Create<IControllerService>()));
+            container.RegisterInstance<IApplicationDownloaderPresenter>(new ApplicationDownloaderPresenter(container.Create<IQueuedProcessorfactory>()));
 
             // The host starts recording local changes, which the sync export sends.
             container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();

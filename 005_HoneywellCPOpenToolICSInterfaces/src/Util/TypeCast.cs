@@ -72,5 +72,13 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util
         {
             return StringToBool(value);
         }
+
+        /// <summary>
+        /// The number as an unsigned one (a BACnet property id).
+        /// </summary>
+        public static uint ToUInt(this int value)
+        {
+            return (uint)value;
+        }
     }
 }
