@@ -26,7 +26,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private readonly TextWriter _output;
 
-        private PointCommands(IInversionOfControlWrapper container, TextWriter output)
+        internal PointCommands(IInversionOfControlWrapper container, TextWriter output)
         {
             _container = container;
             _output = output;
@@ -187,7 +187,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         /// <summary>
         /// The controller as the network screen holds it (online once discovered).
         /// </summary>
-        private ControllerViewModel FindController(string[] args)
+        internal ControllerViewModel FindController(string[] args)
         {
             var controllerId = Shell.IntArgument(args, 0, "controllerId");
             var network = _container.Create<ISharedNetworkPresenter>();

@@ -3,6 +3,7 @@ using System.IO;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CpOpen.Tool.ICS.Core.BacnetHandler;
 using Honeywell.CpOpen.Tool.ICS.Core.Coordinator;
 using Honeywell.CPOpen.Tool.ICS.Core;
 using Honeywell.CPOpen.Tool.ICS.Core.Init;
@@ -70,6 +71,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             SyncCommands.Add(shell, container, settings, Console.Out);
             CloudCommands.Add(shell, container, settings, Console.Out);
             PointCommands.Add(shell, container, Console.Out);
+            FunctionalCheckoutCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -132,6 +134,9 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Register<ISubnetService, SubnetService>();
             container.Register<IChannelService, ChannelService>();
             container.Register<IDataPointService, DataPointService>();
+            container.Register<IDataPointGroupService, DataPointGroupService>();
+            container.Register<IDataPointFCPositionService, DataPointFCPositionService>();
+            container.Register<IParameterPointService, ParameterPointService>();
             container.Register<IOverviewDataService, OverviewDataService>();
             container.Register<IOverviewPresenter, OverviewPresenter>();
             container.Register<IControllerService, ControllerService>();
@@ -188,6 +193,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.RegisterSingleton(typeof(ICloudSyncPresenter), typeof(CloudSyncPresenter));
             container.RegisterSingleton(typeof(ISyncCoordinator), typeof(SyncCoordinator));
             container.RegisterSingleton(typeof(ISyncPresenter), typeof(SyncPresenter));
+            container.Register<IPointCheckoutBacnetHandler, PointCheckoutBacnetHandler>();
             container.Register<IPointSummaryCoordinator, PointSummaryCoordinator>();
             container.Register<IPointSummaryPresenter, PointSummaryPresenter>();
             container.Register<INetworkPresenter, NetworkPresenter>();
@@ -195,6 +201,9 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();
             container.Register<IBinaryImportPresenter, BinaryImportPresenter>();
             container.RegisterInstance<IUnmappedControllerPresenter>(new UnmappedControllerPresenter(container.Create<IControllerSummaryCoordinator>()));
+            container.Register<IFCPointSummaryCoordinator, FCPointSummaryCoordinator>();
+            container.Register<IFCInputPointSummaryPresenter, FCInputPointSummaryPresenter>();
+            container.Register<IFCOutputPointSummaryPresenter, FCOutputPointSummaryPresenter>();
             container.Register<IEulaPresenter, EulaPresenter>();
 
             // The host starts recording local changes, which the sync export sends.

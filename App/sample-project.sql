@@ -32,3 +32,12 @@ INSERT INTO "DataPoint" ("Id", "Guid", "ProjectId", "DataPointName", "PointDescr
 INSERT INTO "DataPoint" ("Id", "Guid", "ProjectId", "DataPointName", "PointDescription", "InstanceId", "PointTypeId", "PlantId", "ControllerId", "PointStatusId", "WiringStatusId", "StateText", "IsVisible") VALUES (13, 'a1b6d6f0-0000-4000-8000-000000000113', 1, 'OccupancySensor', 'Occupancy sensor', 1, 4, 1, 2, 4, 4, '', 1);
 INSERT INTO "DataPoint" ("Id", "Guid", "ProjectId", "DataPointName", "PointDescription", "InstanceId", "PointTypeId", "PlantId", "ControllerId", "PointStatusId", "WiringStatusId", "StateText", "IsVisible") VALUES (14, 'a1b6d6f0-0000-4000-8000-000000000114', 1, 'OccupancyOverride', 'Occupancy override', 1, 6, 1, 2, 4, 4, '', 1);
 INSERT INTO "DataPoint" ("Id", "Guid", "ProjectId", "DataPointName", "PointDescription", "InstanceId", "PointTypeId", "PlantId", "ControllerId", "PointStatusId", "WiringStatusId", "StateText", "IsVisible") VALUES (15, 'a1b6d6f0-0000-4000-8000-000000000115', 1, 'FanSpeed', 'Fan speed', 1, 7, 1, 2, 4, 4, '', 1);
+
+-- Functional checkout of plant AHU-1: each data point group gives an output with its inputs and parameters
+-- (comma-separated ids). Outputs: CoolingValve (3), SupplyFanCommand (6), PlantMode (8). The parameters are the
+-- analog parameter objects (type 132) 1 and 2 of device 1001.
+INSERT INTO "ParameterPoint" ("Id", "Guid", "ProjectId", "ControllerId", "PlantId", "Name", "Description", "Unit", "DefaultValue", "MinValue", "MaxValue", "InstanceId") VALUES (1, 'a1b6d6f0-0000-4000-8000-000000000201', 1, 1, 1, 'MinValvePosition', 'Cooling valve minimum position', '%', 10, 0, 100, 1);
+INSERT INTO "ParameterPoint" ("Id", "Guid", "ProjectId", "ControllerId", "PlantId", "Name", "Description", "Unit", "DefaultValue", "MinValue", "MaxValue", "InstanceId") VALUES (2, 'a1b6d6f0-0000-4000-8000-000000000202', 1, 1, 1, 'FanStartDelay', 'Supply fan start delay', 's', 30, 0, 300, 2);
+INSERT INTO "DataPointGroup" ("Id", "ProjectId", "OutputDataPointId", "InputDataPointIds", "InputParameterPointIds", "ControlLoopId", "PlantId", "ControllerId") VALUES (1, 1, 3, '2,1', '1', 'CoolingLoop', 1, 1);
+INSERT INTO "DataPointGroup" ("Id", "ProjectId", "OutputDataPointId", "InputDataPointIds", "InputParameterPointIds", "ControlLoopId", "PlantId", "ControllerId") VALUES (2, 1, 6, '5,7,8', '2', 'FanLoop', 1, 1);
+INSERT INTO "DataPointGroup" ("Id", "ProjectId", "OutputDataPointId", "InputDataPointIds", "InputParameterPointIds", "ControlLoopId", "PlantId", "ControllerId") VALUES (3, 1, 8, '7,1', '', 'ModeLoop', 1, 1);

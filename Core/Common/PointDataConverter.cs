@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Honeywell.CPOpen.Interfaces.Common;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
+using Honeywell.CPOpen.Tool.ICS.Core.Mapping;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums;
 
 namespace Honeywell.CPOpen.Tool.ICS.Core.Common
@@ -12,7 +13,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Common
     public static class PointDataConverter
     {
         /// <summary>
-        /// The BACnet object type of each database point type.
+        /// The BACnet object type of each database point type (and of a parameter point).
         /// </summary>
         private static readonly Dictionary<DbPointType, BacnetObjectType> ObjectTypes = new Dictionary<DbPointType, BacnetObjectType>
         {
@@ -28,7 +29,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Common
             { DbPointType.PC, BacnetObjectType.Pulseconverterobject },
             { DbPointType.ACC, BacnetObjectType.Accumulatorobject },
             { DbPointType.AF, BacnetObjectType.AnalogFlagObject },
-            { DbPointType.BF, BacnetObjectType.BinaryFlagIbject }
+            { DbPointType.BF, BacnetObjectType.BinaryFlagIbject },
+            { (DbPointType)DataPointType.PointTypeBinaryInstructionOut, BacnetObjectType.AnalogParam }
         };
 
         /// <summary>

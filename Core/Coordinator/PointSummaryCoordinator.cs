@@ -49,7 +49,10 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
 
         private readonly IPointSummaryBacnetHandler _pointSummaryBacnetHandler;
 
-        private int _controllerId;
+        /// <summary>
+        /// The controller last listed or asked for its mode, whose points a relinquish releases.
+        /// </summary>
+        protected int _controllerId;
 
         public PointSummaryCoordinator(IDataPointService dataPointService, IPlantService plantService, IControllerService controllerService,
             IPointSummaryBacnetHandler pointSummaryBacnetHandler)
@@ -86,7 +89,15 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
 
         public void RefreshValuesFromController(IList<int> dataPointIds)
         {
-            foreach (var controllerPoints in _dataPointService.GetByIds(dataPointIds).GroupBy(x => x.ControllerId))
+            RefreshValues(_dataPointService.GetByIds(dataPointIds));
+        }
+
+        /// <summary>
+        /// Reads the live properties of the points from their controllers, one request for each point.
+        /// </summary>
+        protected void RefreshValues(IEnumerable<DataPointCoreModel> points)
+        {
+            foreach (var controllerPoints in points.GroupBy(x => x.ControllerId))
             {
                 var controller = _controllerService.GetById(controllerPoints.Key);
                 foreach (var point in controllerPoints.Where(x => PointDataConverter.GetBacnetObjectType(x.PointTypeId).HasValue))
@@ -208,7 +219,7 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
         /// <summary>
         /// State texts are read of multistate points, priority arrays of commandable ones, the rest of all.
         /// </summary>
-        private static bool IsRead(int pointTypeId, BacNetPropertyType propertyId)
+        protected virtual bool IsRead(int pointTypeId, BacNetPropertyType propertyId)
         {
             var pointType = (DbPointType)pointTypeId;
             switch (propertyId)
@@ -259,7 +270,10 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
             return property.ErrorClass == TimeoutErrorClass && property.ErrorCode == TimeoutErrorCode;
         }
 
-        private IEnumerable<DataPointCoreModel> CommandablePoints(ControllerCoreModel controller)
+        /// <summary>
+        /// The controller's points whose mode is read and whose commands are relinquished.
+        /// </summary>
+        protected virtual IEnumerable<DataPointCoreModel> CommandablePoints(ControllerCoreModel controller)
         {
             return _dataPointService.GetByControllerId(controller.Id)
                 .Where(x => PointSummarySupportRelinquishCoreModel.SupportRelinquish((DbPointType)x.PointTypeId));
@@ -282,7 +296,10 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
             };
         }
 
-        private static PointEntityCommonData ToCommonData(DataPointCoreModel point, ControllerCoreModel controller)
+        /// <summary>
+        /// A point's identity: its row, its BACnet object and its controller.
+        /// </summary>
+        protected static PointEntityCommonData ToCommonData(DataPointCoreModel point, ControllerCoreModel controller)
         {
             return new PointEntityCommonData
             {
@@ -294,7 +311,10 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
             };
         }
 
-        private static PointEntityModel ToEntityModel(DataPointCoreModel point, ControllerCoreModel controller)
+        /// <summary>
+        /// A point's database properties by the names the screens map.
+        /// </summary>
+        protected static PointEntityModel ToEntityModel(DataPointCoreModel point, ControllerCoreModel controller)
         {
             var common = ToCommonData(point, controller);
             return new PointEntityModel
@@ -317,7 +337,10 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
             };
         }
 
-        private static EntityPropertyModel Stored(string name, object value)
+        /// <summary>
+        /// A property as the database holds it.
+        /// </summary>
+        protected static EntityPropertyModel Stored(string name, object value)
         {
             return new EntityPropertyModel { Name = name, Value = value, Source = Source.Database };
         }

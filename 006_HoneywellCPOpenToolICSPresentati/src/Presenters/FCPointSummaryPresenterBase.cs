@@ -14,6 +14,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
     using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
     using Honeywell.CPOpen.Tool.ICS.Presentation.Common;
     using Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels;
+    using Interfaces = Honeywell.CPOpen.Tool.ICS.Interfaces;
+    using TimeProvider = Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.TimeProvider;
 
     /// <summary>
     /// Class defining the point summary presenter.
@@ -166,11 +168,11 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 if (vm.DataPointMode == Interfaces.Common.Enums.Mode.Auto)
                 {
                     // Only points in Auto mode are refreshed, and only if their type supports
-                    // relinquish or is AIN, AOT or AV. Every other point is converted but its id
+                    // relinquish or is AI, AO or AV. Every other point is converted but its id
                     // is left out.
                     if (PointSummarySupportRelinquishCoreModel.SupportRelinquish((DbPointType)vm.DataPointType) ||
-                        vm.DataPointType == (int)DbPointType.AIN ||
-                        vm.DataPointType == (int)DbPointType.AOT ||
+                        vm.DataPointType == (int)DbPointType.AI ||
+                        vm.DataPointType == (int)DbPointType.AO ||
                         vm.DataPointType == (int)DbPointType.AV)
                     {
                         listOfDataPointsToRefresh.Add(vm.DataPointId);
@@ -402,7 +404,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         protected void UpdateOutOfServiceAndMode(FCPointSummaryViewModel vm, EntityPropertyModel epm)
         {
             //update out of service and mode
-            if (vm.DataPointType == (int)DbPointType.AIN || vm.DataPointType == (int)DbPointType.AOT || vm.DataPointType == (int)DbPointType.AV)
+            if (vm.DataPointType == (int)DbPointType.AI || vm.DataPointType == (int)DbPointType.AO || vm.DataPointType == (int)DbPointType.AV)
             {
                 bool outOfServiceMode = false;
                 // A value that does not parse as a boolean leaves the mode as it was.
