@@ -3,6 +3,7 @@ using System.IO;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CpOpen.Tool.ICS.Core.BacnetHandler;
 using Honeywell.CpOpen.Tool.ICS.Core.Coordinator;
 using Honeywell.CPOpen.Tool.ICS.Core;
 using Honeywell.CPOpen.Tool.ICS.Core.Init;
@@ -120,8 +121,11 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.RegisterInstance<IEntityComparer>(new EntityComparer(container.Create<IObjectExtractor>()));
             container.RegisterInstance<IChangeTracker>(new ChangeTracker(container.Create<IEntityComparer>()));
             container.Register(typeof(IRepository<>), typeof(Repository<>));
+            container.Register<ICheckoutReasonService, CheckoutReasonService>();
             container.Register<ISubnetService, SubnetService>();
             container.Register<IChannelService, ChannelService>();
+            container.Register<IPointHistoryService, PointHistoryService>();
+            container.Register<IHistoryReasonMapperService, HistoryReasonMapperService>();
             container.Register<IOverviewDataService, OverviewDataService>();
             container.Register<IOverviewPresenter, OverviewPresenter>();
             container.Register<IControllerService, ControllerService>();
@@ -136,7 +140,16 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 container.Create<ISubnetService>(),
                 container.Create<IControllerService>(),
                 container.Create<IControllerSummaryCoordinator>(), container.Create<IChannelService>()));
+            container.Register<AiPointCheckoutViewModel, AiPointCheckoutViewModel>();
             container.Register<ControllerPropertiesViewModel, ControllerPropertiesViewModel>();
+            container.Register<IPointCheckoutService<Honeywell.CpOpen.Tool.ICS.Core.Model.AiPointCheckoutCoreModel>, Core.Services.AiPointCheckoutService>();
+            container.Register<IPointCheckoutBacnetHandler, PointCheckoutBacnetHandler>();
+            container.RegisterInstance<PointPropertiesUpdaterToController>(new PointPropertiesUpdaterToController(container.Create<IPointCheckoutBacnetHandler>()));
+            container.Register(typeof(PointPropertiesUpdaterToDatabase<>), typeof(PointPropertiesUpdaterToDatabase<>));
+            container.Register(typeof(PointPropertiesUpdaterToBoth<>), typeof(PointPropertiesUpdaterToBoth<>));
+            container.Register(typeof(IPointCheckoutUpdateHelper<>), typeof(PointCheckoutUpdateHelper<>));
+            container.Register(typeof(IPointCheckoutCoordinator<>), typeof(PointCheckoutCoordinator<>));
+            container.Register<IPointCheckoutPresenter<AiPointCheckoutViewModel>, AiPointCheckoutPresenter>();
             container.Register<INetworkPresenter, NetworkPresenter>();
             container.Register<IControllerPropertiesCoordinator, ControllerPropertiesCoordinator>();
             container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();

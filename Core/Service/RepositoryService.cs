@@ -19,6 +19,14 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Service
         }
 
         /// <summary>
+        /// A repository of another entity with no filter yet.
+        /// </summary>
+        protected static IRepository<T> Query<T>() where T : BaseEntity, new()
+        {
+            return InversionOfControlWrapper.GetInstance().Create<IRepository<T>>();
+        }
+
+        /// <summary>
         /// The project's rows of the entity.
         /// </summary>
         protected List<TEntity> GetByProject(int projectId)

@@ -12,7 +12,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         #region Constructor
 
         public AccPointCheckoutPresenter()
-            : base(BacnetObjectType.OBJECT_ACCUMULATOR)
+            : base(BacnetObjectType.Accumulatorobject)
         {
             FillViewModelMapper();
         }

@@ -320,7 +320,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 EntitypropertyModelQueueToUpdateOnUiThread.Enqueue(result.EntityPropertyModel);
                 // On a failed write the Reset behaviour is used, so the screen shows the
                 // property's value again instead of the rejected one.
-                if (result.WriteStatusData == WriteStatus.Failure)
+                if (result.WriteStatusData == WriteStatus.Failed)
                 {
                     MapToViewModel(MappingBehaviour.Reset);
                 }
@@ -342,7 +342,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         {
             // Only failures are applied here, and on the interface thread. Successful results
             // change no view model state in this handler.
-            if (e.Value.WriteStatusData == WriteStatus.Failure)
+            if (e.Value.WriteStatusData == WriteStatus.Failed)
             {
                 UITaskExecutor.Execute(() =>
                 {

@@ -2,7 +2,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels
 {
     using System;
 
-    using Interfaces.Common.Enums;
+    using ICS.Interfaces.Common.Enums;
 
     /// <summary>
     /// Plain alarm settings with no change notification, shared by the analog output and analog

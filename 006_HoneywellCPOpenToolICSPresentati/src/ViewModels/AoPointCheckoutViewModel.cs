@@ -2,7 +2,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels
 {
     using System;
 
-    using Interfaces.Common.Util;
+    using ICS.Interfaces.Common.Util;
 
     /// <summary>
     /// Screen state for checking out an analog output point, including its command and priority

@@ -1,8 +1,8 @@
 namespace Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels
 {
     using System;
-    using Interfaces.Common.Enums;
-    using Interfaces.Common.Util;
+    using ICS.Interfaces.Common.Enums;
+    using ICS.Interfaces.Common.Util;
 
     /// <summary>
     /// Screen state for checking out an analog value point.

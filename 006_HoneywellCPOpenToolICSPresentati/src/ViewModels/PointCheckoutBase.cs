@@ -5,9 +5,9 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels
     using System.ComponentModel;
     using System.Runtime.CompilerServices;
     using System.Collections.Generic;
-    using Interfaces.Common.Enums;
-    using Interfaces.Common.Model;
-    using Interfaces.Common.Util;    
+    using ICS.Interfaces.Common.Enums;
+    using ICS.Interfaces.Common.Model;
+    using ICS.Interfaces.Common.Util;    
     #endregion
 
     /// <summary>

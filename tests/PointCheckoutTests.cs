@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CpOpen.Tool.ICS.DAL.Models;
+using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.DAL.Models;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Model;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
+using Honeywell.CPOpen.Tool.ICS.Presentation.Common;
+using Honeywell.CPOpen.Tool.ICS.Presentation.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels;
+using Xunit;
+
+namespace Honeywell.CPOpen.Tool.ICS.Tests
+{
+    /// <summary>
+    /// The points of the checkout tests: data points of controller 3201 (BacnetDevices.txt), discovered.
+    /// </summary>
+    public class CheckoutPoints
+    {
+        public CheckoutPoints()
+        {
+            var container = TestProgram.Container;
+            var project = new Project("Checkout tests", "points of controller 3201", Guid.NewGuid().ToString());
+            TestDatabase.Repository<Project>().Insert(project, false);
+            ProjectId = project.Id;
+            var controller = new Controller
+            {
+                Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, ControllerName = "CHECKOUT-3201", ControllerTypeId = 2,
+                InstanceNumber = 3201, UniqueId = string.Empty, IpAddress = "127.0.0.1"
+            };
+            TestDatabase.Repository<Controller>().Insert(controller, false);
+            var plant = new Plant { Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, PlantName = "AHU-T", ControllerId = controller.Id };
+            TestDatabase.Repository<Plant>().Insert(plant, false);
+            Ai = AddPoint(controller.Id, plant.Id, "ZoneTemp", DbPointType.AI, id => new AnalogInput { DataPointId = id, ProjectId = ProjectId, TerminalAddress = "UI1", HighLimit = 50 });
+            Reason = new CheckoutReasons { Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, ReasonDescription = "Sensor reads high", CheckoutType = (int) CheckoutType.Point };
+            TestDatabase.Repository<CheckoutReasons>().Insert(Reason, false);
+            container.Create<IControllerSummaryCoordinator>().DiscoverRange(3201, 3201);
+            Assert.True(TestProgram.WaitFor(() => container.Create<IAsynchronousBacnetRequestSender>().GetDevice(3201) != null));
+        }
+
+        public static int ProjectId { get; private set; }
+
+        public int Ai { get; }
+
+        public CheckoutReasons Reason { get; }
+
+        private static int AddPoint<T>(int controllerId, int plantId, string name, DbPointType type, Func<int, T> row) where T : BaseEntity, new()
+        {
+            var point = new DataPoint
+            {
+                Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, DataPointName = name, InstanceId = 1, PointTypeId = (int) type,
+                PlantId = plantId, ControllerId = controllerId, EngineeringUnit = "degC", IsVisible = 1
+            };
+            TestDatabase.Repository<DataPoint>().Insert(point, false);
+            TestDatabase.Repository<T>().Insert(row(point.Id), false);
+            return point.Id;
+        }
+    }
+
+    /// <summary>
+    /// The point checkout screens' jobs through their presenters, over the test database and controller 3201.
+    /// </summary>
+    public class PointCheckoutTests : IClassFixture<CheckoutPoints>
+    {
+        private readonly CheckoutPoints _points;
+
+        public PointCheckoutTests(CheckoutPoints points)
+        {
+            _points = points;
+        }
+
+        private static IPointCheckoutPresenter<T> Open<T>(int pointId, bool online, CheckoutType checkoutType = CheckoutType.Point) where T : PointCheckoutBase
+        {
+            var presenter = TestProgram.Container.Create<IPointCheckoutPresenter<T>>();
+            presenter.FillPointCheckoutProperties(pointId, checkoutType, online);
+            return presenter;
+        }
+
+        private static List<WriteResult> Write<T>(IPointCheckoutPresenter<T> presenter, string name, object value) where T : PointCheckoutBase
+        {
+            var results = new List<WriteResult>();
+            presenter.OnUpdateResultReceived += (sender, e) => results.Add(e.Value);
+            presenter.UpdatePointCheckoutProperties(new ParameterDataForUpdate
+            {
+                PointId = presenter.PointCheckoutViewModel.PointId,
+                ListOfUpdatedData = new List<UpdatedData> { new UpdatedData { PropertyName = name, Value = value } }
+            }, true);
+            return results;
+        }
+
+        [Fact]
+        public void OpeningAnOnlineAiPointShowsDatabaseAndLiveValues()
+        {
+            var vm = Open<AiPointCheckoutViewModel>(_points.Ai, true).PointCheckoutViewModel;
+
+            Assert.Equal("ZoneTemp", vm.PointName);
+            Assert.Equal("UI1", vm.TerminalAddress);
+            Assert.Equal("AHU-T", vm.PlantName);
+            Assert.True(TestProgram.WaitFor(() => vm.PresentValue == 22.5f));
+            TestProgram.WaitFor(() => vm.EventState == "normal");
+            Assert.Equal("normal", vm.EventState);
+        }
+
+        [Fact]
+        public void AWriteTheDeviceRefusesReportsFailureAndLeavesTheDatabaseValue()
+        {
+            var presenter = Open<AiPointCheckoutViewModel>(_points.Ai, true);
+
+            var results = Write(presenter, "HighLimit", 80f);
+
+            Assert.True(TestProgram.WaitFor(() => results.Any(x => x.WriteStatusData == WriteStatus.Failed)));
+            Assert.Equal(50f, TestDatabase.Repository<AnalogInput>().Get(_points.Ai).HighLimit);
+        }
+
+        [Fact]
+        public void AWrittenPresentValueIsReadBackFromTheDevice()
+        {
+            var presenter = Open<AiPointCheckoutViewModel>(_points.Ai, true);
+            var vm = presenter.PointCheckoutViewModel;
+            Assert.True(TestProgram.WaitFor(() => vm.PresentValue != 0));
+
+            var results = Write(presenter, "PresentValue", "23.75");
+
+            Assert.True(TestProgram.WaitFor(() => results.Any(x => x.WriteStatusData == WriteStatus.Success)));
+            var reopened = Open<AiPointCheckoutViewModel>(_points.Ai, true).PointCheckoutViewModel;
+            Assert.True(TestProgram.WaitFor(() => reopened.PresentValue == 23.75f));
+        }
+
+        [Fact]
+        public void ARecordedResultWithAReasonAppearsInThePointsHistoryWhenOpenedAgain()
+        {
+            var presenter = Open<AiPointCheckoutViewModel>(_points.Ai, false);
+            var record = new PointTestRecord
+            {
+                CheckoutStatusValue = PointCheckoutStatus.Failed, CheckoutType = CheckoutType.Point, Comment = "reads 3 K high",
+                CheckoutReasons = new List<PointCheckoutReasons> { new PointCheckoutReasons { ReasonId = _points.Reason.Id } }
+            };
+
+            Assert.Contains(Write(presenter, "PointTestHistory", record), x => x.WriteStatusData == WriteStatus.Success);
+            Assert.True(presenter.SetCheckoutStatus(PointCheckoutStatus.Failed, false));
+
+            var reopened = Open<AiPointCheckoutViewModel>(_points.Ai, false);
+            var last = reopened.PointCheckoutViewModel.PointTestHistory.First();
+            Assert.Equal("reads 3 K high", last.Comment);
+            Assert.Equal("Sensor reads high", Assert.Single(last.CheckoutReasons).ReasonDescription);
+            Assert.Equal("Failed", reopened.PointCheckoutViewModel.CheckoutStatus);
+            Assert.Equal("reads 3 K high", reopened.RetrievePointCheckoutInfo(_points.Ai, CheckoutType.Point).Comment);
+        }
+
+        [Fact]
+        public void AResultRecordedForWiringDoesNotChangeThePointResult()
+        {
+            var before = Open<AiPointCheckoutViewModel>(_points.Ai, false).PointCheckoutViewModel.CheckoutStatus;
+
+            Assert.True(Open<AiPointCheckoutViewModel>(_points.Ai, false).SetCheckoutStatus(PointCheckoutStatus.UnableToTest, true));
+
+            var vm = Open<AiPointCheckoutViewModel>(_points.Ai, false).PointCheckoutViewModel;
+            Assert.Equal("Unable To Test", vm.WiringCheckoutStatus);
+            Assert.Equal(before, vm.CheckoutStatus);
+        }
+
+        [Fact]
+        public void RefreshReadsTheDynamicPropertiesUntilCleared()
+        {
+            var presenter = Open<AiPointCheckoutViewModel>(_points.Ai, false);
+            var received = 0;
+            presenter.OnPropertiesReceived += (sender, e) => received++;
+
+            presenter.Refresh();
+            Assert.True(TestProgram.WaitFor(() => received > 0));
+            presenter.Clear();
+            var after = received;
+            System.Threading.Thread.Sleep(300);
+
+            Assert.Equal(after, received);
+        }
+    }
+}
