@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using Honeywell.CPOpen.Tool.ICS.App;
+using Honeywell.CPOpen.Tool.ICS.DAL.Models;
+using Honeywell.CpOpen.Tool.ICS.DAL.Models;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Interfaces;
 using Xunit;
@@ -23,6 +25,11 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         private int _tokenExpired;
 
         private string _serviceNotAvailable;
+
+        /// <summary>
+        /// The stand-in's second project, which only the cloud tests download (the studio tests change the first).
+        /// </summary>
+        private const string SecondProject = "a1b6d6f0-0000-4000-8000-000000000002";
 
         public CloudSyncTests()
         {
@@ -48,9 +55,10 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
 
             Assert.True(list.IsCompleted, string.Join(" ", list.ErrorMessages));
             Assert.Equal(new[] { "Sample building", "Second building" }, list.Projects.Select(x => x.Name));
-            var result = _cloud.SyncFromCloud(SyncTests.SampleProject, "sample-token");
+            var result = _cloud.SyncFromCloud(SecondProject, "sample-token");
             Assert.True(result.IsCompleted, string.Join(" ", result.ErrorMessages));
-            Assert.Equal(15, SyncTests.SamplePoints().Count);
+            var project = TestDatabase.Repository<Project>().Where(x => x.Guid == SecondProject).First();
+            Assert.Equal("Floor 1", TestDatabase.Repository<Subnet>().Where(x => x.ProjectId == project.Id).First().SubnetName);
         }
 
         [Fact]
