@@ -1,0 +1,17 @@
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
+
+namespace Honeywell.CPOpen.Tool.ICS.Core.Model
+{
+    /// <summary>
+    /// An analog flag's checkout properties: its AnalogFlag row's default value and its live present value. 006's
+    /// RegisterInterfaces registers its service; no checkout screen of the first commit shows the type.
+    /// </summary>
+    public class AfPointCheckoutCoreModel : PointCheckoutCoreModelBase
+    {
+        [PropertyDetails(Source = Source.Database, IsEditable = IsEditable.Yes)]
+        public float DefaultValue { get; set; }
+
+        [PropertyDetails(Source = Source.Controller, IsEditable = IsEditable.Yes, BacnetPropertyId = 85)]
+        public string PresentValue { get; set; }
+    }
+}

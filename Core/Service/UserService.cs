@@ -1,0 +1,11 @@
+using Honeywell.CPOpen.Tool.ICS.Core.Interfaces.Services;
+
+namespace Honeywell.CPOpen.Tool.ICS.Core.Service
+{
+    /// <summary>
+    /// The service of the tool's users, as 006's RegisterInterfaces registers it (no member is called yet).
+    /// </summary>
+    public class UserService : IUserService
+    {
+    }
+}
