@@ -140,16 +140,25 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 container.Create<ISubnetService>(),
                 container.Create<IControllerService>(),
                 container.Create<IControllerSummaryCoordinator>(), container.Create<IChannelService>()));
+            container.Register<AccPointCheckoutViewModel, AccPointCheckoutViewModel>();
             container.Register<AiPointCheckoutViewModel, AiPointCheckoutViewModel>();
+            container.Register<AoPointCheckoutViewModel, AoPointCheckoutViewModel>();
+            container.Register<AvPointCheckoutViewModel, AvPointCheckoutViewModel>();
             container.Register<ControllerPropertiesViewModel, ControllerPropertiesViewModel>();
+            container.Register<IPointCheckoutService<Core.Model.AccPointCheckoutCoreModel>, Core.Services.AccPointCheckoutService>();
             container.Register<IPointCheckoutService<Honeywell.CpOpen.Tool.ICS.Core.Model.AiPointCheckoutCoreModel>, Core.Services.AiPointCheckoutService>();
+            container.Register<IPointCheckoutService<Core.Model.AoPointCheckoutCoreModel>, Core.Services.AoPointCheckoutService>();
+            container.Register<IPointCheckoutService<Core.Model.AvPointCheckoutCoreModel>, Core.Services.AvPointCheckoutService>();
             container.Register<IPointCheckoutBacnetHandler, PointCheckoutBacnetHandler>();
             container.RegisterInstance<PointPropertiesUpdaterToController>(new PointPropertiesUpdaterToController(container.Create<IPointCheckoutBacnetHandler>()));
             container.Register(typeof(PointPropertiesUpdaterToDatabase<>), typeof(PointPropertiesUpdaterToDatabase<>));
             container.Register(typeof(PointPropertiesUpdaterToBoth<>), typeof(PointPropertiesUpdaterToBoth<>));
             container.Register(typeof(IPointCheckoutUpdateHelper<>), typeof(PointCheckoutUpdateHelper<>));
             container.Register(typeof(IPointCheckoutCoordinator<>), typeof(PointCheckoutCoordinator<>));
+            container.Register<IPointCheckoutPresenter<AccPointCheckoutViewModel>, AccPointCheckoutPresenter>();
             container.Register<IPointCheckoutPresenter<AiPointCheckoutViewModel>, AiPointCheckoutPresenter>();
+            container.Register<IPointCheckoutPresenter<AoPointCheckoutViewModel>, AoPointCheckoutPresenter>();
+            container.Register<IPointCheckoutPresenter<AvPointCheckoutViewModel>, AvPointCheckoutPresenter>();
             container.Register<INetworkPresenter, NetworkPresenter>();
             container.Register<IControllerPropertiesCoordinator, ControllerPropertiesCoordinator>();
             container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();

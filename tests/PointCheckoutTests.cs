@@ -28,22 +28,32 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             ProjectId = project.Id;
             var controller = new Controller
             {
-                Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, ControllerName = "CHECKOUT-3201", ControllerTypeId = 2,
+                Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, ControllerName = "CHECKOUT-3201", ControllerTypeId = 135,
                 InstanceNumber = 3201, UniqueId = string.Empty, IpAddress = "127.0.0.1"
             };
             TestDatabase.Repository<Controller>().Insert(controller, false);
             var plant = new Plant { Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, PlantName = "AHU-T", ControllerId = controller.Id };
             TestDatabase.Repository<Plant>().Insert(plant, false);
             Ai = AddPoint(controller.Id, plant.Id, "ZoneTemp", DbPointType.AI, id => new AnalogInput { DataPointId = id, ProjectId = ProjectId, TerminalAddress = "UI1", HighLimit = 50 });
+            Ao = AddPoint(controller.Id, plant.Id, "Valve", DbPointType.AO, id => new AnalogOutput { DataPointId = id, ProjectId = ProjectId, TerminalAddress = "AO1", RelinquishDefault = 0 });
+            Av = AddPoint(controller.Id, plant.Id, "Setpoint", DbPointType.AV, id => new AnalogValue { DataPointId = id, ProjectId = ProjectId, CovIncrement = 0.25f });
+            Acc = AddPoint(controller.Id, plant.Id, "Energy", DbPointType.ACC, id => new Accumulator { DataPointId = id, ProjectId = ProjectId, TechnicalAddress = "DI3", Scale = 2 });
             Reason = new CheckoutReasons { Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, ReasonDescription = "Sensor reads high", CheckoutType = (int) CheckoutType.Point };
             TestDatabase.Repository<CheckoutReasons>().Insert(Reason, false);
             container.Create<IControllerSummaryCoordinator>().DiscoverRange(3201, 3201);
             Assert.True(TestProgram.WaitFor(() => container.Create<IAsynchronousBacnetRequestSender>().GetDevice(3201) != null));
+            container.Create<IControllerSummaryCoordinator>().SetRpmFlag(controller.ControllerTypeId, 3201);
         }
 
         public static int ProjectId { get; private set; }
 
         public int Ai { get; }
+
+        public int Ao { get; }
+
+        public int Av { get; }
+
+        public int Acc { get; }
 
         public CheckoutReasons Reason { get; }
 
@@ -176,6 +186,32 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             System.Threading.Thread.Sleep(300);
 
             Assert.Equal(after, received);
+        }
+
+        [Fact]
+        public void AValueWrittenToAnAoPointIsReadBackFromTheDevice()
+        {
+            var presenter = Open<AoPointCheckoutViewModel>(_points.Ao, true);
+            Assert.Equal("AO1", presenter.PointCheckoutViewModel.TerminalAddress);
+            TestProgram.WaitFor(() => presenter.PointCheckoutViewModel.PresentValue == "35");
+            Assert.Equal("35", presenter.PointCheckoutViewModel.PresentValue);
+
+            var results = Write(presenter, "PresentValue", "60");
+
+            Assert.True(TestProgram.WaitFor(() => results.Any(x => x.WriteStatusData == WriteStatus.Success)));
+            var reopened = Open<AoPointCheckoutViewModel>(_points.Ao, true).PointCheckoutViewModel;
+            Assert.True(TestProgram.WaitFor(() => reopened.PresentValue == "60"));
+        }
+
+        [Fact]
+        public void AvAndAccumulatorPointsShowTheirTypeTablesColumnsUnderThePresentersNames()
+        {
+            var av = Open<AvPointCheckoutViewModel>(_points.Av, false).PointCheckoutViewModel;
+            var acc = Open<AccPointCheckoutViewModel>(_points.Acc, false).PointCheckoutViewModel;
+
+            Assert.Equal(0.25f, av.Cov);
+            Assert.Equal("DI3", acc.TerminalAddress);
+            Assert.Equal(2f, acc.Scale);
         }
     }
 }
