@@ -60,10 +60,12 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
             StartBacnet(container, settings);
             RegisterPresenters(container);
+            container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
             var shell = new Shell(Console.Out);
             EulaCommands.Add(shell, container, Console.Out);
             NetworkCommands.Add(shell, container, settings, Console.Out);
             OverviewCommands.Add(shell, container, Console.Out);
+            CheckoutCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);

@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Model;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
+using Honeywell.CPOpen.Tool.ICS.Presentation.Common;
+using Honeywell.CPOpen.Tool.ICS.Presentation.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels;
+
+namespace Honeywell.CPOpen.Tool.ICS.App
+{
+    /// <summary>
+    /// The point checkout screen of accumulator, AI, AO and AV points: open a point (read live when its controller
+    /// was discovered), read properties again, write one, record a result, show the history, refresh.
+    /// </summary>
+    public static class CheckoutCommands
+    {
+        private static readonly string[] Types = { "acc", "ai", "ao", "av" };
+
+        /// <summary>
+        /// Adds the commands to the shell.
+        /// </summary>
+        public static void Add(Shell shell, IInversionOfControlWrapper container, TextWriter output)
+        {
+            const string point = "acc|ai|ao|av pointId";
+            shell.Add("checkout", point + " [wiring]", "opens a point's checkout page and shows its properties", args =>
+                Show(Open(container, args, Wiring(args, 2)), output));
+            shell.Add("read", point + " name ...", "reads the named properties of a point again", args =>
+            {
+                var page = Open(container, args, false);
+                page.Received = 0;
+                page.FillSpecificPointCheckOutProperties(Update(page, args.Skip(2).Select(x => new UpdatedData { PropertyName = x })), page.Online);
+                page.WaitQuiet();
+                Show(page, output, args.Skip(2).ToArray());
+            });
+            shell.Add("write", point + " name value", "writes a property of a point and shows the result", args =>
+            {
+                var page = Open(container, args, false);
+                var name = Argument(args, 2, "name");
+                page.UpdatePointCheckoutProperties(Update(page, new[] { new UpdatedData { PropertyName = name, Value = Argument(args, 3, "value") } }), page.Online);
+                page.WaitQuiet();
+                output.WriteLine($"Write {name}: {string.Join(", ", page.Results.Select(x => x.WriteStatusData))}");
+                Show(Open(container, args, false), output, name);
+            });
+            shell.Add("result", point + " passed|failed|unable [wiring] [reasonId,...] [comment]", "records a checkout result with reasons and a comment", args =>
+            {
+                var wiring = Wiring(args, 3);
+                var page = Open(container, args, wiring);
+                var rest = args.Skip(wiring ? 4 : 3).ToList();
+                var reasons = rest.Count > 0 && rest[0].Split(',').All(x => int.TryParse(x, out _)) ? rest[0].Split(',').Select(int.Parse).ToList() : new List<int>();
+                var record = new PointTestRecord
+                {
+                    CheckoutStatusValue = Status(Argument(args, 2, "result")),
+                    CheckoutType = wiring ? CheckoutType.Wiring : CheckoutType.Point,
+                    Comment = string.Join(" ", rest.Skip(reasons.Count > 0 ? 1 : 0)),
+                    PresentValue = TypeCast.ToString(Field(page.ViewModel, "PresentValue")),
+                    EngineeringUnit = TypeCast.ToString(Field(page.ViewModel, "EngineeringUnit")),
+                    CheckoutReasons = reasons.Select(x => new PointCheckoutReasons { ReasonId = x }).ToList()
+                };
+                page.UpdatePointCheckoutProperties(Update(page, new[] { new UpdatedData { PropertyName = "PointTestHistory", Value = record } }), page.Online);
+                var set = page.Results.Any(x => x.WriteStatusData == WriteStatus.Success) && page.SetCheckoutStatus(record.CheckoutStatusValue, wiring);
+                output.WriteLine(set ? $"Recorded: {(wiring ? "wiring" : "point")} checkout {record.CheckoutStatusValue}" : "The result could not be recorded.");
+            });
+            shell.Add("history", point + " [wiring]", "shows a point's test history and its last checkout", args =>
+            {
+                var wiring = Wiring(args, 2);
+                var page = Open(container, args, wiring);
+                var info = page.RetrievePointCheckoutInfo(page.ViewModel.PointId, wiring ? CheckoutType.Wiring : CheckoutType.Point);
+                output.WriteLine(info == null ? "No checkout recorded." : $"Last checkout: {info.CheckoutStatus} on {info.TestedOn}, comment: {info.Comment}");
+                foreach (var record in page.ViewModel.PointTestHistory)
+                {
+                    output.WriteLine($"  {record.DateTime} {record.CheckoutStatusValue} value {record.PresentValue} {record.EngineeringUnit}; reasons: {string.Join("; ", (record.CheckoutReasons ?? new List<PointCheckoutReasons>()).Select(x => x.ReasonDescription))}; comment: {record.Comment}");
+                }
+            });
+            shell.Add("refresh", point + " seconds", "reads a point's dynamic properties periodically for some seconds", args =>
+            {
+                var page = Open(container, args, false);
+                var seconds = Shell.IntArgument(args, 2, "seconds");
+                page.PropertiesReceived += (sender, e) => output.WriteLine($"{DateTime.Now:HH:mm:ss} properties received");
+                page.Refresh();
+                Thread.Sleep(TimeSpan.FromSeconds(seconds));
+                page.Clear();
+                Thread.Sleep(300);
+                Show(page, output, "PresentValue", "EventState", "StatusFlags", "OutOfService");
+            });
+        }
+
+        private static Page Open(IInversionOfControlWrapper container, string[] args, bool wiring)
+        {
+            var type = Array.IndexOf(Types, Argument(args, 0, "point type").ToLowerInvariant());
+            var pointId = Shell.IntArgument(args, 1, "pointId");
+            var page = type == 0 ? new Page<AccPointCheckoutViewModel>(container) : type == 1 ? new Page<AiPointCheckoutViewModel>(container)
+                : type == 2 ? new Page<AoPointCheckoutViewModel>(container) : type == 3 ? (Page) new Page<AvPointCheckoutViewModel>(container)
+                : throw new ArgumentException("The point type is one of acc, ai, ao, av.");
+            var checkoutType = wiring ? CheckoutType.Wiring : CheckoutType.Point;
+            page.FillPointCheckoutProperties(pointId, checkoutType, false);
+            if (page.ViewModel.PointId != pointId)
+            {
+                throw new ArgumentException($"There is no {Types[type]} point {pointId}.");
+            }
+
+            page.Online = container.Create<IAsynchronousBacnetRequestSender>().GetDevice((uint) page.ViewModel.ControllerInstanceNumber) != null;
+            if (page.Online)
+            {
+                page.FillPointCheckoutProperties(pointId, checkoutType, true);
+                page.WaitQuiet();
+            }
+
+            return page;
+        }
+
+        private static void Show(Page page, TextWriter output, params string[] names)
+        {
+            output.WriteLine($"Point {page.ViewModel.PointId} ({(page.Online ? "online" : "offline")})");
+            foreach (var property in page.ViewModel.GetType().GetProperties().Where(x => names.Length == 0 || names.Contains(x.Name)))
+            {
+                var value = property.GetIndexParameters().Length == 0 ? property.GetValue(page.ViewModel) : null;
+                var text = value is string || value is ValueType ? TypeCast.ToString(value)
+                    : value == null || value is System.Collections.IEnumerable ? null
+                    : string.Join(", ", value.GetType().GetProperties().Where(x => x.PropertyType == typeof(bool)).Select(x => $"{x.Name} {x.GetValue(value)}"));
+                if (!string.IsNullOrEmpty(text))
+                {
+                    output.WriteLine($"  {property.Name}: {text}");
+                }
+            }
+        }
+
+        private static ParameterDataForUpdate Update(Page page, IEnumerable<UpdatedData> data)
+        {
+            return new ParameterDataForUpdate { PointId = page.ViewModel.PointId, ListOfUpdatedData = data.ToList() };
+        }
+
+        private static object Field(PointCheckoutBase viewModel, string name)
+        {
+            return viewModel.GetType().GetProperty(name)?.GetValue(viewModel);
+        }
+
+        private static bool Wiring(string[] args, int index)
+        {
+            return args.Length > index && args[index] == "wiring";
+        }
+
+        private static string Argument(string[] args, int index, string name)
+        {
+            return args.Length > index ? args[index] : throw new ArgumentException($"Missing {name}.");
+        }
+
+        private static PointCheckoutStatus Status(string result)
+        {
+            return result == "passed" ? PointCheckoutStatus.Passed : result == "failed" ? PointCheckoutStatus.Failed
+                : result == "unable" ? PointCheckoutStatus.UnableToTest : throw new ArgumentException("The result is passed, failed or unable.");
+        }
+
+        /// <summary>
+        /// An open checkout page: the presenter of the point's type, its view model, and what it received.
+        /// </summary>
+        private abstract class Page
+        {
+            public event EventHandler PropertiesReceived;
+
+            public bool Online;
+
+            public int Received;
+
+            public DateTime LastAnswer = DateTime.Now;
+
+            public readonly List<WriteResult> Results = new List<WriteResult>();
+
+            public abstract PointCheckoutBase ViewModel { get; }
+
+            public abstract void FillPointCheckoutProperties(int pointId, CheckoutType checkoutType, bool online);
+
+            public abstract void FillSpecificPointCheckOutProperties(ParameterDataForUpdate data, bool online);
+
+            public abstract void UpdatePointCheckoutProperties(ParameterDataForUpdate data, bool online);
+
+            public abstract bool SetCheckoutStatus(PointCheckoutStatus status, bool isWiring);
+
+            public abstract Core.Model.CheckoutInfo RetrievePointCheckoutInfo(int pointId, CheckoutType checkoutType);
+
+            public abstract void Refresh();
+
+            public abstract void Clear();
+
+            protected void OnPropertiesReceived()
+            {
+                Received++;
+                LastAnswer = DateTime.Now;
+                PropertiesReceived?.Invoke(this, EventArgs.Empty);
+            }
+
+            /// <summary>
+            /// Waits until nothing has come for half a second (at most ten seconds).
+            /// </summary>
+            public void WaitQuiet()
+            {
+                var end = DateTime.Now.AddSeconds(10);
+                LastAnswer = DateTime.Now;
+                while (DateTime.Now < end && DateTime.Now - LastAnswer < TimeSpan.FromMilliseconds(500))
+                {
+                    Thread.Sleep(50);
+                }
+            }
+        }
+
+        private sealed class Page<T> : Page where T : PointCheckoutBase
+        {
+            private readonly IPointCheckoutPresenter<T> _presenter;
+
+            public Page(IInversionOfControlWrapper container)
+            {
+                _presenter = container.Create<IPointCheckoutPresenter<T>>();
+                _presenter.OnPropertiesReceived += (sender, e) => OnPropertiesReceived();
+                _presenter.OnUpdateResultReceived += (sender, e) =>
+                {
+                    lock (Results)
+                    {
+                        Results.Add(e.Value);
+                    }
+
+                    LastAnswer = DateTime.Now;
+                };
+            }
+
+            public override void FillPointCheckoutProperties(int pointId, CheckoutType checkoutType, bool online) => _presenter.FillPointCheckoutProperties(pointId, checkoutType, online);
+
+            public override void FillSpecificPointCheckOutProperties(ParameterDataForUpdate data, bool online) => _presenter.FillSpecificPointCheckOutProperties(data, online);
+
+            public override void UpdatePointCheckoutProperties(ParameterDataForUpdate data, bool online) => _presenter.UpdatePointCheckoutProperties(data, online);
+
+            public override bool SetCheckoutStatus(PointCheckoutStatus status, bool isWiring) => _presenter.SetCheckoutStatus(status, isWiring);
+
+            public override Core.Model.CheckoutInfo RetrievePointCheckoutInfo(int pointId, CheckoutType checkoutType) => _presenter.RetrievePointCheckoutInfo(pointId, checkoutType);
+
+            public override void Refresh() => _presenter.Refresh();
+
+            public override void Clear() => _presenter.Clear();
+
+            public override PointCheckoutBase ViewModel
+            {
+                get { return _presenter.PointCheckoutViewModel; }
+            }
+        }
+    }
+}
