@@ -73,6 +73,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             PointCommands.Add(shell, container, Console.Out);
             ApplicationDownloadCommands.Add(shell, container, Console.Out);
             FunctionalCheckoutCommands.Add(shell, container, Console.Out);
+            CheckoutCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -160,10 +161,16 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Register<IChangeTrackingService, ChangeTrackingService>();
             container.Register<IChangesetDataUpdater, ChangesetDataUpdater>();
             container.RegisterInstance<IObjectMapperForSync>(new ObjectMapperForSync());
+            container.Register<AccPointCheckoutViewModel, AccPointCheckoutViewModel>();
             container.Register<AiPointCheckoutViewModel, AiPointCheckoutViewModel>();
+            container.Register<AoPointCheckoutViewModel, AoPointCheckoutViewModel>();
+            container.Register<AvPointCheckoutViewModel, AvPointCheckoutViewModel>();
             container.Register<ControllerPropertiesViewModel, ControllerPropertiesViewModel>();
             container.Register<SyncViewModel, SyncViewModel>();
+            container.Register<IPointCheckoutService<Core.Model.AccPointCheckoutCoreModel>, Core.Services.AccPointCheckoutService>();
             container.Register<IPointCheckoutService<Honeywell.CpOpen.Tool.ICS.Core.Model.AiPointCheckoutCoreModel>, Core.Services.AiPointCheckoutService>();
+            container.Register<IPointCheckoutService<Core.Model.AoPointCheckoutCoreModel>, Core.Services.AoPointCheckoutService>();
+            container.Register<IPointCheckoutService<Core.Model.AvPointCheckoutCoreModel>, Core.Services.AvPointCheckoutService>();
             container.Register(typeof(IEntityOperationHandler<>), typeof(EntityOperationHandler<>));
             container.Register<IChangesetEntityProcessor, AccumulatorEntityChangesetProcessor>();
             container.Register<IChangesetEntityProcessor, AfEntityChangesetProcessor>();
@@ -205,7 +212,10 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Register(typeof(PointPropertiesUpdaterToBoth<>), typeof(PointPropertiesUpdaterToBoth<>));
             container.Register(typeof(IPointCheckoutUpdateHelper<>), typeof(PointCheckoutUpdateHelper<>));
             container.Register(typeof(IPointCheckoutCoordinator<>), typeof(PointCheckoutCoordinator<>));
+            container.Register<IPointCheckoutPresenter<AccPointCheckoutViewModel>, AccPointCheckoutPresenter>();
             container.Register<IPointCheckoutPresenter<AiPointCheckoutViewModel>, AiPointCheckoutPresenter>();
+            container.Register<IPointCheckoutPresenter<AoPointCheckoutViewModel>, AoPointCheckoutPresenter>();
+            container.Register<IPointCheckoutPresenter<AvPointCheckoutViewModel>, AvPointCheckoutPresenter>();
             container.Register<IPointSummaryCoordinator, PointSummaryCoordinator>();
             container.Register<IPointSummaryPresenter, PointSummaryPresenter>();
             container.Register<INetworkPresenter, NetworkPresenter>();
