@@ -47,11 +47,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             var container = InversionOfControlWrapper.GetInstance();
             RegisterPlatform(container, storage);
 
-            var initializer = new Initializer();
-            initializer.Add(new RegisterLogger());
-            initializer.Add(new RegisterDataBaseInterfaces());
-            initializer.Add(new BacnetInitializer());
-            initializer.Initialize();
+            Build();
             FileLogger.SetLogLevel(int.Parse(settings.Get("loglevel", "4")));
             Logger.Info("Start", () => $"Started with settings from {settings.Folder}");
             var database = settings.GetPath("database", storage);
@@ -63,7 +59,9 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             }
 
             StartBacnet(container, settings);
-            RegisterPresenters(container);
+
+            // The host starts recording local changes, which the sync export sends.
+            container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
             var shell = new Shell(Console.Out);
             EulaCommands.Add(shell, container, Console.Out);
             NetworkCommands.Add(shell, container, settings, Console.Out);
@@ -116,125 +114,18 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         }
 
         /// <summary>
-        /// The services and presenters of the jobs the start offers, as 006's RegisterInterfaces registers them
-        /// (those lines, in its order); that step registers the whole Core layer and joins the start once all of it
-        /// is in the build.
+        /// Builds the container through the project's own start-up steps, as the app does: the logger, the database
+        /// dependencies, the BACnet framework, and then the common dependencies, which take the framework's handlers.
         /// </summary>
-        public static void RegisterPresenters(IInversionOfControlWrapper container)
+        public static void Build()
         {
-            container.RegisterInstance<IEventAggregator>(new EventAggregator());
-            container.RegisterInstance<IObjectExtractor>(new ObjectExtractor());
-            container.RegisterSingleton(typeof(IObjectRecycler<>), typeof(ObjectRecycler<>));
-            container.Register<ITransactionCoordinator, TransactionCoordinator>();
-            container.Register<IChangeTrackerSubscriber, ChangeTrackerSubscriber>();
-            container.RegisterInstance<IOpenProjectManager>(new OpenProjectManager());
-            container.Register<IProjectService, ProjectService>();
-            container.RegisterInstance<IEntityComparer>(new EntityComparer(container.Create<IObjectExtractor>()));
-            container.RegisterInstance<IChangeTracker>(new ChangeTracker(container.Create<IEntityComparer>()));
-            container.Register(typeof(IRepository<>), typeof(Repository<>));
-            container.Register<ICheckoutReasonService, CheckoutReasonService>();
-            container.Register<IPlantService, PlantService>();
-            container.Register<ISubnetService, SubnetService>();
-            container.Register<IChannelService, ChannelService>();
-            container.Register<IDataPointService, DataPointService>();
-            container.Register<IPointHistoryService, PointHistoryService>();
-            container.Register<IDataPointGroupService, DataPointGroupService>();
-            container.Register<IDataPointFCPositionService, DataPointFCPositionService>();
-            container.Register<IParameterPointService, ParameterPointService>();
-            container.Register<IHistoryReasonMapperService, HistoryReasonMapperService>();
-            container.Register<IOverviewDataService, OverviewDataService>();
-            container.Register<IOverviewPresenter, OverviewPresenter>();
-            container.Register<IControllerService, ControllerService>();
-            container.RegisterInstance<IControllerSummaryCoordinator>(new ControllerSummaryCoordinator(
-                container.Create<IControllerService>(),
-                container.Create<ISubnetService>(),
-                container.Create<IChannelService>(),
-                container.Create<IDeviceDiscoveryBacnetHandler>(),
-                container.Create<IControllerSummaryBacnetHandler>(),
-                container.Create<IOpenProjectManager>()));
-            container.RegisterInstance<ISharedNetworkPresenter>(new SharedNetworkPresenter(
-                container.Create<ISubnetService>(),
-                container.Create<IControllerService>(),
-                container.Create<IControllerSummaryCoordinator>(), container.Create<IChannelService>()));
-            container.Register<ICloudAdapter, CloudAdapter>();
-            container.Register<IStudioClientAdapter, StudioClientAdapter>();
-            container.Register<IChangeTrackingService, ChangeTrackingService>();
-            container.Register<IChangesetDataUpdater, ChangesetDataUpdater>();
-            container.RegisterInstance<IObjectMapperForSync>(new ObjectMapperForSync());
-            container.Register<AccPointCheckoutViewModel, AccPointCheckoutViewModel>();
-            container.Register<AiPointCheckoutViewModel, AiPointCheckoutViewModel>();
-            container.Register<AoPointCheckoutViewModel, AoPointCheckoutViewModel>();
-            container.Register<AvPointCheckoutViewModel, AvPointCheckoutViewModel>();
-            container.Register<ControllerPropertiesViewModel, ControllerPropertiesViewModel>();
-            container.Register<SyncViewModel, SyncViewModel>();
-            container.Register<IPointCheckoutService<Core.Model.AccPointCheckoutCoreModel>, Core.Services.AccPointCheckoutService>();
-            container.Register<IPointCheckoutService<Honeywell.CpOpen.Tool.ICS.Core.Model.AiPointCheckoutCoreModel>, Core.Services.AiPointCheckoutService>();
-            container.Register<IPointCheckoutService<Core.Model.AoPointCheckoutCoreModel>, Core.Services.AoPointCheckoutService>();
-            container.Register<IPointCheckoutService<Core.Model.AvPointCheckoutCoreModel>, Core.Services.AvPointCheckoutService>();
-            container.Register(typeof(IEntityOperationHandler<>), typeof(EntityOperationHandler<>));
-            container.Register<IChangesetEntityProcessor, AccumulatorEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, AfEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, AiEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, AoEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, AvEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, BfEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, BiEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, BoEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, BvEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, ChannelEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, CheckoutReasonsChangesetEntityProcessor>();
-            container.Register<IChangesetEntityProcessor, CheckoutTestHistoryChangesetEntityProcessor>();
-            container.Register<IChangesetEntityProcessor, DataPointEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, DataPointGroupEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, FunctionalCheckoutHistoryEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, FunctionalCheckoutReasonMapperEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, HistoryReasonMapperChangesetEntityProcessor>();
-            container.Register<IChangesetEntityProcessor, InstallChecklistEntitychangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, MvEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, ParameterPointEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, PlantControllerEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, PlantEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, ProjectEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, SegmentEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, SOOEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, SubnetEntityChangesetProcessor>();
-            container.Register<IChangesetEntityProcessor, UnitaryControllerEntityChangesetProcessor>();
-            container.RegisterInstance<IChangesetDataRetriever>(new ChangesetDataRetriever(container.Create<IObjectMapperForSync>(),
-                container.Create<IChangeTrackingService>(),
-                container.Create<IProjectService>()));
-            container.RegisterSingleton(typeof(ICloudSyncCoordinator), typeof(CloudSyncCoordinator));
-            container.RegisterSingleton(typeof(ICloudSyncPresenter), typeof(CloudSyncPresenter));
-            container.RegisterSingleton(typeof(ISyncCoordinator), typeof(SyncCoordinator));
-            container.RegisterSingleton(typeof(ISyncPresenter), typeof(SyncPresenter));
-            container.Register<IPointCheckoutBacnetHandler, PointCheckoutBacnetHandler>();
-            container.RegisterInstance<PointPropertiesUpdaterToController>(new PointPropertiesUpdaterToController(container.Create<IPointCheckoutBacnetHandler>()));
-            container.Register(typeof(PointPropertiesUpdaterToDatabase<>), typeof(PointPropertiesUpdaterToDatabase<>));
-            container.Register(typeof(PointPropertiesUpdaterToBoth<>), typeof(PointPropertiesUpdaterToBoth<>));
-            container.Register(typeof(IPointCheckoutUpdateHelper<>), typeof(PointCheckoutUpdateHelper<>));
-            container.Register(typeof(IPointCheckoutCoordinator<>), typeof(PointCheckoutCoordinator<>));
-            container.Register<IPointCheckoutPresenter<AccPointCheckoutViewModel>, AccPointCheckoutPresenter>();
-            container.Register<IPointCheckoutPresenter<AiPointCheckoutViewModel>, AiPointCheckoutPresenter>();
-            container.Register<IPointCheckoutPresenter<AoPointCheckoutViewModel>, AoPointCheckoutPresenter>();
-            container.Register<IPointCheckoutPresenter<AvPointCheckoutViewModel>, AvPointCheckoutPresenter>();
-            container.Register<IPointSummaryCoordinator, PointSummaryCoordinator>();
-            container.Register<IPointSummaryPresenter, PointSummaryPresenter>();
-            container.Register<INetworkPresenter, NetworkPresenter>();
-            container.Register<IControllerPropertiesCoordinator, ControllerPropertiesCoordinator>();
-            container.Register<IControllerPropertiesPresenter, ControllerPropertiesPresenter>();
-            container.Register<IBinaryImportPresenter, BinaryImportPresenter>();
-            container.RegisterInstance<IUnmappedControllerPresenter>(new UnmappedControllerPresenter(container.Create<IControllerSummaryCoordinator>()));
-            container.Register<IFCPointSummaryCoordinator, FCPointSummaryCoordinator>();
-            container.Register<IFCInputPointSummaryPresenter, FCInputPointSummaryPresenter>();
-            container.Register<IFCOutputPointSummaryPresenter, FCOutputPointSummaryPresenter>();
-            container.Register<IEulaPresenter, EulaPresenter>();
-            container.RegisterInstance<IApplicationDownloaderCoordinator>(new ApplicationDownloaderCoordinator(
-                container.Create<IApplicationDownloaderBacnetHandler>(),
-                container.Create<IDeviceDiscoveryBacnetHandler>(),
-                container.Create<IControllerService>()));
-            container.RegisterInstance<IApplicationDownloaderPresenter>(new ApplicationDownloaderPresenter(container.Create<IQueuedProcessorfactory>()));
-
-            // The host starts recording local changes, which the sync export sends.
-            container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
+            var builder = new ApplicationBuilderBase();
+            var initializer = new Initializer();
+            builder.BuildLogger(initializer);
+            builder.BuildDatabaseDependencies(initializer);
+            initializer.Add(new BacnetInitializer());
+            builder.BuildCommonDependencies(initializer);
+            initializer.Initialize();
         }
     }
 }

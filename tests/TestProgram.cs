@@ -71,10 +71,9 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             TestDatabase.Repository<Project>();
             var container = InversionOfControlWrapper.GetInstance();
             container.RegisterInstance<IBacnetStackWrapper>(new BacnetStackWrapper());
-            new BacnetInitializer().Initialize();
+            Program.Build();
             Assert.True(container.Create<IBacnetCommunicationInitializer>().InitializeCommunication(0x0100007F, 0x00FFFFFF, 47808));
-            Program.RegisterPresenters(container);
-            container.Register<IPointCheckoutBacnetHandler, PointCheckoutBacnetHandler>();
+            container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
             AddProject();
             return container;
         }
