@@ -45,3 +45,16 @@ INSERT INTO "ParameterPoint" ("Id", "Guid", "ProjectId", "ControllerId", "PlantI
 INSERT INTO "DataPointGroup" ("Id", "ProjectId", "OutputDataPointId", "InputDataPointIds", "InputParameterPointIds", "ControlLoopId", "PlantId", "ControllerId") VALUES (1, 1, 3, '2,1', '1', 'CoolingLoop', 1, 1);
 INSERT INTO "DataPointGroup" ("Id", "ProjectId", "OutputDataPointId", "InputDataPointIds", "InputParameterPointIds", "ControlLoopId", "PlantId", "ControllerId") VALUES (2, 1, 6, '5,7,8', '2', 'FanLoop', 1, 1);
 INSERT INTO "DataPointGroup" ("Id", "ProjectId", "OutputDataPointId", "InputDataPointIds", "InputParameterPointIds", "ControlLoopId", "PlantId", "ControllerId") VALUES (3, 1, 8, '7,1', '', 'ModeLoop', 1, 1);
+
+-- Point checkout of the binary and multistate points: their rows of the point types' tables, and ExhaustFanCommand
+-- (binary output 2 of device 1001, with an empty priority array). SupplyFanStatus's event enrollments are objects
+-- of the device only (event-enrollment 1 and 2 of devices.txt).
+INSERT INTO "DataPoint" ("Id", "Guid", "ProjectId", "DataPointName", "PointDescription", "InstanceId", "PointTypeId", "PlantId", "ControllerId", "PointStatusId", "WiringStatusId", "StateText", "IsVisible") VALUES (16, 'a1b6d6f0-0000-4000-8000-000000000116', 1, 'ExhaustFanCommand', 'Exhaust fan command', 2, 5, 1, 1, 4, 4, '', 1);
+INSERT INTO "BinaryInput" ("DataPointId", "ProjectId", "TerminalAddress", "Polarity", "AlarmValue", "TimeDelay", "ToOff", "ToNormal", "ToFault", "NotificationClass", "NotifyType") VALUES (5, 1, 'DI1', 0, 1, 0, 1, 1, 1, 5, 0);
+INSERT INTO "BinaryInput" ("DataPointId", "ProjectId", "TerminalAddress", "Polarity", "AlarmValue", "TimeDelay", "ToOff", "ToNormal", "ToFault", "NotificationClass", "NotifyType") VALUES (13, 1, 'DI1', 0, 1, 0, 0, 0, 0, 0, 0);
+INSERT INTO "BinaryOutput" ("DataPointId", "ProjectId", "TerminalAddress", "Polarity", "RelinquishDefault", "SafetyPosition", "AlarmValue", "TimeDelay", "ToOff", "ToNormal", "ToFault", "NotificationClass", "NotifyType") VALUES (6, 1, 'DO1', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+INSERT INTO "BinaryOutput" ("DataPointId", "ProjectId", "TerminalAddress", "Polarity", "RelinquishDefault", "SafetyPosition", "AlarmValue", "TimeDelay", "ToOff", "ToNormal", "ToFault", "NotificationClass", "NotifyType") VALUES (16, 1, 'DO2', 1, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+INSERT INTO "BinaryValue" ("DataPointId", "ProjectId", "RelinquishDefault", "AlarmValue", "TimeDelay", "ToOff", "ToNormal", "ToFault", "NotificationClass", "NotifyType") VALUES (7, 1, 0, 1, 0, 0, 0, 0, 0, 0);
+INSERT INTO "BinaryValue" ("DataPointId", "ProjectId", "RelinquishDefault", "AlarmValue", "TimeDelay", "ToOff", "ToNormal", "ToFault", "NotificationClass", "NotifyType") VALUES (14, 1, 0, 1, 0, 0, 0, 0, 0, 0);
+INSERT INTO "MultiStateValue" ("DataPointId", "ProjectId", "NoOfStates", "RelinquishDefault", "AlarmValue", "FaultValue", "TimeDelay", "ToOff", "ToNormal", "ToFault", "NotificationClass", "NotifyType") VALUES (8, 1, 4, 4, '', '', 0, 0, 0, 0, 0, 0);
+INSERT INTO "MultiStateValue" ("DataPointId", "ProjectId", "NoOfStates", "RelinquishDefault", "AlarmValue", "FaultValue", "TimeDelay", "ToOff", "ToNormal", "ToFault", "NotificationClass", "NotifyType") VALUES (15, 1, 3, 1, '', '', 0, 0, 0, 0, 0, 0);

@@ -99,6 +99,14 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Common
         }
 
         /// <summary>
+        /// The name of a Polarity value (0 normal, 1 reverse); the value itself when it is neither.
+        /// </summary>
+        public static string GetPolarity(string polarity)
+        {
+            return polarity == "0" ? "Normal" : polarity == "1" ? "Reverse" : polarity;
+        }
+
+        /// <summary>
         /// The name of an Event_State value; the value itself when it is not a known state.
         /// </summary>
         public static string GetEventStateString(string eventState)

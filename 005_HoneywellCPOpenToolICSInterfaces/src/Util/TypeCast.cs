@@ -19,7 +19,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util
         /// <summary>
         /// The value as a whole number; 0 for null.
         /// </summary>
-        public static int ToInt(object value)
+        public static int ToInt(this object value)
         {
             return value == null ? 0 : Convert.ToInt32(value, CultureInfo.InvariantCulture);
         }

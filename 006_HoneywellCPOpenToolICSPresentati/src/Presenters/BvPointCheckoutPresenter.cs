@@ -15,7 +15,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
     public class BvPointCheckoutPresenter : PointCheckoutPresenterBase<BvPointCheckoutViewModel, BvPointCheckoutCoreModel>, IPointCheckoutPresenter<BvPointCheckoutViewModel>
     {
         public BvPointCheckoutPresenter()
-            : base(BacnetObjectType.OBJECT_BINARY_VALUE)
+            : base(BacnetObjectType.BinaryValue)
         {
             // The map must be filled in the constructor so that mapping works as soon as the
             // presenter is created.

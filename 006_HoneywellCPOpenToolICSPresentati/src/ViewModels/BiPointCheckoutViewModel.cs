@@ -2,7 +2,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels
 {
     using System;
 
-    using Interfaces.Common.Util;
+    using ICS.Interfaces.Common.Util;
 
     /// <summary>
     /// Screen state for checking out a binary input point. It has no limit settings, so LimitEnable

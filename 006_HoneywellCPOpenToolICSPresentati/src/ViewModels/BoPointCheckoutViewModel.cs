@@ -1,7 +1,7 @@
 namespace Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels
 {
     using System;
-    using Interfaces.Common.Util;
+    using ICS.Interfaces.Common.Util;
 
     /// <summary>
     /// Screen state for checking out a binary output point, including its command, priority and

@@ -1,6 +1,7 @@
 namespace Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels
 {
     using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
+    using Interfaces = Honeywell.CPOpen.Tool.ICS.Interfaces;
     using System;
 
     /// <summary>

@@ -180,10 +180,10 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
 
             // The array index and device id are optional trailing fields. When their tag (2 =
             // 0x28, 3 = 0x38) is absent, nothing is read and uint.MaxValue is used. Cast to int in
-            // an unchecked context, that gives -1.
+            // an unchecked context, that gives -1. The closing tag 3 (0x3F) that ends a ReadProperty answer is no device id.
             deviceObjectPropertyReference.ArrayIndex = (int)((bacnetByteData.GetByte & 0xF8) == 0x28 ? BacnetDataDecodeHelper.DecodeUnsignedWord(bacnetByteData) : uint.MaxValue);
 
-            deviceObjectPropertyReference.DeviceId = (int)((bacnetByteData.GetByte & 0xF8) == 0x38 ? BacnetDataDecodeHelper.DecodeUnsignedWord(bacnetByteData) : uint.MaxValue);
+            deviceObjectPropertyReference.DeviceId = (int)((bacnetByteData.GetByte & 0xF8) == 0x38 && (bacnetByteData.GetByte & 0x07) < 5 ? BacnetDataDecodeHelper.DecodeUnsignedWord(bacnetByteData) : uint.MaxValue);
 
             unformattedBacnetPropertyData.Data = deviceObjectPropertyReference;
             unformattedBacnetPropertyData.PropertyDataType = typeof(DeviceObjectPropertyReference);
@@ -283,11 +283,11 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             eventParam.timeDelay = BacnetDataDecodeHelper.DecodeUnsignedWord(decoderMethodDependency.BanetByteData);
             eventParam.LowLimits = BacnetDataDecodeHelper.DecodeUnsignedWord(decoderMethodDependency.BanetByteData);
             eventParam.HighLimits = BacnetDataDecodeHelper.DecodeUnsignedWord(decoderMethodDependency.BanetByteData);
-            // One byte is skipped before the closing tag 4 (0x4F) is checked. EventType is set
-            // only when that closing tag matches, but the limits read above are kept either way.
-            bacnetByteData.NextSeekIndex++;
-            if (bacnetByteData.GetByte != 0x4F)
+            // EventType is set only when the closing tag 11 (0xBF) follows, but the limits read above
+            // are kept either way.
+            if (bacnetByteData.GetByte != 0xBF)
                 return eventParam;
+            bacnetByteData.NextSeekIndex++;
 
             eventParam.EventType = 11u;
             return eventParam;
