@@ -81,7 +81,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             page.WaitForAnswers();
             page.Clear();
             var vm = page.ViewModel;
-            _output.WriteLine($"{vm.PointName}: value {Value(page)}, event state {vm.EventState}, out of service {vm.OutOfService}, mode {vm.Mode}"
+            _output.WriteLine($"{vm.PointName}: value {Value(page)}, event state {vm.EventState}, out of service {vm.OutOfService}"
                 + (Field(vm, "PriorityArray") == null ? string.Empty : $", priority array {Field(vm, "PriorityArray")}"));
         }
 
@@ -120,7 +120,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             {
                 PointId = found.Item1.Id, DataPointType = (DbPointType)found.Item1.PointTypeId, CheckoutStatusValue = status,
                 CheckoutType = wiring ? CheckoutType.Wiring : CheckoutType.Point, Comment = string.Join(" ", args.Skip(wiring ? 4 : 3)),
-                Name = Environment.UserName, DateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), PresentValue = Value(page),
+                Name = Environment.UserName, DateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), PresentValue = Field(page.ViewModel, "PresentValue") as string,
                 StateText = Field(page.ViewModel, "StateText") as string
             };
             var recorded = page.Write("PointTestHistory", record).Any(x => x.WriteStatusData == WriteStatus.Success) && page.SetCheckoutStatus(status, wiring);
@@ -145,13 +145,17 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
             var page = found.Item2;
             page.WaitForAnswers();
-            uint instance;
-            var objectId = args[2] == "elapsed" ? Field(page.ViewModel, "ElapsedTimeEEObjectId") as int?
-                : args[2] == "count" ? Field(page.ViewModel, "ChangeOfStateCountEEObjectId") as int?
-                : uint.TryParse(args[2], out instance) ? (int)(9u << 22 | instance) : (int?)null;
+            uint instance = 0;
+            var named = args[2] == "elapsed" ? "ElapsedTimeEEObjectId" : args[2] == "count" ? "ChangeOfStateCountEEObjectId" : null;
+            if (named == null && !uint.TryParse(args[2], out instance))
+            {
+                throw new ArgumentException($"'{args[2]}' is not elapsed, count or an instance number");
+            }
+
+            var objectId = named == null ? (int)(9u << 22 | instance) : Field(page.ViewModel, named) as int?;
             if (objectId == null)
             {
-                throw new ArgumentException(uint.TryParse(args[2], out instance) ? "this point type names no event enrollments" : $"'{args[2]}' is not elapsed, count or an instance number");
+                throw new ArgumentException($"a {page.ViewModel.Type} point names no event enrollments");
             }
 
             if (objectId == 0)
@@ -221,7 +225,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         {
             var vm = page.ViewModel;
             _output.WriteLine($"{vm.PointId} {vm.PointName} {vm.Type} {vm.InstanceId} ({vm.PlantName}, {vm.ControllerName}, {(page.Online ? "online" : "offline")}): {vm.Description}");
-            _output.WriteLine($"  value {Value(page)}, event state {vm.EventState}, reliability {vm.Reliability}, out of service {vm.OutOfService}, mode {vm.Mode}");
+            _output.WriteLine($"  value {Value(page)}, event state {vm.EventState}, reliability {vm.Reliability}, out of service {vm.OutOfService}");
             var names = new[]
             {
                 "StateText", "ActiveText", "InActiveText", "Polarity", "NumberOfStates", "AlarmValue", "AlarmValues", "FaultValues",
@@ -232,9 +236,19 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             _output.WriteLine($"  checkout {vm.CheckoutStatus}, wiring {vm.WiringCheckoutStatus}, history entries {vm.PointTestHistory.Count}");
         }
 
+        /// <summary>
+        /// The present value with the state it names: a multistate point's state text (from 1), a binary point's
+        /// active or inactive text.
+        /// </summary>
         private static string Value(Page page)
         {
-            return Field(page.ViewModel, "PresentValue") as string;
+            var value = Field(page.ViewModel, "PresentValue") as string;
+            var states = (Field(page.ViewModel, "StateText") as string ?? string.Empty).Split(';');
+            int index;
+            var state = !int.TryParse(value, out index) ? null
+                : page.ViewModel.GetType().GetProperty("ActiveText") != null ? Field(page.ViewModel, index == 1 ? "ActiveText" : "InActiveText") as string
+                : index >= 1 && index <= states.Length ? states[index - 1] : null;
+            return string.IsNullOrEmpty(state) ? value : $"{value} ({state})";
         }
 
         private static object Field(object viewModel, string name)
