@@ -3,27 +3,16 @@ using System.IO;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
-using Honeywell.CpOpen.Tool.ICS.Core.BacnetHandler;
-using Honeywell.CpOpen.Tool.ICS.Core.Coordinator;
 using Honeywell.CPOpen.Tool.ICS.Core;
 using Honeywell.CPOpen.Tool.ICS.Core.Init;
-using Honeywell.CPOpen.Tool.ICS.Core.Interfaces.Services;
-using Honeywell.CPOpen.Tool.ICS.Core.Service;
-using Honeywell.CPOpen.Tool.ICS.DAL.Database;
 using Honeywell.CPOpen.Tool.ICS.DAL.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
-using Honeywell.CPOpen.Tool.ICS.Core.Interfaces.Sync;
-using Honeywell.CPOpen.Tool.ICS.Core.Sync;
-using Honeywell.CPOpen.Tool.ICS.Core.Sync.ClientAdapter;
-using Honeywell.CPOpen.Tool.ICS.Core.Sync.EntityProcessor;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Logger;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.IoC;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Init;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Interfaces;
-using Honeywell.CPOpen.Tool.ICS.Presentation.Presenters;
-using Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels;
 using SQLite.Net.Interop;
 using SQLite.Net.Platform.Generic;
 
@@ -72,6 +61,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             ApplicationDownloadCommands.Add(shell, container, Console.Out);
             FunctionalCheckoutCommands.Add(shell, container, Console.Out);
             CheckoutCommands.Add(shell, container, Console.Out);
+            BinaryMultistateCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
@@ -82,7 +72,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         /// Registers what the platform hands in on a device; the console has no UI thread, so the screens' UI work
         /// runs one piece at a time on the thread that hands it over.
         /// </summary>
-        private static void RegisterPlatform(IInversionOfControlWrapper container, string storage)
+        public static void RegisterPlatform(IInversionOfControlWrapper container, string storage)
         {
             var uiThread = new object();
             UITaskExecutor.SetDispatcher(action =>

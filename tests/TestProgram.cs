@@ -1,12 +1,11 @@
 using System;
 using System.Threading;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
-using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.App;
-using Honeywell.CpOpen.Tool.ICS.Core.BacnetHandler;
 using Honeywell.CpOpen.Tool.ICS.DAL.Models;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.DAL.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.IoC;
 using Xunit;
@@ -16,7 +15,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
     /// <summary>
     /// The program as the start wires it, made once per test process (one database, one BACnet stack): the shared
     /// test database, BACnet on this machine over the stack stand-in and the controllers of BacnetDevices.txt, the
-    /// start's registrations, and a project whose controllers are those devices.
+    /// start's container (Program.Build), and a project whose controllers are those devices.
     /// </summary>
     internal static class TestProgram
     {
@@ -70,7 +69,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         {
             TestDatabase.Repository<Project>();
             var container = InversionOfControlWrapper.GetInstance();
-            container.RegisterInstance<IBacnetStackWrapper>(new BacnetStackWrapper());
+            Program.RegisterPlatform(container, TestDatabase.NewPath());
             Program.Build();
             Assert.True(container.Create<IBacnetCommunicationInitializer>().InitializeCommunication(0x0100007F, 0x00FFFFFF, 47808));
             container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
