@@ -23,6 +23,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
     {
         public BinaryMultistatePoints()
         {
+            Assert.NotNull(TestProgram.Container);
             var project = new Project("Binary and multistate checkout tests", "points of controllers 3301 and 3302", Guid.NewGuid().ToString());
             TestDatabase.Repository<Project>().Insert(project, false);
             var rpm = AddController(project.Id, 3301);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
@@ -69,7 +70,9 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         {
             TestDatabase.Repository<Project>();
             var container = InversionOfControlWrapper.GetInstance();
-            Program.RegisterPlatform(container, TestDatabase.NewPath());
+            var storage = TestDatabase.NewPath();
+            Directory.CreateDirectory(storage);
+            Program.RegisterPlatform(container, storage);
             Program.Build();
             Assert.True(container.Create<IBacnetCommunicationInitializer>().InitializeCommunication(0x0100007F, 0x00FFFFFF, 47808));
             container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
