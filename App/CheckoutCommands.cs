@@ -15,19 +15,32 @@ using Honeywell.CPOpen.Tool.ICS.Presentation.ViewModels;
 namespace Honeywell.CPOpen.Tool.ICS.App
 {
     /// <summary>
-    /// The point checkout screen of accumulator, AI, AO and AV points: open a point (read live when its controller
-    /// was discovered), read properties again, write one, record a result, show the history, refresh.
+    /// The point checkout screen of accumulator, analog, binary and multistate points: open a point (read live when its
+    /// controller was discovered), read properties again, write one, record a result, show the history, refresh; and the
+    /// event enrollments a point names.
     /// </summary>
     public static class CheckoutCommands
     {
-        private static readonly string[] Types = { "acc", "ai", "ao", "av" };
+        private static readonly Dictionary<string, Func<IInversionOfControlWrapper, Page>> Types = new Dictionary<string, Func<IInversionOfControlWrapper, Page>>
+        {
+            { "acc", x => new Page<AccPointCheckoutViewModel>(x) },
+            { "ai", x => new Page<AiPointCheckoutViewModel>(x) },
+            { "ao", x => new Page<AoPointCheckoutViewModel>(x) },
+            { "av", x => new Page<AvPointCheckoutViewModel>(x) },
+            { "bi", x => new Page<BiPointCheckoutViewModel>(x) },
+            { "bo", x => new Page<BoPointCheckoutViewModel>(x) },
+            { "bv", x => new Page<BvPointCheckoutViewModel>(x) },
+            { "mi", x => new Page<MiPointCheckoutViewModel>(x) },
+            { "mo", x => new Page<MoPointCheckoutViewModel>(x) },
+            { "mv", x => new Page<MvPointCheckoutViewModel>(x) }
+        };
 
         /// <summary>
         /// Adds the commands to the shell.
         /// </summary>
         public static void Add(Shell shell, IInversionOfControlWrapper container, TextWriter output)
         {
-            const string point = "acc|ai|ao|av pointId";
+            var point = string.Join("|", Types.Keys) + " pointId";
             shell.Add("checkout", point + " [wiring]", "opens a point's checkout page and shows its properties", args =>
                 Show(Open(container, args, Wiring(args, 2)), output));
             shell.Add("read", point + " name ...", "reads the named properties of a point again", args =>
@@ -88,20 +101,70 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 Thread.Sleep(300);
                 Show(page, output, "PresentValue", "EventState", "StatusFlags", "OutOfService");
             });
+            shell.Add("enrollment", point + " elapsed|count|instance", "shows the event enrollment the point names for its elapsed time or change of state count, or one by instance", args =>
+            {
+                var page = Open(container, args, false);
+                var kind = Argument(args, 2, "elapsed, count or an event enrollment instance");
+                uint instance = 0;
+                var named = kind == "elapsed" ? "ElapsedTimeEEObjectId" : kind == "count" ? "ChangeOfStateCountEEObjectId" : null;
+                if (named == null && !uint.TryParse(kind, out instance))
+                {
+                    throw new ArgumentException($"'{kind}' is not elapsed, count or an instance number");
+                }
+
+                var objectId = named == null ? (int)(9u << 22 | instance) : Field(page.ViewModel, named) as int?;
+                if (objectId == null)
+                {
+                    throw new ArgumentException($"a {page.ViewModel.Type} point names no event enrollments");
+                }
+
+                if (objectId == 0)
+                {
+                    output.WriteLine("The point names no such event enrollment (or its controller is offline).");
+                    return;
+                }
+
+                var enrollment = kind == "elapsed" ? Enroll<ElapsedTimeEEViewModel>(container, page, (uint)objectId)
+                    : kind == "count" ? Enroll<ChangeOfStateCountEEViewModel>(container, page, (uint)objectId)
+                    : Enroll<EventEnrollmentViewModel>(container, page, (uint)objectId);
+                var transitions = Field(enrollment, "TransitionEvents") as TransitionEvents;
+                output.WriteLine($"Event enrollment {objectId & 0x3FFFFF} {enrollment.Name}: {enrollment.Description}");
+                output.WriteLine($"  event type {enrollment.EventType}, time delay {enrollment.TimeDelay}, high limit {enrollment.HighLimit}, low limit {enrollment.LowLimit}"
+                    + (enrollment is ElapsedTimeEEViewModel ? $", deadband {((ElapsedTimeEEViewModel)enrollment).Deadband}" : string.Empty));
+                output.WriteLine($"  notify type {enrollment.NotifyType}, notification class {enrollment.NotificationClass}");
+                output.WriteLine($"  transitions: to off-normal {transitions.ToOffNormal}, to fault {transitions.ToFault}, to normal {transitions.ToNormal}");
+            });
+        }
+
+        private static EventEnrollmentBase Enroll<T>(IInversionOfControlWrapper container, Page page, uint objectId) where T : EventEnrollmentBase
+        {
+            var presenter = container.Create<IEventEnrollmentPresenter<T>>();
+            var answered = new ManualResetEventSlim();
+            presenter.OnPropertiesReceived += (sender, e) => answered.Set();
+            presenter.FillPointCheckoutProperties(page.ViewModel.PointId, CheckoutType.Point, page.Online, objectId);
+            if (page.Online)
+            {
+                answered.Wait(TimeSpan.FromSeconds(10));
+            }
+
+            return presenter.PointCheckoutViewModel;
         }
 
         private static Page Open(IInversionOfControlWrapper container, string[] args, bool wiring)
         {
-            var type = Array.IndexOf(Types, Argument(args, 0, "point type").ToLowerInvariant());
+            var type = Argument(args, 0, "point type").ToLowerInvariant();
             var pointId = Shell.IntArgument(args, 1, "pointId");
-            var page = type == 0 ? new Page<AccPointCheckoutViewModel>(container) : type == 1 ? new Page<AiPointCheckoutViewModel>(container)
-                : type == 2 ? new Page<AoPointCheckoutViewModel>(container) : type == 3 ? (Page) new Page<AvPointCheckoutViewModel>(container)
-                : throw new ArgumentException("The point type is one of acc, ai, ao, av.");
+            if (!Types.ContainsKey(type))
+            {
+                throw new ArgumentException($"The point type is one of {string.Join(", ", Types.Keys)}.");
+            }
+
+            var page = Types[type](container);
             var checkoutType = wiring ? CheckoutType.Wiring : CheckoutType.Point;
             page.FillPointCheckoutProperties(pointId, checkoutType, false);
             if (page.ViewModel.PointId != pointId)
             {
-                throw new ArgumentException($"There is no {Types[type]} point {pointId}.");
+                throw new ArgumentException($"There is no {type} point {pointId}.");
             }
 
             page.Online = container.Create<IAsynchronousBacnetRequestSender>().GetDevice((uint) page.ViewModel.ControllerInstanceNumber) != null;
@@ -135,7 +198,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             return new ParameterDataForUpdate { PointId = page.ViewModel.PointId, ListOfUpdatedData = data.ToList() };
         }
 
-        private static object Field(PointCheckoutBase viewModel, string name)
+        private static object Field(object viewModel, string name)
         {
             return viewModel.GetType().GetProperty(name)?.GetValue(viewModel);
         }

@@ -61,7 +61,6 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             ApplicationDownloadCommands.Add(shell, container, Console.Out);
             FunctionalCheckoutCommands.Add(shell, container, Console.Out);
             CheckoutCommands.Add(shell, container, Console.Out);
-            BinaryMultistateCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");
             System.Threading.Thread.Sleep(500);
