@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Honeywell.CPOpen.Tool.ICS.App;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
-using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util.IoC;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Presenters;
 using Xunit;
 
@@ -14,22 +13,31 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         public void EulaAnswerIsKeptInThePreferencesFileAcrossStarts()
         {
             var file = Path.Combine(Path.GetTempPath(), "ics-preferences-" + Guid.NewGuid());
-            var container = InversionOfControlWrapper.GetInstance();
-            container.RegisterInstance<IUserPreferences>(new UserPreferences(file));
-            var first = new EulaPresenter();
-            Assert.False(first.EulaRecordExists());
-            Assert.False(first.IsEulaAccepted());
+            var container = TestProgram.Container;
+            var platform = container.Create<IUserPreferences>();
+            try
+            {
+                container.RegisterInstance<IUserPreferences>(new UserPreferences(file));
+                var first = new EulaPresenter();
+                Assert.False(first.EulaRecordExists());
+                Assert.False(first.IsEulaAccepted());
 
-            first.AcceptEula();
-            container.RegisterInstance<IUserPreferences>(new UserPreferences(file));
-            var second = new EulaPresenter();
-            Assert.True(second.IsEulaAccepted());
+                first.AcceptEula();
+                container.RegisterInstance<IUserPreferences>(new UserPreferences(file));
+                var second = new EulaPresenter();
+                Assert.True(second.IsEulaAccepted());
 
-            second.RejectEula();
-            container.RegisterInstance<IUserPreferences>(new UserPreferences(file));
-            var third = new EulaPresenter();
-            Assert.True(third.EulaRecordExists());
-            Assert.False(third.IsEulaAccepted());
+                second.RejectEula();
+                container.RegisterInstance<IUserPreferences>(new UserPreferences(file));
+                var third = new EulaPresenter();
+                Assert.True(third.EulaRecordExists());
+                Assert.False(third.IsEulaAccepted());
+            }
+            finally
+            {
+                // The other tests share the container, and the singletons built from it keep the start's preferences.
+                container.RegisterInstance(platform);
+            }
         }
     }
 }
