@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Honeywell.CPOpen.Tool.ICS.App;
 using Honeywell.CPOpen.Tool.ICS.DAL.Models;
 using Honeywell.CpOpen.Tool.ICS.DAL.Models;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
@@ -16,7 +15,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
     /// </summary>
     public class CloudSyncTests : IDisposable
     {
-        private static readonly IUserPreferences Preferences = RegisterPreferences();
+        private static readonly IUserPreferences Preferences = TestProgram.Container.Create<IUserPreferences>();
 
         private readonly ICloudSyncPresenter _cloud;
 
@@ -81,13 +80,6 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             Assert.False(list.IsCompleted);
             Assert.Equal("The cloud service is not available.", _serviceNotAvailable);
             Assert.Equal(0, _tokenExpired);
-        }
-
-        private static IUserPreferences RegisterPreferences()
-        {
-            var preferences = new UserPreferences(TestDatabase.NewPath());
-            TestProgram.Container.RegisterInstance<IUserPreferences>(preferences);
-            return preferences;
         }
 
         private void TokenExpired(object sender, EventArgs e)

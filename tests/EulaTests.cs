@@ -15,6 +15,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         {
             var file = Path.Combine(Path.GetTempPath(), "ics-preferences-" + Guid.NewGuid());
             var container = InversionOfControlWrapper.GetInstance();
+            var platform = TestProgram.Container.Create<IUserPreferences>();
             container.RegisterInstance<IUserPreferences>(new UserPreferences(file));
             var first = new EulaPresenter();
             Assert.False(first.EulaRecordExists());
@@ -30,6 +31,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             var third = new EulaPresenter();
             Assert.True(third.EulaRecordExists());
             Assert.False(third.IsEulaAccepted());
+            container.RegisterInstance(platform);
         }
     }
 }

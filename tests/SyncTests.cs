@@ -92,13 +92,13 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             Assert.Contains("Import completed", messages);
             var projectId = SampleProjectId();
             var controllers = TestDatabase.Repository<Controller>().Where(x => x.ProjectId == projectId).ToList();
-            Assert.Equal(new[] { 1001, 2001, 2002, 2003 }, controllers.Select(x => x.InstanceNumber).OrderBy(x => x));
+            Assert.Equal(new[] { 1001, 2001, 2002, 2003, 2501 }, controllers.Select(x => x.InstanceNumber).OrderBy(x => x));
             var plant = controllers.Single(x => x.InstanceNumber == 1001);
             var channel = TestDatabase.Repository<Channel>().Where(x => x.ControllerId == plant.Id).First();
             Assert.Null(plant.ChannelId);
             Assert.All(controllers.Where(x => x != plant), x => Assert.Equal((plant.Id, channel.Id, plant.SubnetId), (x.PlantControllerId, x.ChannelId.Value, x.SubnetId)));
             var points = SamplePoints();
-            Assert.Equal(15, points.Count);
+            Assert.Equal(16, points.Count);
             Assert.Equal(6, points.Count(x => x.ControllerId == controllers.Single(c => c.InstanceNumber == 2001).Id));
             Assert.Equal(1, TestDatabase.Repository<ProjectVersion>().Where(x => x.ProjectId == projectId).First().CloudVersionId);
         }
@@ -117,7 +117,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             var points = SamplePoints();
             Assert.Equal("OutsideAirTemp", points.Single(x => x.Guid == "a1b6d6f0-0000-4000-8000-000000000101").DataPointName);
             Assert.DoesNotContain(points, x => x.Guid == "a1b6d6f0-0000-4000-8000-000000000115");
-            Assert.Equal(14, points.Count);
+            Assert.Equal(15, points.Count);
         }
 
         [Fact]
@@ -143,7 +143,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
 
             Assert.True(result.IsCompleted, string.Join(" ", result.ErrorMessages));
             Assert.Equal(1, TestDatabase.Repository<Project>().Count(x => x.Guid == SampleProject));
-            Assert.Equal(15, SamplePoints().Count);
+            Assert.Equal(16, SamplePoints().Count);
             Assert.Null(TestDatabase.Repository<DataPoint>().Where(x => x.Guid == extra.Guid).FirstOrDefault());
         }
 

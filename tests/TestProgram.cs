@@ -69,7 +69,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         {
             TestDatabase.Repository<Project>();
             var container = InversionOfControlWrapper.GetInstance();
-            Program.RegisterPlatform(container, TestDatabase.NewPath());
+            Program.RegisterPlatform(container, System.IO.Directory.CreateDirectory(TestDatabase.NewPath()).FullName);
             Program.Build();
             Assert.True(container.Create<IBacnetCommunicationInitializer>().InitializeCommunication(0x0100007F, 0x00FFFFFF, 47808));
             container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
