@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Honeywell.CPOpen.Tool.ICS.App;
 using Honeywell.CPOpen.Tool.ICS.DAL.Models;
 using Honeywell.CpOpen.Tool.ICS.DAL.Models;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
