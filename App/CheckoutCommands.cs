@@ -184,6 +184,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             {
                 var value = property.GetIndexParameters().Length == 0 ? property.GetValue(page.ViewModel) : null;
                 var text = value is string || value is ValueType ? TypeCast.ToString(value)
+                    : value is string[] ? (((string[])value).Any(x => !string.IsNullOrEmpty(x)) ? string.Join("; ", (string[])value) : null)
                     : value == null || value is System.Collections.IEnumerable ? null
                     : string.Join(", ", value.GetType().GetProperties().Where(x => x.PropertyType == typeof(bool)).Select(x => $"{x.Name} {x.GetValue(value)}"));
                 if (!string.IsNullOrEmpty(text))

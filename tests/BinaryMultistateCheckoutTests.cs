@@ -120,13 +120,13 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         [Fact]
-        public void OpeningABinaryInputShowsItsPolarityTextsAndEventEnrollments()
+        public void OpeningABinaryInputShowsItsPolarityTextsEventEnrollmentsAndModeFromOutOfService()
         {
             var vm = Open<BiPointCheckoutViewModel>(_points.Bi).PointCheckoutViewModel;
 
             Assert.Equal("DI3", vm.TerminalAddress);
             Assert.True(TestProgram.WaitFor(() => vm.ActiveText == "Running" && vm.InActiveText == "Stopped" && vm.PresentValue == "1"));
-            Assert.True(TestProgram.WaitFor(() => vm.Polarity == "Reverse"));
+            Assert.True(TestProgram.WaitFor(() => vm.Polarity == "Reverse" && vm.Mode == "Manual"));
             Assert.True(TestProgram.WaitFor(() => vm.ElapsedTimeEE == 1 && vm.ChangeOfStateCountEE == 1));
             Assert.Equal(new[] { (int)(EventEnrollment << 22 | 1), (int)(EventEnrollment << 22 | 2) }, new[] { vm.ElapsedTimeEEObjectId, vm.ChangeOfStateCountEEObjectId });
         }
@@ -135,13 +135,14 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         public void ABinaryOutputIsSwitchedAndReadBack()
         {
             var presenter = Open<BoPointCheckoutViewModel>(_points.Bo);
-            Assert.True(TestProgram.WaitFor(() => presenter.PointCheckoutViewModel.PriorityArray.Length > 0));
+            Assert.True(TestProgram.WaitFor(() => presenter.PointCheckoutViewModel.PriorityArray.Length > 0 && presenter.PointCheckoutViewModel.Mode == "Auto"));
+            Assert.True(TestProgram.WaitFor(() => presenter.PointCheckoutViewModel.MinOnTime == "30" && presenter.PointCheckoutViewModel.MinOffTime == "60"));
 
             var results = Write(presenter, "PresentValue", "1");
 
             Assert.True(TestProgram.WaitFor(() => results.Any(x => x.WriteStatusData == WriteStatus.Success)));
             var vm = Open<BoPointCheckoutViewModel>(_points.Bo).PointCheckoutViewModel;
-            Assert.True(TestProgram.WaitFor(() => vm.PresentValue == "1" && vm.PriorityArray.EndsWith(";1")));
+            Assert.True(TestProgram.WaitFor(() => vm.PresentValue == "1" && vm.PriorityArray.EndsWith(";1") && vm.Mode == "Manual"));
         }
 
         [Fact]

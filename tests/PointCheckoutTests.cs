@@ -194,12 +194,14 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             Assert.Equal("AO1", presenter.PointCheckoutViewModel.TerminalAddress);
             TestProgram.WaitFor(() => presenter.PointCheckoutViewModel.PresentValue == "35");
             Assert.Equal("35", presenter.PointCheckoutViewModel.PresentValue);
+            Assert.True(TestProgram.WaitFor(() => presenter.PointCheckoutViewModel.Mode == "Auto"));
+            Assert.Equal(new[] { "31/5/2024 Fri 12:30:0", "**/**/**** *** **:**:**" }, presenter.PointCheckoutViewModel.EventTimeStamps.Take(2));
 
             var results = Write(presenter, "PresentValue", "60");
 
             Assert.True(TestProgram.WaitFor(() => results.Any(x => x.WriteStatusData == WriteStatus.Success)));
             var reopened = Open<AoPointCheckoutViewModel>(_points.Ao, true).PointCheckoutViewModel;
-            Assert.True(TestProgram.WaitFor(() => reopened.PresentValue == "60"));
+            Assert.True(TestProgram.WaitFor(() => reopened.PresentValue == "60" && reopened.Mode == "Manual"));
         }
 
         [Fact]

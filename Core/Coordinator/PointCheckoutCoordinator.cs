@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Honeywell.CpOpen.Tool.ICS.Core.Model;
+using Honeywell.CPOpen.Tool.ICS.Core.Common;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces.Services;
 using Honeywell.CPOpen.Tool.ICS.Core.Model;
@@ -150,10 +152,26 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
             {
                 var bacnetProperty = read?.FirstOrDefault(x => x.PropertyId == property.BacnetPropertyId && (property.ArrayIndex < 0 || x.ArrayIndex == property.ArrayIndex));
                 property.IsError = bacnetProperty == null;
-                property.Value = property.IsError ? null : bacnetProperty.Value;
+                property.Value = property.IsError ? null : typeof(T).GetRuntimeProperty(property.Name)?.PropertyType == typeof(string[])
+                    ? bacnetProperty.Value.Split(';') : (object) bacnetProperty.Value;
             }
 
-            Raise(pointEntityModel, result.Where(x => !x.IsError).ToList());
+            Raise(pointEntityModel, result.Where(x => !x.IsError).Concat(Mode(result)).ToList());
+        }
+
+        /// <summary>
+        /// The point's mode as the point summary derives it: from the priority array where the point type has one,
+        /// else from out of service; none when that property was not read.
+        /// </summary>
+        private static IEnumerable<EntityPropertyModel> Mode(List<EntityPropertyModel> read)
+        {
+            var commanded = typeof(T).GetRuntimeProperty("PriorityArray") != null;
+            return read.Where(x => !x.IsError && x.Name == (commanded ? "PriorityArray" : "OutOfService")).Take(1).Select(x => new EntityPropertyModel
+            {
+                Name = "Mode",
+                Source = Source.Controller,
+                Value = (commanded ? PointDataConverter.GetMode(TypeCast.ToString(x.Value)) : PointDataConverter.GetMode(TypeCast.ToBool(x.Value))).ToString()
+            });
         }
 
         private void Raise(PointEntityModel pointEntityModel, List<EntityPropertyModel> properties)

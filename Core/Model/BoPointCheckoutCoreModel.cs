@@ -37,5 +37,11 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Model
 
         [PropertyDetails(Source = Source.Database, IsEditable = IsEditable.No)]
         public string TerminalAddress { get; set; }
+
+        [PropertyDetails(Source = Source.Controller, IsEditable = IsEditable.Yes, BacnetPropertyId = 67)]
+        public string MinOnTime { get; set; }
+
+        [PropertyDetails(Source = Source.Controller, IsEditable = IsEditable.Yes, BacnetPropertyId = 66)]
+        public string MinOffTime { get; set; }
     }
 }

@@ -69,5 +69,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Model
 
         [PropertyDetails(Source = Source.Both, IsEditable = IsEditable.Yes, BacnetPropertyId = 72)]
         public string NotifyType { get; set; }
+
+        [PropertyDetails(Source = Source.Controller, IsEditable = IsEditable.No, BacnetPropertyId = 130)]
+        public string[] EventTimeStamp { get; set; }
     }
 }

@@ -104,6 +104,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
             _dataTypeFormattersMap.Add(typeof(EventSummaryInformation), GetEventInformation);
             _dataTypeFormattersMap.Add(typeof(List<frAlarmSummary>), GetAlarmInfo);
             _dataTypeFormattersMap.Add(typeof(List<SlaveList>), GetSlaveList);
+            _dataTypeFormattersMap.Add(typeof(List<TimeStamp>), x => JoinStrings(((List<TimeStamp>)x).Select(GetTimeString)));
             _dataTypeFormattersMap.Add(typeof(EventParameter), GetEventParametr);
         }
 

@@ -32,9 +32,11 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             AddToMap("PriorityArray", UpdatePriorityArray);
             AddToMap("SafetyPosition", UpdateSafetyPosition);
             AddToMap("PointTestHistory", UpdatePointHistory);
-            // Only names added here are dispatched, so the min on/off time and transition event
-            // handlers below are never reached through this map.
+            // Only names added here are dispatched, so the transition event handlers below are
+            // never reached through this map.
             AddToMap("TerminalAddress", UpdateTerminalAddress);
+            AddToMap("MinOnTime", UpdateMinOnTimeValue);
+            AddToMap("MinOffTime", UpdateMinOffTimeValue);
         }
 
         private static void UpdateTerminalAddress(EntityPropertyModel epm, BoPointCheckoutViewModel vm, MappingBehaviour mappingBehaviour)
