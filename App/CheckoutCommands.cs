@@ -263,12 +263,8 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             /// </summary>
             public void WaitQuiet()
             {
-                var end = DateTime.Now.AddSeconds(10);
                 LastAnswer = DateTime.Now;
-                while (DateTime.Now < end && DateTime.Now - LastAnswer < TimeSpan.FromMilliseconds(500))
-                {
-                    Thread.Sleep(50);
-                }
+                Shell.WaitQuiet(() => LastAnswer, 500, 10000);
             }
         }
 

@@ -27,21 +27,21 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private readonly TextWriter _output;
 
-        private readonly PointCommands _points;
+        private readonly NetworkCommands _network;
 
-        private FunctionalCheckoutCommands(IInversionOfControlWrapper container, TextWriter output)
+        private FunctionalCheckoutCommands(IInversionOfControlWrapper container, NetworkCommands network, TextWriter output)
         {
             _container = container;
             _output = output;
-            _points = new PointCommands(container, output);
+            _network = network;
         }
 
         /// <summary>
         /// Adds the commands to the shell.
         /// </summary>
-        public static void Add(Shell shell, IInversionOfControlWrapper container, TextWriter output)
+        public static void Add(Shell shell, IInversionOfControlWrapper container, NetworkCommands network, TextWriter output)
         {
-            var commands = new FunctionalCheckoutCommands(container, output);
+            var commands = new FunctionalCheckoutCommands(container, network, output);
             shell.Add("fcoutputs", "controllerId plantId", "lists a plant's outputs (pinned first), read live when the controller is online", commands.Outputs);
             shell.Add("fcinputs", "controllerId plantId outputPointId", "lists the inputs and parameters of an output (pinned first), read live when online", commands.Inputs);
             shell.Add("fcpin", "controllerId plantId outputPointId [input|parameter id] [off]", "pins (or with off unpins) an output, or an input or parameter of it", commands.Pin);
@@ -52,20 +52,20 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void Outputs(string[] args)
         {
-            var controller = _points.FindController(args);
+            var controller = _network.FindController(args);
             var presenter = LoadOutputs(controller, args);
             ShowOutputs(controller, presenter);
         }
 
         private void Inputs(string[] args)
         {
-            var controller = _points.FindController(args);
+            var controller = _network.FindController(args);
             ShowInputs(controller, LoadInputs(controller, args));
         }
 
         private void Pin(string[] args)
         {
-            var controller = _points.FindController(args);
+            var controller = _network.FindController(args);
             var pin = args.Last() != "off";
             var projectId = _container.Create<IOpenProjectManager>().GetOpenProjectId();
             var saved = new ManualResetEventSlim();
@@ -99,7 +99,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void Write(string[] args)
         {
-            var controller = _points.FindController(args);
+            var controller = _network.FindController(args);
             var value = args.Length > 3 ? args.Last() : string.Empty;
             double number;
             if (!double.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out number))
@@ -146,7 +146,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void Mode(string[] args)
         {
-            var controller = _points.FindController(args);
+            var controller = _network.FindController(args);
             var presenter = LoadOutputs(controller, args);
             var answered = new ManualResetEventSlim();
             var result = "no answer";
@@ -177,7 +177,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void Relinquish(string[] args)
         {
-            var controller = _points.FindController(args);
+            var controller = _network.FindController(args);
             var presenter = LoadOutputs(controller, args);
             var answered = new ManualResetEventSlim();
             var result = "no answer";
@@ -275,11 +275,9 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         /// </summary>
         private static void WaitForAnswers(ControllerViewModel controller, int count, Func<DateTime> lastAnswer)
         {
-            var start = DateTime.Now;
-            while (controller.IsOnline && count > 0 && (DateTime.Now - lastAnswer()).TotalMilliseconds < QuietMilliseconds
-                && (DateTime.Now - start).TotalMilliseconds < AnswerMilliseconds)
+            if (controller.IsOnline && count > 0)
             {
-                Thread.Sleep(50);
+                Shell.WaitQuiet(lastAnswer, QuietMilliseconds, AnswerMilliseconds);
             }
         }
 

@@ -53,9 +53,9 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         }
 
         /// <summary>
-        /// Adds the commands to the shell.
+        /// Adds the commands to the shell; the screens of a controller find it through the returned network screen.
         /// </summary>
-        public static void Add(Shell shell, IInversionOfControlWrapper container, Settings settings, TextWriter output)
+        public static NetworkCommands Add(Shell shell, IInversionOfControlWrapper container, Settings settings, TextWriter output)
         {
             var commands = new NetworkCommands(container, settings, output);
             shell.Add("tree", "[plantControllerId ...]", "shows subnets, plant controllers, channels and unitary controllers, filtered to the plant controllers given", commands.Tree);
@@ -70,6 +70,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             shell.Add("unmap", "controllerId", "unmaps a controller", commands.Unmap);
             shell.Add("unmapped", "controllerTypeId", "scans for online controllers of the type that are not in the project", commands.Unmapped);
             shell.Add("properties", "controllerId", "shows a controller's properties, read live when it is online", commands.Properties);
+            return commands;
         }
 
         private void Tree(string[] args)
@@ -266,7 +267,10 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 .GroupBy(x => x.ControllerId).Select(x => x.First());
         }
 
-        private ControllerViewModel FindController(string[] args)
+        /// <summary>
+        /// The controller of the first argument as the network screen holds it (online once discovered).
+        /// </summary>
+        internal ControllerViewModel FindController(string[] args)
         {
             var controllerId = Shell.IntArgument(args, 0, "controllerId");
             Load();
@@ -281,11 +285,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void WaitQuiet()
         {
-            var start = DateTime.Now;
-            while ((DateTime.Now - _lastAnswer).TotalMilliseconds < QuietMilliseconds && (DateTime.Now - start).TotalMilliseconds < AnswerMilliseconds)
-            {
-                Thread.Sleep(50);
-            }
+            Shell.WaitQuiet(() => _lastAnswer, QuietMilliseconds, AnswerMilliseconds);
         }
 
         private static string Describe(ControllerViewModel controller)

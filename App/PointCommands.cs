@@ -24,20 +24,23 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private readonly IInversionOfControlWrapper _container;
 
+        private readonly NetworkCommands _network;
+
         private readonly TextWriter _output;
 
-        internal PointCommands(IInversionOfControlWrapper container, TextWriter output)
+        private PointCommands(IInversionOfControlWrapper container, NetworkCommands network, TextWriter output)
         {
             _container = container;
+            _network = network;
             _output = output;
         }
 
         /// <summary>
         /// Adds the commands to the shell.
         /// </summary>
-        public static void Add(Shell shell, IInversionOfControlWrapper container, TextWriter output)
+        public static void Add(Shell shell, IInversionOfControlWrapper container, NetworkCommands network, TextWriter output)
         {
-            var commands = new PointCommands(container, output);
+            var commands = new PointCommands(container, network, output);
             shell.Add("points", "controllerId [page pageSize]", "lists a controller's points (all or one page from 0), read live when it is online", commands.Points);
             shell.Add("pointfilter", "controllerId [level:id ...]", "shows the point filters (levels 0 plant, 1 point type, 2 checkout, 3 wiring) and lists the points they pass", commands.PointFilter);
             shell.Add("mode", "controllerId", "reads the mode of all points of an online controller", commands.Mode);
@@ -46,7 +49,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void Points(string[] args)
         {
-            var controller = FindController(args);
+            var controller = _network.FindController(args);
             var context = new PointSummaryContext { ControllerId = controller.ControllerId, IsControllerOnline = controller.IsOnline };
             var presenter = _container.Create<IPointSummaryPresenter>();
             var points = args.Length > 1
@@ -57,7 +60,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void PointFilter(string[] args)
         {
-            var controller = FindController(args);
+            var controller = _network.FindController(args);
             var filters = new PointFiltersPresenter(controller, false) { IsActivated = true };
             foreach (var level in filters.GetFilterDictionary())
             {
@@ -85,7 +88,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void Mode(string[] args)
         {
-            var controller = FindController(args);
+            var controller = _network.FindController(args);
             var presenter = _container.Create<IPointSummaryPresenter>();
             var points = presenter.GetPointsFromController(new PointSummaryContext { ControllerId = controller.ControllerId }).ToList();
             var answered = new ManualResetEventSlim();
@@ -117,7 +120,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
         private void Relinquish(string[] args)
         {
-            var controller = FindController(args);
+            var controller = _network.FindController(args);
             var presenter = _container.Create<IPointSummaryPresenter>();
             presenter.GetPointsFromController(new PointSummaryContext { ControllerId = controller.ControllerId });
             var answered = new ManualResetEventSlim();
@@ -160,11 +163,9 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 lastAnswer = DateTime.Now;
             };
             presenter.RefreshValues(points.Select(x => x.DataPointId).ToList(), controller.IsOnline);
-            var start = DateTime.Now;
-            while (controller.IsOnline && points.Count > 0 && (DateTime.Now - lastAnswer).TotalMilliseconds < QuietMilliseconds
-                && (DateTime.Now - start).TotalMilliseconds < AnswerMilliseconds)
+            if (controller.IsOnline && points.Count > 0)
             {
-                Thread.Sleep(50);
+                Shell.WaitQuiet(() => lastAnswer, QuietMilliseconds, AnswerMilliseconds);
             }
 
             _output.WriteLine($"{controller.ControllerName}: {points.Count} point(s), {(controller.IsOnline ? "online" : "offline")}");
@@ -182,38 +183,6 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         private static string ModeName(Mode mode)
         {
             return mode == Interfaces.Common.Enums.Mode.Manual ? "manual" : mode == Interfaces.Common.Enums.Mode.Auto ? "auto" : "unknown";
-        }
-
-        /// <summary>
-        /// The controller as the network screen holds it (online once discovered).
-        /// </summary>
-        internal ControllerViewModel FindController(string[] args)
-        {
-            var controllerId = Shell.IntArgument(args, 0, "controllerId");
-            var network = _container.Create<ISharedNetworkPresenter>();
-            var subscriber = network.Register();
-            var updated = new AutoResetEvent(false);
-            network.SetEventHanders(subscriber, (sender, e) => updated.Set(), (sender, e) => { });
-            try
-            {
-                network.LoadData();
-                updated.WaitOne(AnswerMilliseconds);
-                network.SetFilter(new SingleNetworkFilter(), subscriber);
-                updated.WaitOne(AnswerMilliseconds);
-                var channels = network.GetData(subscriber);
-                var controller = channels.Select(x => x.PlantControllerViewModel).Concat(channels.SelectMany(x => x.UnitaryControllerList))
-                    .FirstOrDefault(x => x.ControllerId == controllerId);
-                if (controller == null)
-                {
-                    throw new ArgumentException($"unknown controller id {controllerId}");
-                }
-
-                return controller;
-            }
-            finally
-            {
-                network.Unregister(subscriber);
-            }
         }
     }
 }

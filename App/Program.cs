@@ -53,13 +53,13 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             container.Create<IChangeTrackerSubscriber>().SubscribeChangeTracking();
             var shell = new Shell(Console.Out);
             EulaCommands.Add(shell, container, Console.Out);
-            NetworkCommands.Add(shell, container, settings, Console.Out);
+            var network = NetworkCommands.Add(shell, container, settings, Console.Out);
             OverviewCommands.Add(shell, container, Console.Out);
             SyncCommands.Add(shell, container, settings, Console.Out);
             CloudCommands.Add(shell, container, settings, Console.Out);
-            PointCommands.Add(shell, container, Console.Out);
+            PointCommands.Add(shell, container, network, Console.Out);
             ApplicationDownloadCommands.Add(shell, container, Console.Out);
-            FunctionalCheckoutCommands.Add(shell, container, Console.Out);
+            FunctionalCheckoutCommands.Add(shell, container, network, Console.Out);
             CheckoutCommands.Add(shell, container, Console.Out);
             shell.Run(Console.In);
             Logger.Info("Start", () => "Stopped");

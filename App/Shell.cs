@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common;
 
 namespace Honeywell.CPOpen.Tool.ICS.App
@@ -119,6 +120,19 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             }
 
             return value;
+        }
+
+        /// <summary>
+        /// Waits while answers keep coming: until none has come for the quiet time since the last one, or the longest
+        /// wait has passed.
+        /// </summary>
+        public static void WaitQuiet(Func<DateTime> lastAnswer, int quietMilliseconds, int longestMilliseconds)
+        {
+            var start = DateTime.Now;
+            while ((DateTime.Now - lastAnswer()).TotalMilliseconds < quietMilliseconds && (DateTime.Now - start).TotalMilliseconds < longestMilliseconds)
+            {
+                Thread.Sleep(50);
+            }
         }
 
         private class Command
