@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CpOpen.Tool.ICS.Core.Model;
+using Honeywell.CPOpen.Tool.ICS.Core.Model;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Model;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
@@ -23,16 +25,16 @@ namespace Honeywell.CPOpen.Tool.ICS.App
     {
         private static readonly Dictionary<string, Func<IInversionOfControlWrapper, Page>> Types = new Dictionary<string, Func<IInversionOfControlWrapper, Page>>
         {
-            { "acc", x => new Page<AccPointCheckoutViewModel>(x) },
-            { "ai", x => new Page<AiPointCheckoutViewModel>(x) },
-            { "ao", x => new Page<AoPointCheckoutViewModel>(x) },
-            { "av", x => new Page<AvPointCheckoutViewModel>(x) },
-            { "bi", x => new Page<BiPointCheckoutViewModel>(x) },
-            { "bo", x => new Page<BoPointCheckoutViewModel>(x) },
-            { "bv", x => new Page<BvPointCheckoutViewModel>(x) },
-            { "mi", x => new Page<MiPointCheckoutViewModel>(x) },
-            { "mo", x => new Page<MoPointCheckoutViewModel>(x) },
-            { "mv", x => new Page<MvPointCheckoutViewModel>(x) }
+            { "acc", x => new Page<AccPointCheckoutViewModel, AccPointCheckoutCoreModel>(x) },
+            { "ai", x => new Page<AiPointCheckoutViewModel, AiPointCheckoutCoreModel>(x) },
+            { "ao", x => new Page<AoPointCheckoutViewModel, AoPointCheckoutCoreModel>(x) },
+            { "av", x => new Page<AvPointCheckoutViewModel, AvPointCheckoutCoreModel>(x) },
+            { "bi", x => new Page<BiPointCheckoutViewModel, BiPointCheckoutCoreModel>(x) },
+            { "bo", x => new Page<BoPointCheckoutViewModel, BoPointCheckoutCoreModel>(x) },
+            { "bv", x => new Page<BvPointCheckoutViewModel, BvPointCheckoutCoreModel>(x) },
+            { "mi", x => new Page<MiPointCheckoutViewModel, MiPointCheckoutCoreModel>(x) },
+            { "mo", x => new Page<MoPointCheckoutViewModel, MoPointCheckoutCoreModel>(x) },
+            { "mv", x => new Page<MvPointCheckoutViewModel, MvPointCheckoutCoreModel>(x) }
         };
 
         /// <summary>
@@ -55,6 +57,12 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             {
                 var page = Open(container, args, false);
                 var name = Argument(args, 2, "name");
+                if (page.CoreModel.GetProperty(name)?.GetCustomAttribute<PropertyDetailsAttribute>()?.IsEditable != IsEditable.Yes)
+                {
+                    output.WriteLine($"{name} is not an editable property of the page.");
+                    return;
+                }
+
                 page.UpdatePointCheckoutProperties(Update(page, new[] { new UpdatedData { PropertyName = name, Value = Argument(args, 3, "value") } }), page.Online);
                 page.WaitQuiet();
                 output.WriteLine($"Write {name}: {string.Join(", ", page.Results.Select(x => x.WriteStatusData))}");
@@ -72,6 +80,8 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                     CheckoutType = wiring ? CheckoutType.Wiring : CheckoutType.Point,
                     Comment = string.Join(" ", rest.Skip(reasons.Count > 0 ? 1 : 0)),
                     PresentValue = TypeCast.ToString(Field(page.ViewModel, "PresentValue")),
+                    RecordTestValue = TypeCast.ToString(Field(page.ViewModel, "RecordedValue")),
+                    SensorOffset = TypeCast.ToString(Field(page.ViewModel, "Offset")),
                     EngineeringUnit = TypeCast.ToString(Field(page.ViewModel, "EngineeringUnit")),
                     CheckoutReasons = reasons.Select(x => new PointCheckoutReasons { ReasonId = x }).ToList()
                 };
@@ -124,9 +134,16 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                     return;
                 }
 
-                var enrollment = kind == "elapsed" ? Enroll<ElapsedTimeEEViewModel>(container, page, (uint)objectId)
-                    : kind == "count" ? Enroll<ChangeOfStateCountEEViewModel>(container, page, (uint)objectId)
-                    : Enroll<EventEnrollmentViewModel>(container, page, (uint)objectId);
+                ErrorDetails error;
+                var enrollment = kind == "elapsed" ? Enroll<ElapsedTimeEEViewModel>(container, page, (uint)objectId, out error)
+                    : kind == "count" ? Enroll<ChangeOfStateCountEEViewModel>(container, page, (uint)objectId, out error)
+                    : Enroll<EventEnrollmentViewModel>(container, page, (uint)objectId, out error);
+                if (error != null)
+                {
+                    output.WriteLine($"Event enrollment {objectId & 0x3FFFFF} could not be read: error class {error.ErrorClass} code {error.ErrorCode}.");
+                    return;
+                }
+
                 var transitions = Field(enrollment, "TransitionEvents") as TransitionEvents;
                 output.WriteLine($"Event enrollment {objectId & 0x3FFFFF} {enrollment.Name}: {enrollment.Description}");
                 output.WriteLine($"  event type {enrollment.EventType}, time delay {enrollment.TimeDelay}, high limit {enrollment.HighLimit}, low limit {enrollment.LowLimit}"
@@ -136,17 +153,23 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             });
         }
 
-        private static EventEnrollmentBase Enroll<T>(IInversionOfControlWrapper container, Page page, uint objectId) where T : EventEnrollmentBase
+        private static EventEnrollmentBase Enroll<T>(IInversionOfControlWrapper container, Page page, uint objectId, out ErrorDetails error) where T : EventEnrollmentBase
         {
             var presenter = container.Create<IEventEnrollmentPresenter<T>>();
             var answered = new ManualResetEventSlim();
-            presenter.OnPropertiesReceived += (sender, e) => answered.Set();
+            ErrorDetails failed = null;
+            presenter.OnPropertiesReceived += (sender, e) =>
+            {
+                failed = (e as Interfaces.Common.Util.EventArgs<ErrorDetails>)?.Value;
+                answered.Set();
+            };
             presenter.FillPointCheckoutProperties(page.ViewModel.PointId, CheckoutType.Point, page.Online, objectId);
             if (page.Online)
             {
                 answered.Wait(TimeSpan.FromSeconds(10));
             }
 
+            error = failed;
             return presenter.PointCheckoutViewModel;
         }
 
@@ -229,6 +252,8 @@ namespace Honeywell.CPOpen.Tool.ICS.App
 
             public bool Online;
 
+            public Type CoreModel;
+
             public int Received;
 
             public DateTime LastAnswer = DateTime.Now;
@@ -268,12 +293,13 @@ namespace Honeywell.CPOpen.Tool.ICS.App
             }
         }
 
-        private sealed class Page<T> : Page where T : PointCheckoutBase
+        private sealed class Page<T, TCore> : Page where T : PointCheckoutBase
         {
             private readonly IPointCheckoutPresenter<T> _presenter;
 
             public Page(IInversionOfControlWrapper container)
             {
+                CoreModel = typeof(TCore);
                 _presenter = container.Create<IPointCheckoutPresenter<T>>();
                 _presenter.OnPropertiesReceived += (sender, e) => OnPropertiesReceived();
                 _presenter.OnUpdateResultReceived += (sender, e) =>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CpOpen.Tool.ICS.Core.Model;
 using Honeywell.CpOpen.Tool.ICS.DAL.Models;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.DAL.Models;
@@ -31,6 +32,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             var plant = new Plant { Guid = Guid.NewGuid().ToString(), ProjectId = project.Id, PlantName = "PUMPS", ControllerId = rpm };
             TestDatabase.Repository<Plant>().Insert(plant, false);
             Bi = AddPoint(project.Id, rpm, plant.Id, "PumpStatus", DbPointType.BI, id => new BinaryInput { DataPointId = id, TerminalAddress = "DI3", Polarity = 1 });
+            OtherLinkBi = AddPoint(project.Id, rpm, plant.Id, "PumpAlarm", DbPointType.BI, id => new BinaryInput { DataPointId = id }, 2);
             Bo = AddPoint(project.Id, rpm, plant.Id, "PumpCommand", DbPointType.BO, id => new BinaryOutput { DataPointId = id, TerminalAddress = "DO3" });
             Mi = AddPoint(project.Id, rpm, plant.Id, "FilterState", DbPointType.MI, id => new MultiStateValue { DataPointId = id, NoOfStates = 3 });
             Mo = AddPoint(project.Id, rpm, plant.Id, "DamperMode", DbPointType.MO, id => new MultiStateValue { DataPointId = id, NoOfStates = 2 });
@@ -42,6 +44,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         public int Bi { get; }
+
+        public int OtherLinkBi { get; }
 
         public int Bo { get; }
 
@@ -64,11 +68,11 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             return controller.Id;
         }
 
-        private static int AddPoint<T>(int projectId, int controllerId, int plantId, string name, DbPointType type, Func<int, T> row) where T : BaseEntity, new()
+        private static int AddPoint<T>(int projectId, int controllerId, int plantId, string name, DbPointType type, Func<int, T> row, int instance = 1) where T : BaseEntity, new()
         {
             var point = new DataPoint
             {
-                Guid = Guid.NewGuid().ToString(), ProjectId = projectId, DataPointName = name, InstanceId = 1, PointTypeId = (int) type,
+                Guid = Guid.NewGuid().ToString(), ProjectId = projectId, DataPointName = name, InstanceId = instance, PointTypeId = (int) type,
                 PlantId = plantId, ControllerId = controllerId, IsVisible = 1, StateText = string.Empty
             };
             TestDatabase.Repository<DataPoint>().Insert(point, false);
@@ -129,6 +133,24 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             Assert.True(TestProgram.WaitFor(() => vm.Polarity == "Reverse" && vm.Mode == "Manual"));
             Assert.True(TestProgram.WaitFor(() => vm.ElapsedTimeEE == 1 && vm.ChangeOfStateCountEE == 1));
             Assert.Equal(new[] { (int)(EventEnrollment << 22 | 1), (int)(EventEnrollment << 22 | 2) }, new[] { vm.ElapsedTimeEEObjectId, vm.ChangeOfStateCountEEObjectId });
+        }
+
+        [Fact]
+        public void AnEnrollmentLinkWatchingAnotherPropertyLeavesBothEnrollmentsUnset()
+        {
+            var presenter = Open<BiPointCheckoutViewModel>(_points.OtherLinkBi);
+            var received = 0;
+            presenter.OnPropertiesReceived += (sender, e) => received++;
+
+            Assert.True(TestProgram.WaitFor(() => received > 0 && presenter.PointCheckoutViewModel.Mode == "Auto"));
+            Assert.Equal(new[] { 0, 0 }, new[] { presenter.PointCheckoutViewModel.ElapsedTimeEE, presenter.PointCheckoutViewModel.ChangeOfStateCountEE });
+        }
+
+        [Fact]
+        public void AMultistatePointOpenedAsAnotherMultistateTypeIsNotFound()
+        {
+            Assert.Equal(0, Open<MiPointCheckoutViewModel>(_points.Mv, false).PointCheckoutViewModel.PointId);
+            Assert.Equal(_points.Mv, Open<MvPointCheckoutViewModel>(_points.Mv, false).PointCheckoutViewModel.PointId);
         }
 
         [Fact]
@@ -232,6 +254,19 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             var vm = Enrollment<ElapsedTimeEEViewModel>(_points.Bv, (uint)point.ElapsedTimeEEObjectId & 0x3FFFFF);
 
             Assert.True(TestProgram.WaitFor(() => vm.EventType == "Unsigned Range" && vm.HighLimit == "3600" && vm.Name == "NightRunTime"));
+        }
+
+        [Fact]
+        public void AnEnrollmentTheControllerLacksReportsTheReadError()
+        {
+            var presenter = TestProgram.Container.Create<IEventEnrollmentPresenter<EventEnrollmentViewModel>>();
+            ErrorDetails error = null;
+            presenter.OnPropertiesReceived += (sender, e) => error = (e as Interfaces.Common.Util.EventArgs<ErrorDetails>)?.Value;
+
+            presenter.FillPointCheckoutProperties(_points.Bi, CheckoutType.Point, true, EventEnrollment << 22 | 42);
+
+            Assert.True(TestProgram.WaitFor(() => error != null));
+            Assert.Equal(new uint[] { 1, 31 }, new[] { error.ErrorClass, error.ErrorCode });
         }
 
         [Fact]

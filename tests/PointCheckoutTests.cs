@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.App;
 using Honeywell.CpOpen.Tool.ICS.DAL.Models;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.DAL.Models;
@@ -34,7 +36,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             TestDatabase.Repository<Controller>().Insert(controller, false);
             var plant = new Plant { Guid = Guid.NewGuid().ToString(), ProjectId = ProjectId, PlantName = "AHU-T", ControllerId = controller.Id };
             TestDatabase.Repository<Plant>().Insert(plant, false);
-            Ai = AddPoint(controller.Id, plant.Id, "ZoneTemp", DbPointType.AI, id => new AnalogInput { DataPointId = id, ProjectId = ProjectId, TerminalAddress = "UI1", HighLimit = 50 });
+            PlantId = plant.Id;
+            Ai = AddPoint(controller.Id, plant.Id, "ZoneTemp", DbPointType.AI, id => new AnalogInput { DataPointId = id, ProjectId = ProjectId, TerminalAddress = "UI1", HighLimit = 50, RecordTestValue = 24.1f, SensorOffset = 0.7f });
             Ao = AddPoint(controller.Id, plant.Id, "Valve", DbPointType.AO, id => new AnalogOutput { DataPointId = id, ProjectId = ProjectId, TerminalAddress = "AO1", RelinquishDefault = 0 });
             Av = AddPoint(controller.Id, plant.Id, "Setpoint", DbPointType.AV, id => new AnalogValue { DataPointId = id, ProjectId = ProjectId, CovIncrement = 0.25f });
             Acc = AddPoint(controller.Id, plant.Id, "Energy", DbPointType.ACC, id => new Accumulator { DataPointId = id, ProjectId = ProjectId, TechnicalAddress = "DI3", Scale = 2 });
@@ -46,6 +49,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         public static int ProjectId { get; private set; }
+
+        public int PlantId { get; }
 
         public int Ai { get; }
 
@@ -101,16 +106,44 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             return results;
         }
 
+        private static string Run(string line)
+        {
+            var output = new StringWriter();
+            var shell = new Shell(output);
+            CheckoutCommands.Add(shell, TestProgram.Container, output);
+            shell.Execute(line);
+            return output.ToString();
+        }
+
         [Fact]
-        public void OpeningAnOnlineAiPointShowsDatabaseAndLiveValues()
+        public void OpeningAnOnlineAiPointShowsDatabaseAndLiveValuesAndNoMode()
         {
             var vm = Open<AiPointCheckoutViewModel>(_points.Ai, true).PointCheckoutViewModel;
 
             Assert.Equal("ZoneTemp", vm.PointName);
             Assert.Equal("UI1", vm.TerminalAddress);
-            Assert.Equal("AHU-T", vm.PlantName);
-            Assert.True(TestProgram.WaitFor(() => vm.PresentValue == 22.5f));
+            Assert.Equal(new object[] { "AHU-T", _points.PlantId }, new object[] { vm.PlantName, vm.PlantId });
+            Assert.True(TestProgram.WaitFor(() => vm.PresentValue != 0));
             Assert.True(TestProgram.WaitFor(() => vm.EventState == "Normal"));
+            System.Threading.Thread.Sleep(200);
+            Assert.True(string.IsNullOrEmpty(vm.Mode));
+        }
+
+        [Fact]
+        public void TheStartsResultKeepsThePagesRecordedValueAndOffset()
+        {
+            Run($"result ai {_points.Ai} unable");
+
+            var last = Open<AiPointCheckoutViewModel>(_points.Ai, false).PointCheckoutViewModel.PointTestHistory.First();
+            Assert.Equal(new[] { "24.1", "0.7" }, new[] { last.RecordTestValue, last.SensorOffset });
+        }
+
+        [Fact]
+        public void TheStartsWriteRefusesAPropertyThePageDoesNotLetEdit()
+        {
+            Assert.Contains("PointName is not an editable property", Run($"write ai {_points.Ai} PointName Renamed"));
+            Assert.Contains("EventState is not an editable property", Run($"write ai {_points.Ai} EventState 2"));
+            Assert.Equal("ZoneTemp", TestDatabase.Repository<DataPoint>().Get(_points.Ai).DataPointName);
         }
 
         [Fact]

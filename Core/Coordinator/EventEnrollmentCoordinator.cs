@@ -27,6 +27,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Coordinator
 
         public event EventHandler<EventArgs<PointEntityModel>> EventEnrollmentPropertiesRecieved;
 
+        public event EventHandler<EventArgs<ErrorDetails>> EventEnrollmentPropertiesErrorReceived;
+
         public PointEntityModel GetEventEnrollmentProperties(int pointId, uint objectId, bool isControllerOnline)
         {
             var point = _pointCheckoutService.GetPointEntityCommonData(pointId);
@@ -54,6 +56,13 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Coordinator
                     data =>
                     {
                         var read = (data.BacnetProperties ?? Enumerable.Empty<BacnetProperty>()).Where(x => !x.IsError).ToList();
+                        var error = data.BacnetProperties?.FirstOrDefault(x => x.IsError);
+                        if (read.Count == 0 && error != null)
+                        {
+                            EventEnrollmentPropertiesErrorReceived?.Invoke(this, new EventArgs<ErrorDetails>(new ErrorDetails { BacnetPropertyId = (int) error.PropertyId, ErrorClass = error.ErrorClass, ErrorCode = error.ErrorCode }));
+                            return;
+                        }
+
                         var properties = model.ListOfPropertyDetailsModel.Select(x => x.Copy()).ToList();
                         properties.ForEach(x => x.Value = read.FirstOrDefault(y => y.PropertyId == x.BacnetPropertyId)?.Value);
                         EventEnrollmentPropertiesRecieved?.Invoke(this, new EventArgs<PointEntityModel>(new PointEntityModel

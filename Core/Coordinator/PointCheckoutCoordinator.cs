@@ -156,17 +156,19 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.Coordinator
                     ? bacnetProperty.Value.Split(';') : (object) bacnetProperty.Value;
             }
 
-            Raise(pointEntityModel, result.Where(x => !x.IsError).Concat(Mode(result)).ToList());
+            Raise(pointEntityModel, result.Where(x => !x.IsError).Concat(Mode(pointEntityModel.PointEntityCommonData, result)).ToList());
         }
 
         /// <summary>
-        /// The point's mode as the point summary derives it: from the priority array where the point type has one,
-        /// else from out of service; none when that property was not read.
+        /// The point's mode as the point summary derives it: from the priority array of a commandable point, from out
+        /// of service of a binary input; none for other types or when that property was not read.
         /// </summary>
-        private static IEnumerable<EntityPropertyModel> Mode(List<EntityPropertyModel> read)
+        private static IEnumerable<EntityPropertyModel> Mode(PointEntityCommonData point, List<EntityPropertyModel> read)
         {
-            var commanded = typeof(T).GetRuntimeProperty("PriorityArray") != null;
-            return read.Where(x => !x.IsError && x.Name == (commanded ? "PriorityArray" : "OutOfService")).Take(1).Select(x => new EntityPropertyModel
+            var pointType = (DbPointType) PointDataConverter.GetDbPointTypeId((int) point.PointType);
+            var commanded = PointSummarySupportRelinquishCoreModel.SupportRelinquish(pointType);
+            var name = commanded ? "PriorityArray" : pointType == DbPointType.BI ? "OutOfService" : null;
+            return read.Where(x => !x.IsError && x.Name == name).Take(1).Select(x => new EntityPropertyModel
             {
                 Name = "Mode",
                 Source = Source.Controller,

@@ -16,6 +16,11 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Interfaces
         event EventHandler<EventArgs<PointEntityModel>> EventEnrollmentPropertiesRecieved;
 
         /// <summary>
+        /// Why the enrollment could not be read, when the controller answered none of its properties.
+        /// </summary>
+        event EventHandler<EventArgs<ErrorDetails>> EventEnrollmentPropertiesErrorReceived;
+
+        /// <summary>
         /// The enrollment's properties, without values; when online, their values follow through
         /// EventEnrollmentPropertiesRecieved. Null when the point is missing.
         /// </summary>

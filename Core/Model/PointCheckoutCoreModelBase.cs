@@ -26,6 +26,9 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Model
         public DbPointType PointType { get; set; }
 
         [PropertyDetails(Source = Source.Database, IsEditable = IsEditable.No)]
+        public int PlantId { get; set; }
+
+        [PropertyDetails(Source = Source.Database, IsEditable = IsEditable.No)]
         public string PlantName { get; set; }
 
         [PropertyDetails(Source = Source.Database, IsEditable = IsEditable.No)]

@@ -5,6 +5,7 @@ using System.Reflection;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.BacnetObjects;
 using Honeywell.CpOpen.Tool.ICS.Core.Model;
 using Honeywell.CpOpen.Tool.ICS.DAL.Models;
+using Honeywell.CPOpen.Tool.ICS.Core.Common;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces.Services;
 using Honeywell.CPOpen.Tool.ICS.Core.Model;
 using Honeywell.CPOpen.Tool.ICS.Core.Service;
@@ -59,7 +60,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Services
         public TCore GetPointCheckoutCoreModel(int pointId, CheckoutType checkoutType)
         {
             var point = Query<DataPoint>().Get(pointId);
-            var row = point == null ? null : Query().Get(pointId);
+            var row = point == null || point.PointTypeId != PointDataConverter.GetDbPointTypeId((int) _objectType) ? null : Query().Get(pointId);
             if (row == null)
             {
                 return null;

@@ -9,7 +9,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util
     public static class PointTypeMapperHelper
     {
         /// <summary>
-        /// The point types that have a table of their own in the project database.
+        /// The point types of the project database's points (MI and MO keep their rows in the multistate value table).
         /// </summary>
         private static readonly Dictionary<int, string> PointTypes = new Dictionary<int, string>
         {
@@ -20,6 +20,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util
             { (int)DbPointType.BO, "Binary Output" },
             { (int)DbPointType.BV, "Binary Value" },
             { (int)DbPointType.MV, "Multistate Value" },
+            { (int)DbPointType.MI, "Multistate Input" },
+            { (int)DbPointType.MO, "Multistate Output" },
             { (int)DbPointType.ACC, "Accumulator" },
             { (int)DbPointType.AF, "Analog Flag" },
             { (int)DbPointType.BF, "Binary Flag" }

@@ -149,10 +149,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                         vm.ElapsedTimeEEObjectId = Int32.Parse(dataValues[0]);
                         vm.ElapsedTimeEE = 1;
                     }
-                    else
+                    else if (dataValues[1] == "15")
                     {
-                        // These two handlers call each other on a type mismatch; a value whose
-                        // type is neither "33" nor "15" keeps bouncing between them without end.
                         UpdateChangeOfStateCountEE(epm, vm, mappingBehaviour);
                     }
                 }

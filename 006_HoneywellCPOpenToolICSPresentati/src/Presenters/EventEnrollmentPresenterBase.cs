@@ -33,7 +33,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         private TViewModel _viewModel;
 
         /// <summary>
-        /// Raised on the interface thread once received properties are mapped into PointCheckoutViewModel.
+        /// Raised on the interface thread once received properties are mapped into PointCheckoutViewModel, or with
+        /// the error details (EventArgs of ErrorDetails) when the enrollment could not be read.
         /// </summary>
         public event EventHandler OnPropertiesReceived;
 
@@ -53,6 +54,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         {
             EventEnrollmentCoordinator = InversionOfControlWrapper.GetInstance().Create<IEventEnrollmentCoordinator<TPointCoreModel>>();
             EventEnrollmentCoordinator.EventEnrollmentPropertiesRecieved += (sender, e) => MapToViewModel(e.Value);
+            EventEnrollmentCoordinator.EventEnrollmentPropertiesErrorReceived += (sender, e) => UITaskExecutor.Execute(() => OnPropertiesReceived?.Invoke(this, e));
         }
 
         /// <summary>
