@@ -75,7 +75,7 @@ namespace Honeywell.CPOpen.Tool.ICS.App
                 result = x;
                 saved.Set();
             };
-            if (args.Length > 4 && args[3] != "off")
+            if (args.Length > 3 && args[3] != "off")
             {
                 var presenter = LoadInputs(controller, args);
                 var point = FindInput(presenter, args);
@@ -100,11 +100,11 @@ namespace Honeywell.CPOpen.Tool.ICS.App
         private void Write(string[] args)
         {
             var controller = _network.FindController(args);
-            var value = args.Length > 3 ? args.Last() : string.Empty;
+            var value = args.ElementAtOrDefault(args.Length > 4 ? 5 : 3);
             double number;
             if (!double.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out number))
             {
-                throw new ArgumentException($"'{value}' is not a number");
+                throw new ArgumentException(value == null ? "missing value" : $"'{value}' is not a number");
             }
 
             var answered = new ManualResetEventSlim();

@@ -88,6 +88,25 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         /// <summary>
+        /// A file without an extension stops the download before it starts; its progress is not passed on during a
+        /// later download.
+        /// </summary>
+        [Fact]
+        public void ADownloadThatDoesNotStartLeavesNoProgressSubscribed()
+        {
+            var folder = NewFolder(100);
+            File.Move(Path.Combine(folder, "vav.app"), Path.Combine(folder, "notes"));
+            var stale = new ConcurrentBag<FileProgressData>();
+            var progress = new ConcurrentBag<FileProgressData>();
+
+            Assert.ThrowsAny<Exception>(() => TestProgram.Container.Create<IApplicationDownloaderBacnetHandler>().Download(Device, folder, "3501", stale.Add, x => { }));
+            Download(Device, "3501", 1, progress);
+
+            Assert.True(TestProgram.WaitFor(() => progress.Any(x => x.PercentageDownloadedRoundOff == 100)));
+            Assert.Empty(stale);
+        }
+
+        /// <summary>
         /// The search for the controller waits the shortest response time the framework takes.
         /// </summary>
         [Fact]

@@ -1,8 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Honeywell.CpOpen.Tool.ICS.DAL.Models;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
+using Honeywell.CPOpen.Tool.ICS.App;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.DAL.Models;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Enums;
@@ -198,6 +200,25 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
 
             Assert.Equal(WriteStatus.Failed, status);
             Assert.Equal("5", Row(Inputs(_plant.Fan), "Missing").PresentValue);
+        }
+
+        /// <summary>
+        /// The start's commands on a controller of the open project: a pin without the input id and writes without the
+        /// value stop with the usage message instead of pinning or writing the output.
+        /// </summary>
+        [Fact]
+        public void FcpinWithoutTheInputIdAndFcwriteWithoutTheValueShowTheUsage()
+        {
+            var output = new StringWriter();
+            var shell = new Shell(output);
+            FunctionalCheckoutCommands.Add(shell, TestProgram.Container, NetworkCommands.Add(shell, TestProgram.Container, null, output), output);
+
+            shell.Execute($"fcpin {TestProgram.PlantId} 1 1 input");
+            shell.Execute($"fcwrite {TestProgram.PlantId} 1 1 parameter 201");
+            shell.Execute($"fcwrite {TestProgram.PlantId} 1 1 input 105");
+
+            var lines = output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "fcpin: missing input id", "fcwrite: missing value", "fcwrite: missing value" }, lines.Select(x => x.Substring(0, x.IndexOf(" (usage: "))));
         }
 
         [Fact]

@@ -47,11 +47,19 @@ namespace Honeywell.CpOpen.Tool.ICS.Core.BacnetHandler
                     progress(x);
                 }
             });
-            _applicationDownloader.DownloadBinaries(binaryPath, deviceInstance, result =>
+            try
+            {
+                _applicationDownloader.DownloadBinaries(binaryPath, deviceInstance, result =>
+                {
+                    _progressEventBroker.Unsubscribe(token);
+                    completed(result);
+                }, password);
+            }
+            catch
             {
                 _progressEventBroker.Unsubscribe(token);
-                completed(result);
-            }, password);
+                throw;
+            }
         }
     }
 }
