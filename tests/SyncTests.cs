@@ -8,6 +8,7 @@ using System.Text.Json;
 using Honeywell.CPOpen.Tool.ICS.Core.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.DAL.Interfaces;
 using Honeywell.CPOpen.Tool.ICS.DAL.Models;
+using Honeywell.CPOpen.Tool.ICS.Interfaces.Common;
 using Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util;
 using Honeywell.CPOpen.Tool.ICS.Presentation.Interfaces;
 using Honeywell.CPOpen.Tool.Server.Interfaces.Common;
@@ -145,6 +146,20 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             Assert.Equal(1, TestDatabase.Repository<Project>().Count(x => x.Guid == SampleProject));
             Assert.Equal(16, SamplePoints().Count);
             Assert.Null(TestDatabase.Repository<DataPoint>().Where(x => x.Guid == extra.Guid).FirstOrDefault());
+        }
+
+        [Fact]
+        public void ReimportKeepsTheProjectsIdSoTheOpenProjectStaysOpen()
+        {
+            Assert.True(_sync.SyncFromStudio(Address, Passcode, 0).IsCompleted);
+            TestDatabase.Repository<Project>().Insert(new Project { Guid = Guid.NewGuid().ToString(), ProjectName = "Other building" }, false);
+            var openProject = _container.Create<IOpenProjectManager>();
+            var open = openProject.GetOpenProjectId();
+            var projectId = SampleProjectId();
+
+            Assert.True(_sync.ImportAllFromStudioInCaseOfFailure(Address, Passcode).IsCompleted);
+
+            Assert.Equal((open, projectId), (openProject.GetOpenProjectId(), SampleProjectId()));
         }
 
         [Fact]

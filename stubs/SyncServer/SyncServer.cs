@@ -208,12 +208,11 @@ namespace SyncServer
 
         private static CloudProject ProjectOf(Changeset changeset)
         {
-            var item = changeset.ChangesetItems.FirstOrDefault(x => x.EntityType == EntityType.Project);
-            string name = null, description = null;
-            if (item != null)
+            string name = null, description = null, value;
+            foreach (var item in changeset.ChangesetItems.Where(x => x.EntityType == EntityType.Project))
             {
-                item.Values.TryGetValue("ProjectName", out name);
-                item.Values.TryGetValue("ProjectDescription", out description);
+                name = item.Values.TryGetValue("ProjectName", out value) ? value : name;
+                description = item.Values.TryGetValue("ProjectDescription", out value) ? value : description;
             }
 
             return new CloudProject { ProjectGuid = changeset.ProjectId, Name = name, Description = description, NumberOfChangesets = changeset.ProjectServerVersionId };

@@ -16,15 +16,11 @@ namespace Honeywell.CPOpen.Tool.ICS.Core.Sync.EntityProcessor
             get { return EntityType.Project; }
         }
 
+        /// <summary>
+        /// Deletes the project's version but keeps its row, which the import updates: the project keeps its id.
+        /// </summary>
         public override void DeleteProjectRows(int projectId)
         {
-            var handler = InversionOfControlWrapper.GetInstance().Create<IEntityOperationHandler<Project>>();
-            var project = handler.GetByKey("Id", projectId);
-            if (project != null)
-            {
-                handler.Delete(project);
-            }
-
             InversionOfControlWrapper.GetInstance().Create<IEntityOperationHandler<ProjectVersion>>().DeleteByProjectId(projectId);
         }
 
