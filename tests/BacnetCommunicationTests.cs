@@ -178,19 +178,30 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         [Fact]
-        public void FirmwareDownloadToAUnitaryControllerWritesTheFileIntoItsFileObject()
+        public void FirmwareDownloadToAUnitaryControllerWritesTheFrmFileIntoFile10()
         {
-            var folder = NewFolder("controller.bin", 900);
+            var folder = NewFolder("controller.frm", 900);
             var result = new BlockingCollection<FileDownloadResult>();
 
-            _container.Create<IBacnetFirmwareDownloader>().DownloadBinaries(folder, UnitaryController, result.Add, "", 0);
+            _container.Create<IBacnetFirmwareDownloader>().DownloadBinaries(folder, UnitaryController, result.Add, "5201", 0);
 
             FileDownloadResult downloaded;
             Assert.True(result.TryTake(out downloaded, TimeSpan.FromSeconds(60)));
             Assert.True(downloaded.IsDownloadComplete, downloaded.ReasonForFailure);
-            var files = Read(UnitaryController, Property(BacnetObjectType.Deviceobject, UnitaryController, BacnetPropertyType.ConfigurationFiles)).Single();
-            var file = files.Value.Split(';').Select(x => uint.Parse(x) & 0x3FFFFF).Single();
-            Assert.Equal("900", Read(UnitaryController, Property(BacnetObjectType.File, file, BacnetPropertyType.FileSize)).Single().Value);
+            Assert.Equal("900", Read(UnitaryController, Property(BacnetObjectType.File, 10, BacnetPropertyType.FileSize)).Single().Value);
+        }
+
+        [Fact]
+        public void FirmwareDownloadWithAWrongPasswordReportsTheRefusedRestart()
+        {
+            var result = new BlockingCollection<FileDownloadResult>();
+
+            _container.Create<IBacnetFirmwareDownloader>().DownloadBinaries(NewFolder("controller.frm", 900), UnitaryController, result.Add, "wrong", 0);
+
+            FileDownloadResult refused;
+            Assert.True(result.TryTake(out refused, TimeSpan.FromSeconds(30)));
+            Assert.False(refused.IsDownloadComplete);
+            Assert.Equal(new uint[] { 4, 26 }, new[] { refused.BacnetProperty.ErrorClass, refused.BacnetProperty.ErrorCode });
         }
 
         [Fact]

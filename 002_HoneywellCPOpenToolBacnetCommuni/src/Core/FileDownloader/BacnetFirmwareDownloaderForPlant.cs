@@ -160,7 +160,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                                 IsDownloadComplete = false, 
                                 DeviceInstance = this._firmwareFileForDownload.DeviceInstance, 
                                 BacnetProperty = bacnetProperty, 
-                                FileType = this._firmwareFileForDownload.SelectedFileToDownload.Type
+                                FileType = this._firmwareFileForDownload.SelectedFileToDownload?.Type
                             });
                     return;
                 }

@@ -73,7 +73,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                         IsDownloadComplete = false,
                         DeviceInstance = _firmwareFileForDownload.DeviceInstance,
                         BacnetProperty = property,
-                        FileType = _firmwareFileForDownload.SelectedFileToDownload.Type
+                        FileType = _firmwareFileForDownload.SelectedFileToDownload?.Type
                     });
                     return;
                 }

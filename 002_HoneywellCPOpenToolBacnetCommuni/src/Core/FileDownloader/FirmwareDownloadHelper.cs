@@ -133,10 +133,10 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
         public IList<ControllerFileInfo> GetFirmwareFileForUnitary(uint deviceInstance)
         {
             var file = new ControllerFileInfo();
-            // The firmware goes into the controller's own (first) configuration file, as a bin file.
-            var device = this._deviceDetailsRetriever.GetDevice(deviceInstance);
-            file.Instance = BitOperationsHelper.GetInstanceId(uint.Parse(this._deviceDetailsRetriever.GetDeviceProperty(device, BacnetPropertyType.ConfigurationFiles, "Firmware").Value.Split(';')[0]));
-            file.Type = "bin";
+            // Fixed file instance and type for unitary controllers; nothing is read from the
+            // device.
+            file.Instance = 10;
+            file.Type = "frm";
             return new List<ControllerFileInfo>() { file };
         }
 
