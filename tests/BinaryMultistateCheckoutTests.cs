@@ -219,7 +219,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             Assert.True(presenter.SetCheckoutStatus(PointCheckoutStatus.Failed, false));
 
             var reopened = Open<MiPointCheckoutViewModel>(_points.Mi, false).PointCheckoutViewModel;
-            Assert.Equal("Failed", reopened.CheckoutStatus);
+            Assert.Equal(new[] { "Failed", "Multistate Input" }, new[] { reopened.CheckoutStatus, reopened.Type });
             Assert.Equal(new[] { "3", "Blocked", "filter blocked" }, new[] { reopened.PointTestHistory[0].PresentValue, reopened.PointTestHistory[0].StateText, reopened.PointTestHistory[0].Comment });
         }
 
