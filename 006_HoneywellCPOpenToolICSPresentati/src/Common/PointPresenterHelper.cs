@@ -116,6 +116,17 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Common
         }
 
         /// <summary>
+        /// Mapping for Plant Id
+        /// </summary>
+        public static void UpdatePlantId(EntityPropertyModel epm, PointCheckoutBase vm, MappingBehaviour mappingBehaviour)
+        {
+            if (mappingBehaviour == MappingBehaviour.Map)
+            {
+                vm.PlantId = TypeCast.ToInt(epm.Value);
+            }
+        }
+
+        /// <summary>
         /// Mapping for Notify Type
         /// </summary>
         public static void UpdateNotifyType(EntityPropertyModel epm, PointCheckoutBase vm, MappingBehaviour mappingBehaviour)

@@ -412,7 +412,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             EntityPropertyModelToViewModelMapper.TryAdd("Description", PointPresenterHelper.UpdateDescription);
             EntityPropertyModelToViewModelMapper.TryAdd("OutOfService", PointPresenterHelper.UpdateOutOfService);
             EntityPropertyModelToViewModelMapper.TryAdd("PlantName", PointPresenterHelper.UpdatePlantName);
-            EntityPropertyModelToViewModelMapper.TryAdd("PlantId", (epm, vm, mappingBehaviour) => vm.PlantId = mappingBehaviour == MappingBehaviour.Map ? TypeCast.ToInt(epm.Value) : vm.PlantId);
+            EntityPropertyModelToViewModelMapper.TryAdd("PlantId", PointPresenterHelper.UpdatePlantId);
             EntityPropertyModelToViewModelMapper.TryAdd("ControllerName", PointPresenterHelper.UpdateControllerName);
             EntityPropertyModelToViewModelMapper.TryAdd("TimeDelay", PointPresenterHelper.UpdateTimeDelay);
             EntityPropertyModelToViewModelMapper.TryAdd("EventEnable", PointPresenterHelper.UpdateToEventEnable);
