@@ -166,7 +166,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             var folder = NewFolder("controller.bin", 3000);
             var result = new BlockingCollection<FileDownloadResult>();
 
-            _container.Create<IBacnetFirmwareDownloader>().DownloadBinaries(folder, PlantController, result.Add, "", 0);
+            _container.Create<IBacnetFirmwareDownloader>().DownloadBinaries(folder, PlantController, result.Add, "3001", 0);
 
             FileDownloadResult downloaded;
             Assert.True(result.TryTake(out downloaded, Patience));

@@ -36,8 +36,9 @@
  * slot 16, and present-value follows the array, else relinquish-default. Writing a smaller
  * file-size (0 before a download) cuts a file object's data; AtomicWriteFile (start -1 appends)
  * updates file-size. A device with a password takes AtomicWriteFile only during a restore (from
- * an accepted ReinitializeDevice start-restore 4 to end-restore 5 or abort-restore 6). A
- * created file object is added to the device's configuration-files.
+ * an accepted ReinitializeDevice start-restore 4 to end-restore 5 or abort-restore 6) or a
+ * firmware download (from an accepted 132 to 133). A created file object is added to the
+ * device's configuration-files.
  *
  * Data file: $BACSTACK_DEVICES, else bacstack-devices.txt beside this .so, else in the current
  * directory; read at BacstackInitialize (again after BacstackDeInitialize). '#' starts a comment
@@ -953,7 +954,8 @@ EXPORT int BACStack_ReinitializeDevice(uint32_t device, const char *password, ui
         bad = d->password && (!password || strcmp(password, d->password));
         enc_header(&out, bad ? 0x50 : 0x20, id, SVC_REINIT);
         if (bad) enc_error(&out, ERR(4, 26));
-        else if (state >= 4 && state <= 6) d->restoring = state == 4; /* start/end/abort restore */
+        else if ((state >= 4 && state <= 6) || state == 132 || state == 133)
+            d->restoring = state == 4 || state == 132; /* start/end/abort restore, firmware start/end */
     }
     return end_request(d, MSG_ACK, id, &out);
 }
