@@ -150,11 +150,14 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
             // time. Resetting before sending keeps a signal left over from an earlier request from
             // releasing this wait early.
             _readComplete.Reset();
+            ReinitialiseResponse.ErrorClass = (uint)GeneralError.NoError;
+            ReinitialiseResponse.ErrorCode = (uint)GeneralError.NoError;
+            ReinitialiseResponse.Response = 0;
             // The id is stored so the response handlers can drop replies that belong to other
             // requests.
             _requestId = _bacnetStackWrapper.SendReinitializeDevice(deviceInstance, controllerPassword, (ushort)reinitializeState);
-            // The result of the wait is not checked. The returned object holds whatever the
-            // response handler last wrote into it.
+            // The result of the wait is not checked. Without a reply, the returned object holds
+            // the failure values set before sending.
             _readComplete.WaitOne(_controllerResponseTime.GetReponseTimeInMilliSeconds());
             // The same ReadWriteAck instance is returned on every call, so each later reinitialize
             // overwrites it.
@@ -207,6 +210,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
             // objectID stays 0 unless the device reports success. Null results, failure results
             // and exceptions all leave it at 0.
             objectID = 0;
+            _objectCreationResult = null;
             _readComplete.Reset();
             try
             {
@@ -218,7 +222,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
                             GetInitialPropertyValues(fileName, fileType),
                             OnObjectCreated);
                 // The result of the wait is not checked. The field inspected afterwards holds
-                // whatever the callback last stored in it.
+                // what the callback stored for this request, or null if it was not called.
                 _readComplete.WaitOne(_controllerResponseTime.GetReponseTimeInMilliSeconds());
                 if (_objectCreationResult == null)
                 {
@@ -273,6 +277,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
         public int SetFileSize(int fileSizeProperty, string fileSizeValue, uint deviceInstance, uint fileInstance)
         {
             _readComplete.Reset();
+            _fileSizeResponse = -1;
             // The new value is always "0" whatever is passed in; fileSizeProperty and
             // fileSizeValue are not read.
             var request = new BacnetReadWriteRequest
@@ -295,7 +300,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
                                           }
                               };
             _asynchronousBacnetRequestSender.SendWritePropertyRequest(request);
-            // On timeout, the value left by the previous callback is returned.
+            // On timeout, -1 is returned.
             _readComplete.WaitOne(_controllerResponseTime.GetReponseTimeInMilliSeconds());
             return _fileSizeResponse;
         }
