@@ -194,7 +194,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
         }
 
         /// <summary>
-        /// Only stores the path and resets the state; the file is not opened here. The readOnly
+        /// Stores the path, empties any existing file and resets the state; the file is not kept open. The readOnly
         /// argument is never used. Returns 1 on success and 0 on failure.
         /// </summary>
         public int OpenBinaryFile(string filePath, int readOnly)
@@ -203,6 +203,10 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
             try
             {
                 _filePath = filePath;
+                if (File.Exists(_filePath))
+                {
+                    File.WriteAllBytes(_filePath, new byte[0]);
+                }
                 fileData.Initialize();
                 retVal = 1;
             }
