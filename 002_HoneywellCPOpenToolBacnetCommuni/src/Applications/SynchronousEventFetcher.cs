@@ -11,6 +11,9 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
         private readonly ISynchronousBasicDeviceDetailsRetriever _deviceDetailsRetriever;
         private EventInfoResult _eventInformation;
         private readonly ManualResetEvent _eventFetchComplete;
+        private readonly object _eventLock = new object();
+        private int _eventRequestId;
+        private int _alarmRequestId;
         /// <summary>
         /// Events and alarms keep separate events and result fields, so the two fetches do not
         /// signal each other's wait.
@@ -34,10 +37,22 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
         {
             var device = _deviceDetailsRetriever.GetDevice(deviceInstance);
             // Clearing the result first lets a timeout be told apart from a reply.
-            _eventInformation = null;
-            _eventFetchComplete.Reset();
+            int requestId;
+            lock (_eventLock)
+            {
+                requestId = ++_eventRequestId;
+                _eventInformation = null;
+                _eventFetchComplete.Reset();
+            }
             _eventInformationFetcher.GetEventInformationBacnetDevice(device,
-                0xffffffff, OnEventInformationRecieved);
+                0xffffffff, result =>
+                {
+                    lock (_eventLock)
+                    {
+                        if (requestId == _eventRequestId)
+                            OnEventInformationRecieved(result);
+                    }
+                });
             _eventFetchComplete.WaitOne(_controllerResponseTime.GetReponseTimeInMilliSeconds());
             // A timeout returns an empty string, while a reply that reports failure returns "???",
             // so callers can tell the two apart.
@@ -57,10 +72,22 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
         public string GetAlarmInformation(uint deviceInstance)
         {
             var device = _deviceDetailsRetriever.GetDevice(deviceInstance);
-            _alarmInformation = null;
-            _alarmFetchComplete.Reset();
+            int requestId;
+            lock (_eventLock)
+            {
+                requestId = ++_alarmRequestId;
+                _alarmInformation = null;
+                _alarmFetchComplete.Reset();
+            }
             _eventInformationFetcher.GetAlarmInformationBacnetDevice(device,
-                OnAlarmInformationRecieved);
+                result =>
+                {
+                    lock (_eventLock)
+                    {
+                        if (requestId == _alarmRequestId)
+                            OnAlarmInformationRecieved(result);
+                    }
+                });
             _alarmFetchComplete.WaitOne(_controllerResponseTime.GetReponseTimeInMilliSeconds());
             // Same outcome mapping as for events: empty on timeout, "???" on a failed reply.
             if (_alarmInformation == null)
