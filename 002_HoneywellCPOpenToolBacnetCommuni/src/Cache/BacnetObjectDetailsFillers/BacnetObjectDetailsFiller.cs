@@ -43,29 +43,29 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache.BacnetObjectD
                 var properties = _filenNameToPropertiesCache[filename];
                 // Hands out fresh copies so callers can change their properties without touching
                 // the cached entries.
-                bacnetObject.BacnetProperties = properties.Select(GetNewBacnetProperty);
+                bacnetObject.BacnetProperties = properties.Select(GetNewBacnetProperty).ToList();
             }
             else
             {
                 var dtos = GetDtosFromXml<BacnetProperty>(filename, detailsFillerDependencies.HelperForBacnetProperty);
-                // On a cache miss the caller gets the very list instances that are cached, so
-                // later edits by this caller show up in every later copy.
+                // On a cache miss the caller gets the parsed instances and the cache keeps its own
+                // copies, so later edits by this caller stay out of every later copy.
                 bacnetObject.BacnetProperties = dtos;
-                _filenNameToPropertiesCache.Add(filename, dtos.ToList());
+                _filenNameToPropertiesCache.Add(filename, dtos.Select(GetNewBacnetProperty).ToList());
             }
 
             if (_filenNameToSupportedServiesCache.ContainsKey(filename))
             {
                 var list = _filenNameToSupportedServiesCache[filename];
-                bacnetObject.ServicesSupported = list.Select(GetNewSupportedService);
+                bacnetObject.ServicesSupported = list.Select(GetNewSupportedService).ToList();
             }
             else
             {
                 var dtos = GetDtosFromXml<SupportedServiceInfo>(filename, detailsFillerDependencies.HelperForSupportedServices);
                 bacnetObject.ServicesSupported = dtos;
-                // The same list is stored and returned here, so the first caller shares the cached
+                // Copies are stored here, so the first caller does not share the cached
                 // instances.
-                _filenNameToSupportedServiesCache.Add(filename, dtos);
+                _filenNameToSupportedServiesCache.Add(filename, dtos.Select(GetNewSupportedService).ToList());
             }
         }
 
