@@ -280,8 +280,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache
         /// <param name="bacnetDevice"></param>
         public void AddPropertiesToCache(IEnumerable<BacnetProperty> bacnetProperties, BacnetDevice bacnetDevice)
         {
-            // Only the instance id of the argument is used to check membership; the argument
-            // itself, not the cached device, is passed on to the initializer.
+            // Only the instance id of the argument is used to check membership; the cached
+            // device, not the argument, is passed on to the initializer.
             var device = GetDeviceFromCachedList(bacnetDevice.InstanceId);
 
             if (device == null)
@@ -295,7 +295,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache
                 // with two such entries initializes the device twice.
                 if (nonVolatileData.ParentBacnetObjectType == BacnetObjectType.Device)
                 {
-                    _deviceObjectPropertiesInitializer.Initialize(bacnetDevice, bacnetProperties);
+                    _deviceObjectPropertiesInitializer.Initialize(device, bacnetProperties);
                 }
             }
         }
