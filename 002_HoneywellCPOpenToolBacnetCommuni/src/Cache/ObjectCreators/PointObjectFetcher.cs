@@ -26,11 +26,11 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache.ObjectCreator
             FillMap(BacnetObjectType.AnalogOutput, RetrieveAoPointObject, CreateAoPointObject);
             FillMap(BacnetObjectType.AnalogInput, RetrieveAiPointObject, CreateAiPointObject);
             FillMap(BacnetObjectType.AnalogValue, RetrieveAvPointObject, CreateAvPointObject);
-            FillMap(BacnetObjectType.BinaryInput, RetrieveBoPointObject, CreateBoPointObject);
-            FillMap(BacnetObjectType.BinaryOutput, RetrieveBiPointObject, CreateBiPointObject);
+            FillMap(BacnetObjectType.BinaryInput, RetrieveBiPointObject, CreateBiPointObject);
+            FillMap(BacnetObjectType.BinaryOutput, RetrieveBoPointObject, CreateBoPointObject);
             FillMap(BacnetObjectType.BinaryValue, RetrieveBvPointObject, CreateBvPointObject);
-            FillMap(BacnetObjectType.MultiStateInput, RetrieveMoPointObject, CreateMoPointObject);
-            FillMap(BacnetObjectType.MultiStateOutput, RetrieveMiPointObject, CreateMiPointObject);
+            FillMap(BacnetObjectType.MultiStateInput, RetrieveMiPointObject, CreateMiPointObject);
+            FillMap(BacnetObjectType.MultiStateOutput, RetrieveMoPointObject, CreateMoPointObject);
             FillMap(BacnetObjectType.MultiStateValue, RetrieveMvPointObject, CreateMvPointObject);
         }
 
@@ -100,8 +100,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Cache.ObjectCreator
                 {BacnetObjectType.AnalogInput, "AIPointProperties.xml"},
                 {BacnetObjectType.AnalogValue, "AVPointProperties.xml"},
                 {BacnetObjectType.BinaryInput, "BIPointProperties.xml"},
-                {BacnetObjectType.BinaryOutput, "BVPointProperties.xml"},
-                {BacnetObjectType.BinaryValue, "BOPointProperties.xml"},
+                {BacnetObjectType.BinaryOutput, "BOPointProperties.xml"},
+                {BacnetObjectType.BinaryValue, "BVPointProperties.xml"},
                 {BacnetObjectType.MultiStateValue, "MVPointProperties.xml"},
                 {BacnetObjectType.MultiStateInput, "MIPointProperties.xml"},
                 {BacnetObjectType.MultiStateOutput, "MOPointProperties.xml"},
