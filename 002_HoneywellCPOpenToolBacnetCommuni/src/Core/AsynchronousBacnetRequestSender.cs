@@ -107,13 +107,11 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core
             {
                 return requestedPropertiesToGet;
             }
-            IEnumerable<BacnetProperty> cachedProperties =
-                _nonVolatilePropertiesCache.GetFilledObjectsFromCache(readWriteRequest.DeviceToSendRequest.InstanceId,
-                    requestedPropertiesToGet);
-            // A requested property is dropped if the cache already holds one with the same
-            // PropertyId, so callers may get fewer tokens than properties they asked for. Only
-            // PropertyId is compared, not object type or instance.
-            return requestedPropertiesToGet.Where(bacnetProperty => !cachedProperties.Any(x => (x.PropertyId == bacnetProperty.PropertyId)));
+            // A requested property is dropped if the cache already holds it for the property's own
+            // object, so callers may get fewer tokens than properties they asked for. Each property
+            // is looked up on its own, because the cached copies do not carry their object.
+            return requestedPropertiesToGet.Where(bacnetProperty => !_nonVolatilePropertiesCache.GetFilledObjectsFromCache(
+                readWriteRequest.DeviceToSendRequest.InstanceId, new[] { bacnetProperty }).Any()).ToList();
 
         }
 
