@@ -153,10 +153,17 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             lock (_lockForRequestSender)
             {
                 Int32 sendReadPropertyMultiple = _bacnetStackWrapper.SendFileWriteRequest(deviceId, fileInstanceId, fileDataToWrite.SourceIndex, lengthToWrite, fileDataToWrite.ChunkToWriteBytes);
-                // A negative id means the stack did not send. Nothing is tracked and no callback
-                // fires, so the caller gets no result for this download.
+                // A negative id means the stack did not send. Nothing is tracked and the caller
+                // is told the download failed.
                 if (sendReadPropertyMultiple < 0)
                 { 
+                    action(new FileDownloadResult
+                    {
+                        IsDownloadComplete = false,
+                        DeviceInstance = deviceId,
+                        FileType = fileType,
+                        ReasonForFailure = "Failed to download application. File write request was not sent"
+                    });
                     return;
                 }
 
@@ -250,9 +257,12 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 
         private Boolean CanProcessRequestId(int requestId)
         {
-            // Read without the lock. It is only a quick filter, and GetRequestFileData does the
-            // locked read.
-            return _fileWriteRequestMap.Keys.Contains(requestId);
+            // Read under the lock, so an id whose send is still being registered is seen once
+            // the sending thread adds it.
+            lock (_lockForRequestSender)
+            {
+                return _fileWriteRequestMap.Keys.Contains(requestId);
+            }
         }
     }
 }
