@@ -310,15 +310,31 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                 // The final restart, with the value 133 where the first request used 132,
                 // activates the downloaded firmware; its reply comes back through
                 // OnReinitializeResponse.
-                var requestId = this._bacnetStackWrapper.SendReinitializeDevice(
-                    this._firmwareFileForDownload.DeviceInstance, 
-                    this._controllerPassword, 
-                    133);
-                // This store write happens outside _lockForStore, unlike the write in
-                // DownloadBinaries.
-                this._reinitializeCommandStore.Add(requestId, this._firmwareFileForDownload);
+                // The request is sent and its id stored under one lock, as in DownloadBinaries.
+                lock (this._lockForStore)
+                {
+                    var requestId = this._bacnetStackWrapper.SendReinitializeDevice(
+                        this._firmwareFileForDownload.DeviceInstance, 
+                        this._controllerPassword, 
+                        133);
+                    this._reinitializeCommandStore.Add(requestId, this._firmwareFileForDownload);
+                }
+
                 return;
             }
+
+            var requestFileData = new DownloadFileData();
+            var selectedFileDownloadInfo = this._firmwareFileForDownload.SelectedFileToDownload;
+            requestFileData.DeviceInstance = this._firmwareFileForDownload.DeviceInstance;
+            requestFileData.FileInstance = selectedFileDownloadInfo.InstanceId;
+            requestFileData.FilePath = selectedFileDownloadInfo.Path;
+            requestFileData.FileType = selectedFileDownloadInfo.Type;
+            requestFileData.FileWriteDelay = selectedFileDownloadInfo.FileWriteDelay;
+            this._bacnetFileDownloader.DownloadFile(
+                requestFileData, 
+                this.OnFileDownloadComplete, 
+                this.GetMazSizeForDownload(this._firmwareFileForDownload.MaxSizeToDownload));
+            this._firmwareFileForDownload.SelectNextFile();
         }
 
         /// <summary>
