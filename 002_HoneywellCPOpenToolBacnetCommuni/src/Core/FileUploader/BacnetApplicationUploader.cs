@@ -85,6 +85,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileUploader
                 if (formattedData != null && formattedData.Any())
                     uploadApp.Reason = string.Format("Reinitialize Failed - Errorcode-{0}, ErrorClass-{1}", formattedData.First().ErrorCode,
                         formattedData.First().ErrorClass);
+                _applicationUploadStore = null;
                 uploadApplicationParam.CallbAction(uploadApp);
                 return;
             }
@@ -96,6 +97,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileUploader
                     FileType = _applicationUploadStore.SelectedFileForUpload.Type,
                     DeviceId = _applicationUploadStore.Device.InstanceId
                 });
+                _applicationUploadStore = null;
                 return;
             }
             OnReinitializeDevice(uploadApplicationParam.Device, uploadApplicationParam.ControllerName,
