@@ -41,7 +41,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileUploader
         public void ReadComplete(byte[] bytes)
         {
             DataBytes.AddRange(bytes);
-            StartIndexToRead += FileSizeToRead;
+            StartIndexToRead += (uint)bytes.Length;
             if (StartIndexToRead > TotalFileSize)
             {
                 StartIndexToRead = TotalFileSize;
