@@ -142,6 +142,11 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.InternalOperations
         #endregion
         public void StopProcessing()
         {
+            _timer.Stop();
+            uint pending;
+            while (_listToGetSupportedProps.TryDequeue(out pending))
+            {
+            }
             _requestProcessor.RemoveAll();
             _callBackRequestProcessor.RemoveAll();
         }
