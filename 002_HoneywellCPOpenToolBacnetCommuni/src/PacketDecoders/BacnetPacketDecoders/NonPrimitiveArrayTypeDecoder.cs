@@ -159,6 +159,9 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
                     {
                         return DecodeValueOutOfRange;
                     }
+                    // The next schedule's opening tag (and a closing tag right after it, for an
+                    // empty schedule) is handled at the top of the loop.
+                    continue;
                 }
                 TimeValue timeValue = NonPrimitiveTypeDecodeHelper.DecodeTimeValue(bacnetByteData, decoderMethodDependency.Length);
                 // A null result from the helper means an entry could not be decoded, and the whole
