@@ -63,11 +63,13 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
             // check DoesSupport first.
             var decoderInfo = _adtToDecoderMapper[unformattedBacnetPropertyData.ApplicationDataType];
             var decoderMethodDependency = new DecoderMethodDependency { BanetByteData = bacnetByteData, };
-            // The filler's return code is ignored, and this method always reports 0. A filler that
-            // stops early on a bad tag therefore still counts as a success, and Data may be unset.
-            decoderInfo.DecodeMethod(decoderMethodDependency, unformattedBacnetPropertyData);
-            // This overwrites any PropertyDataType the filler set. For AdtTimeStamp it becomes the
-            // DateTime registered in the mapper, not TimeStamp.
+            // A negative filler return code is passed back to the caller. Otherwise this method
+            // reports 0.
+            var fillResult = decoderInfo.DecodeMethod(decoderMethodDependency, unformattedBacnetPropertyData);
+            if (fillResult < 0)
+                return fillResult;
+            // This overwrites any PropertyDataType the filler set with the type registered in the
+            // mapper. For AdtTimeStamp that is DateTime, whose formatter also takes a TimeStamp.
             unformattedBacnetPropertyData.PropertyDataType = decoderInfo.DecodedDataType;
             return 0;
         }
@@ -257,7 +259,6 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
         {
             var eventParam = new EventParameter();
             // Each event-type filler steps past the selector byte before it reads its fields.
-            // FillCommandFailureParams instead sets an absolute position.
             decoderMethodDependency.BanetByteData.MoveToNextByte();
 
             eventParam.timeDelay = BacnetDataDecodeHelper.DecodeUnsignedWord(decoderMethodDependency.BanetByteData);
@@ -307,9 +308,9 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
                 return eventParam;
 
             eventParam.timeDelay = BacnetDataDecodeHelper.DecodeUnsignedWord(decoderMethodDependency.BanetByteData);
-            // The second read consumes the next value into timeDelay again, so the stored delay is
-            // the later of the two values.
-            eventParam.timeDelay = BacnetDataDecodeHelper.DecodeUnsignedWord(decoderMethodDependency.BanetByteData);
+            // An opening tag 1 (0x1E) before the alarm value is stepped over when present.
+            if (bacnetByteData.GetByte == 0x1E)
+                bacnetByteData.NextSeekIndex++;
             eventParam.AlarmValue = BacnetDataDecodeHelper.DecodeUnsignedWord(decoderMethodDependency.BanetByteData);
             eventParam.EventType = 1u;
 
@@ -379,9 +380,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
         {
             var eventParam = new EventParameter();
             var bacnetByteData = decoderMethodDependency.BanetByteData;
-            // This sets an absolute stream position of 13, not an offset from the current
-            // position. It assumes the parameter starts at a fixed place in the buffer.
-            bacnetByteData.NextSeekIndex = 13;
+            // Step past the selector byte, as the other event-type fillers do.
+            bacnetByteData.MoveToNextByte();
             if ((bacnetByteData.GetByte & 0xF8) != 0x08)
                 return eventParam;
             eventParam.timeDelay = BacnetDataDecodeHelper.DecodeUnsignedWord(decoderMethodDependency.BanetByteData);
