@@ -21,8 +21,8 @@
 
         public PacketDecodeResult DecodeData(UnformattedBacnetPropertyData unformattedBacnetPropertyData, BacnetByteData data, int length)
         {
-            // Every filler returns a status, but GetDecodeResult ignores it and always returns 0,
-            // so this result always reports success.
+            // Every filler returns a status, which GetDecodeResult passes back, so a non-zero
+            // status reports failure.
             var status = GetDecodeResult(data, unformattedBacnetPropertyData, length);
             return new PacketDecodeResult
             {
@@ -40,12 +40,12 @@
                 BanetByteData = bacnetByteData,
                 Length = length,
             };
-            decoderInfo.DecodeMethod(decoderMethodDependency, unformattedBacnetPropertyData);
+            var status = decoderInfo.DecodeMethod(decoderMethodDependency, unformattedBacnetPropertyData);
             // This overwrites the PropertyDataType the filler set. For object ids that changes
             // List<uint?> into List<uint>.
             unformattedBacnetPropertyData.PropertyDataType = decoderInfo.DecodedDataType;
 
-            return 0;
+            return status;
         }
 
         /// <summary>
@@ -127,8 +127,13 @@
             BacnetByteData bacnetByteData = decoderMethodDependency.BanetByteData;
             while (bacnetByteData.NextSeekIndex < limit)
             {
-                // Any element whose tag does not match the requested type aborts the decode with
-                // -17, leaving Data unset.
+                // A closing tag (0x4F in ReadPropertyMultiple, 0x3F in ReadProperty) ends the list.
+                if (bacnetByteData.GetByte == 0x4F || bacnetByteData.GetByte == 0x3F)
+                {
+                    break;
+                }
+                // Any other element whose tag does not match the requested type aborts the decode
+                // with -17, leaving Data unset.
                 if ((bacnetByteData.GetByte >> 4 & 0x0F) != (int)unformattedBacnetPropertyData.ApplicationDataType)
                 {
                     return -17;
@@ -220,6 +225,11 @@
             var boolList = new List<bool>();
             while (decoderMethodDependency.BanetByteData.NextSeekIndex < limit)
             {
+                // A closing tag (0x4F in ReadPropertyMultiple, 0x3F in ReadProperty) ends the list.
+                if (decoderMethodDependency.BanetByteData.GetByte == 0x4F || decoderMethodDependency.BanetByteData.GetByte == 0x3F)
+                {
+                    break;
+                }
                 if ((decoderMethodDependency.BanetByteData.GetByte >> 4 & 0x0F) != (int)unformattedBacnetPropertyData.ApplicationDataType)
                 {
                     // The mismatched byte is skipped before returning -17, so the cursor moves one
