@@ -472,7 +472,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketEncoders
 
         private List<byte> EncodeSpecialEventEntry(string specialEventString)
         {
-            var valarr = specialEventString.Split("[]{}".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            var valarr = specialEventString.Replace("{}", "{ }").Split("[]{}".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             int j = 0;
             int count = int.Parse(valarr[j++]);
             var totalList = new List<SpecialEventStackData>();
