@@ -64,9 +64,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
 
         private void FillListTypePrimitiveTypes()
         {
-            // The nullable uint and int entries and the plain uint and int entries share a
-            // formatter that casts to the nullable list. For a plain List<uint> or List<int> that
-            // cast yields null, so the result is an empty string.
+            // The nullable uint and int entries use a formatter that casts to the nullable list.
+            // The plain uint and int entries format their values directly.
             _dataTypeFormattersMap.Add(typeof(List<Boolean>), GetBoolListString);
             _dataTypeFormattersMap.Add(typeof(List<String>), stringListRaw =>
             {
@@ -76,8 +75,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
             });
             _dataTypeFormattersMap.Add(typeof(List<uint?>), GetUIntListString);
             _dataTypeFormattersMap.Add(typeof(List<int?>), GetIntListString);
-            _dataTypeFormattersMap.Add(typeof(List<uint>), GetUIntListString);
-            _dataTypeFormattersMap.Add(typeof(List<int>), GetIntListString);
+            _dataTypeFormattersMap.Add(typeof(List<uint>), x => JoinStrings(((List<uint>)x).Select(v => v.ToString(CultureInfo.InvariantCulture))));
+            _dataTypeFormattersMap.Add(typeof(List<int>), x => JoinStrings(((List<int>)x).Select(v => v.ToString(CultureInfo.InvariantCulture))));
             _dataTypeFormattersMap.Add(typeof(List<double?>), GetDoubleListString);
         }
 
@@ -297,7 +296,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
         {
             var dateValue = arg as Date;
             if (dateValue != null)
-                return string.Format("{0}/{1}/{2}({3})", dateValue.Year, dateValue.Month, dateValue.Day, Days[dateValue.Dow - 1]);
+                return string.Format("{0}/{1}/{2}({3})", dateValue.Year, dateValue.Month, dateValue.Day, GetDow(dateValue.Dow));
             return "Not able to format time Data";
         }
 
