@@ -65,9 +65,9 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
 
         public void CallbackWhenIamReceived(Action<DeviceDiscoveryResponse> callback)
         {
-            // This lock differs from the one held in OnIamReceived, so adding a callback while an
-            // I-Am is being dispatched is not serialised with that dispatch.
-            lock (IamCallBackSubscribeLock)
+            // This is the lock held in OnIamReceived, so adding a callback while an
+            // I-Am is being dispatched is serialised with that dispatch.
+            lock (IamReceivedLock)
             {
                 _deviceDiscoveryCallbacks.Add(callback);
             }
@@ -77,13 +77,16 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
         {
             // Subscribes to the broker only on the first registration; later callers just join the
             // list, so one event reaches every callback.
-            if (_deviceWentOfflineSubscriptionToken == null)
+            lock (DeviceOfflineLock)
             {
-                _deviceWentOfflineSubscriptionToken =
-                    _bacnetEventBroker.Subscribe<DeviceWentOffline>(OnDeviceGoesOffline);
+                if (_deviceWentOfflineSubscriptionToken == null)
+                {
+                    _deviceWentOfflineSubscriptionToken =
+                        _bacnetEventBroker.Subscribe<DeviceWentOffline>(OnDeviceGoesOffline);
+                }
+                // Added under the same lock that the offline dispatch holds.
+                _deviceGoesOfflineCallbacks.Add(deviceStatusChangeCallback);
             }
-            // Added without a lock, unlike the discovery callbacks.
-            _deviceGoesOfflineCallbacks.Add(deviceStatusChangeCallback);
         }
 
         public void ClearRequests()
@@ -101,7 +104,10 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
         {
             var deviceStatus = new DeviceStatus { DeviceInstanceId = deviceWentOffline.DeviceInstanceId, IsOnline = false };
             // Every registered callback gets the same status object, built with IsOnline false.
-            _deviceGoesOfflineCallbacks.ForEach(x => x.Invoke(deviceStatus));
+            lock (DeviceOfflineLock)
+            {
+                _deviceGoesOfflineCallbacks.ForEach(x => x.Invoke(deviceStatus));
+            }
         }
 
         private void SubscribeToDeviceDiscoveredEvent()
