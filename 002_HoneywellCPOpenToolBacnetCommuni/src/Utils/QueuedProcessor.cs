@@ -44,8 +44,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Utils
         }
 
         /// <summary>
-        /// Drains until the queue is empty. The flag is cleared outside the lock, so an item
-        /// enqueued just before it clears may wait for the next add.
+        /// Drains until the queue is empty. The flag is cleared under the lock, and a new task
+        /// starts if items arrived before it cleared.
         /// </summary>
         public void ProcessData()
         {
@@ -63,7 +63,15 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Utils
             }
             finally
             {
-                _processingData = false;
+                lock (_lockForQueue)
+                {
+                    _processingData = false;
+                    if (!_queue.IsEmpty)
+                    {
+                        _processingData = true;
+                        System.Threading.Tasks.Task.Factory.StartNew(ProcessData).ContinueWith(CustomTaskExceptionHandler.HandleTaskExceptionWithoutWait);
+                    }
+                }
             }
         }
 
