@@ -26,40 +26,41 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
         {
             var platform = InversionOfControlWrapper.GetInstance().Create<ISQLitePlatform>();
 
-            SQLiteConnection sourceDB = new SQLiteConnection(platform, sourceDBPath);
-            SQLiteConnection targetDB = new SQLiteConnection(platform, targetDBPath);
-
-            // The target's schema version lives in SQLite's user_version header field, which is 0
-            // for a database that has never been stamped.
-            var targetVersion = targetDB.ExecuteScalar<int>("PRAGMA user_version");
-            // The source database holds the scripts: each DBVersion row is newer than the target
-            // only if its Version is greater, and rows run in ascending order so each script
-            // builds on the previous one.
-            var missingVersions = sourceDB
-                .Table<DBVersion>()
-                .Where(dbv => dbv.Version > targetVersion)
-                .OrderBy(dbv => dbv.Version)
-                .ToList();
-
-            if (missingVersions.Count == 0)
+            using (SQLiteConnection sourceDB = new SQLiteConnection(platform, sourceDBPath))
+            using (SQLiteConnection targetDB = new SQLiteConnection(platform, targetDBPath))
             {
-                return;
-            }
+                // The target's schema version lives in SQLite's user_version header field, which is 0
+                // for a database that has never been stamped.
+                var targetVersion = targetDB.ExecuteScalar<int>("PRAGMA user_version");
+                // The source database holds the scripts: each DBVersion row is newer than the target
+                // only if its Version is greater, and rows run in ascending order so each script
+                // builds on the previous one.
+                var missingVersions = sourceDB
+                    .Table<DBVersion>()
+                    .Where(dbv => dbv.Version > targetVersion)
+                    .OrderBy(dbv => dbv.Version)
+                    .ToList();
 
-            // The scripts are not wrapped in a transaction, so a failing statement leaves the
-            // earlier statements applied and user_version unchanged.
-            foreach (var version in missingVersions)
-            {
-                var queries = SplitQueries(version.UpCode);
-                foreach (var query in queries)
+                if (missingVersions.Count == 0)
                 {
-                    targetDB.Execute(query);
+                    return;
                 }
-            }
 
-            // The target is stamped only after every script has run, with the highest version
-            // applied. For example, target 3 with rows 4 and 5 ends at 5.
-            targetDB.Execute(string.Format("PRAGMA user_version = {0}", missingVersions.Last().Version));
+                // The scripts are not wrapped in a transaction, so a failing statement leaves the
+                // earlier statements applied and user_version unchanged.
+                foreach (var version in missingVersions)
+                {
+                    var queries = SplitQueries(version.UpCode);
+                    foreach (var query in queries)
+                    {
+                        targetDB.Execute(query);
+                    }
+                }
+
+                // The target is stamped only after every script has run, with the highest version
+                // applied. For example, target 3 with rows 4 and 5 ends at 5.
+                targetDB.Execute(string.Format("PRAGMA user_version = {0}", missingVersions.Last().Version));
+            }
         }
 
         /// <summary>
