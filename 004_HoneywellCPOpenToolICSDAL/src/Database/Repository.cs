@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -305,11 +306,18 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
         {
             try
             {
+                var executedQueries = 0;
+                var executedRows = 0;
+                var idsAssigned = false;
+                var trackedEntities = 0;
                 return BusyExecute(() =>
                 {
                     var result = new InsertionOperationResult {insertItem = entities};
                     var mapping = _currentConnection.GetMapping<T>();
                     var queries = new List<string>();
+                    var queriesArgs = new List<object[]>();
+                    var queryArgs = new List<object>();
+                    var rowArgs = new List<object>();
                     bool fresh = false;
                     var query = new StringBuilder();
                     var rows = new StringBuilder();
@@ -340,9 +348,14 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
                                 {
                                     rows.Append("NULL");
                                 }
+                                else if (value.GetType().GetTypeInfo().IsPrimitive || value is decimal)
+                                {
+                                    rows.Append(Convert.ToString(value, CultureInfo.InvariantCulture));
+                                }
                                 else
                                 {
-                                    rows.Append(value);
+                                    rows.Append('?');
+                                    rowArgs.Add(value);
                                 }
                             }
                             rows.Append(',');
@@ -354,6 +367,8 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
                             fresh = false;
                             query.Remove(query.Length - 1, 1);
                             queries.Add(query.ToString());
+                            queriesArgs.Add(queryArgs.ToArray());
+                            queryArgs.Clear();
                             query.Clear();
                         }
                         if (!fresh)
@@ -372,20 +387,26 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
                         }
                         query.Append(rows.ToString());
                         rows.Clear();
+                        queryArgs.AddRange(rowArgs);
+                        rowArgs.Clear();
                     }
                     if (query.Length > 0)
                     {
                         query.Remove(query.Length - 1, 1);
                         queries.Add(query.ToString());
+                        queriesArgs.Add(queryArgs.ToArray());
                     }
-                    var r = 0;
-                    foreach (var q in queries)
+                    var r = executedRows;
+                    for (var i = executedQueries; i < queries.Count; i++)
                     {
-                        r += _currentConnection.Execute(q);
+                        r += _currentConnection.Execute(queries[i], queriesArgs[i]);
+                        executedRows = r;
+                        executedQueries = i + 1;
                     }
                     result.OperationResult = r == entities.Count() ? 1 : 0;
-                    if (mapping.Columns.Any(c => c.Name == "Id"))
+                    if (!idsAssigned && mapping.Columns.Any(c => c.Name == "Id"))
                     {
+                        idsAssigned = true;
                         // Telling new items ids
                         var _lastId = _currentConnection.Platform.SQLiteApi.LastInsertRowid(_currentConnection.Handle) -
                                       entities.Count() + 1;
@@ -402,8 +423,11 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
                         _changeTracker.Initiate(projectId);
                         var entityHelper = new EntityHelper();
                         if (entityHelper.IsEntitySupportedForInsert(typeof (T).Name))
-                            foreach (var entity in entities)
+                            foreach (var entity in entities.Skip(trackedEntities))
+                            {
                                 _changeTracker.InsertChangeTrackingItems(entity);
+                                trackedEntities++;
+                            }
                     }
                     return result;
                 });
@@ -474,9 +498,14 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
         private TResult CascadeDelete<TResult>(Func<TResult> func)
         {
             SetCascadeDeleteContraint(true);
-            var res = func.Invoke();
-            SetCascadeDeleteContraint(false);
-            return res;
+            try
+            {
+                return func.Invoke();
+            }
+            finally
+            {
+                SetCascadeDeleteContraint(false);
+            }
         }
 
         private int SetCascadeDeleteContraint(bool value)
