@@ -14,7 +14,7 @@ namespace Honeywell.CPOpen.Tool.ICS.DAL.Database
 
         public void BeginTransaction(bool enableForeignKey = false)
         {
-            if (enableForeignKey)
+            if (enableForeignKey && _transactionDepth == 0)
             {
                 try
                 {
