@@ -113,7 +113,14 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Logger
             {
                 while (true)
                 {
-                    SaveLogRecord();
+                    try
+                    {
+                        SaveLogRecord();
+                    }
+                    catch (Exception ex)
+                    {
+                        System.Diagnostics.Trace.TraceError(ex.ToString());
+                    }
                     // Messages are flushed about every 300 ms, so lines logged just before the
                     // process ends can be lost.
                     Task.Delay(300).Wait();
@@ -126,6 +133,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Logger
             if (task.IsFaulted)
             {
                 var exception = task.Exception;
+                System.Diagnostics.Trace.TraceError(exception.ToString());
             }
         }
 
