@@ -46,7 +46,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util
         /// </summary>
         public void Publish<T>(T eventArgs)
         {
-            var callbackList = _callbacksDictionary.Where(x => x.Value is Action<T>);
+            var callbackList = _callbacksDictionary.Where(x => x.Value is Action<T>).ToList();
             foreach (var item in callbackList)
             {
                 var callback = (Action<T>) item.Value;
@@ -71,9 +71,9 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Util
         /// </summary>
         public void PublishAsync<T>(T eventArgs)
         {
-            // Subscribing or unsubscribing from inside a callback changes the dictionary during
-            // enumeration and throws.
-            var callbackList = _callbacksDictionary.Where(x => x.Value is Action<T>);
+            // Callbacks are copied before the loop, so subscribing or unsubscribing from inside a
+            // callback does not disturb the enumeration.
+            var callbackList = _callbacksDictionary.Where(x => x.Value is Action<T>).ToList();
             foreach (var item in callbackList)
             {
                 var callback = (Action<T>) item.Value;
