@@ -64,15 +64,15 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Common
         {
             if (mappingBehaviour == MappingBehaviour.Map)
             {
-                // Maps the numeric event type to display text. Numbers that are not listed,
-                // including 2, become "unknown-type".
+                // Maps the numeric event type to display text. Numbers that are not listed
+                // become "unknown-type".
                 switch (TypeCast.ToInt(epm.Value))
                 {
                     case 1:
                         vm.EventType = "Change of state";
                         break;
                     case 2:
-                        vm.EventType = "unknown-type";
+                        vm.EventType = "Change of value";
                         break;
                     case 3:
                         vm.EventType = "Command Failure";
