@@ -45,6 +45,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         
         private bool _propertyWriteSuccessfull;
 
+        private int _propertyWritesPending;
+
         /// <summary>
         /// Last rounded percentage forwarded; -1 means nothing has been forwarded yet, so the first
         /// report, even 0, always passes the change check.
@@ -72,7 +74,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             // Both flags are reset on every call, because the polling loop below waits on the
             // completed flag and a value left from an earlier write would end it at once.
             _propertyWriteCompleted = false;
-            _propertyWriteSuccessfull = false;
+            _propertyWriteSuccessfull = true;
 
             PrepareDownloadResult result = new PrepareDownloadResult();
             var dialog = dialogBuilder.SetControllertTypeId(controllerViewModel.ControllerTypeId)
@@ -122,6 +124,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 RequestedPropertiesToWrite = requestPropertiesToWrite.ToArray(),
                 Callback = WritePropertyCallback
             };
+            _propertyWritesPending = request.RequestedPropertiesToWrite.Count();
 
             _asynchronousBacnetRequestSender.SendWritePropertyRequest(request);
             
@@ -154,17 +157,19 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         {
             WriteResult result = new WriteResult();
 
-            // The aggregate gives true only when every property reports IsError, so the write
-            // counts as successful if at least one property did not fail. Aggregate with no seed
-            // throws on an empty property list.
-            if (!bacnetReadWriteRequestCallBackData.BacnetProperties.Select(p => p.IsError).Aggregate((p1, p2) => { return p1 && p2; }))
+            // Each property is written by a request of its own, which calls back once; the write
+            // counts as successful only if no property failed.
+            if (bacnetReadWriteRequestCallBackData.BacnetProperties.Any(p => p.IsError))
             {
-                _propertyWriteSuccessfull = true;
+                _propertyWriteSuccessfull = false;
             }
 
-            // Set last, after the success flag, so the polling loop reads the final result once it
-            // stops.
-            _propertyWriteCompleted = true;
+            // Set last, after the success flag and once every property has answered, so the
+            // polling loop reads the final result once it stops.
+            if (System.Threading.Interlocked.Decrement(ref _propertyWritesPending) <= 0)
+            {
+                _propertyWriteCompleted = true;
+            }
         }
         
         public void Download(
