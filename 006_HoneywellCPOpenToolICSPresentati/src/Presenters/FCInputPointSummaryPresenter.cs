@@ -45,26 +45,27 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         {
             BackgroundTaskExecutor.Execute(() =>
             {
-                _listOfPointSummaryViewModels.Clear();
-
                 var points = _pointSummaryCoordinator.GetPointSummaryEntitiesForInput(controllerId, plantId, outputPointId);
                 var viewModels = ConvertToViewModels(points);
-
-                // Points and parameters are sorted separately; the callback fires only after both
-                // lists are filled.
-                _listOfPointSummaryViewModels.AddRange(SortData(viewModels));
-
-                _listOfParameterViewModels.Clear();
 
                 var parameters = _pointSummaryCoordinator.GetInputParametersEntities(controllerId, plantId, outputPointId);
                 var parameterViewModels = ConvertToViewModels(parameters);
 
-                _listOfParameterViewModels.AddRange(SortData(parameterViewModels));
-
-                if (callback != null)
+                UITaskExecutor.Execute(() =>
                 {
-                    UITaskExecutor.Execute(callback);
-                }
+                    // Points and parameters are sorted separately; the callback fires only after both
+                    // lists are filled.
+                    _listOfPointSummaryViewModels.Clear();
+                    _listOfPointSummaryViewModels.AddRange(SortData(viewModels));
+
+                    _listOfParameterViewModels.Clear();
+                    _listOfParameterViewModels.AddRange(SortData(parameterViewModels));
+
+                    if (callback != null)
+                    {
+                        callback();
+                    }
+                });
             });
         }
 
@@ -155,17 +156,20 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                                                     ? model.DataPointId
                                                     : (int?)null, 
                     Core.Model.PositionType.Input, model.IsPinned);
-                if (result)
+                UITaskExecutor.Execute(() =>
                 {
-                    // Unlike the output presenter, this SortData runs synchronously on the
-                    // background task that made the pin change.
-                    SortData();
-                }
-                
-                if (callback != null)
-                {
-                    UITaskExecutor.Execute(() => callback(result));
-                }
+                    if (result)
+                    {
+                        // Unlike the output presenter, this SortData runs synchronously on the
+                        // UI thread, just before the callback.
+                        SortData();
+                    }
+
+                    if (callback != null)
+                    {
+                        callback(result);
+                    }
+                });
             });
         }
         
