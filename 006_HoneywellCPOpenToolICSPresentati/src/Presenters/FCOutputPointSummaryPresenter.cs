@@ -18,6 +18,8 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
     /// </summary>
     public class FCOutputPointSummaryPresenter : FCPointSummaryPresenterBase, IFCOutputPointSummaryPresenter
     {
+        private readonly object _listLock = new object();
+
         public FCOutputPointSummaryPresenter(IFCPointSummaryCoordinator pointSummaryCoordinator)
             : base(pointSummaryCoordinator)
         {
@@ -28,12 +30,15 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             {
                 // The list is cleared on the background task, so the view must not enumerate it
                 // until the callback runs on the UI thread.
-                _listOfPointSummaryViewModels.Clear();
+                lock (_listLock)
+                {
+                    _listOfPointSummaryViewModels.Clear();
 
-                var points = _pointSummaryCoordinator.GetPointSummaryEntitiesForOutput(controllerId, plantId);
-                var viewModels = ConvertToViewModels(points);
-         
-                _listOfPointSummaryViewModels.AddRange(SortData(viewModels));
+                    var points = _pointSummaryCoordinator.GetPointSummaryEntitiesForOutput(controllerId, plantId);
+                    var viewModels = ConvertToViewModels(points);
+
+                    _listOfPointSummaryViewModels.AddRange(SortData(viewModels));
+                }
                 
                 if (callback != null)
                 {
@@ -53,9 +58,12 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             { 
                 // Sort into a new list first, then clear and refill, so the same list instance
                 // held by the view stays current.
-                var sortedPointSummaryList = SortData(_listOfPointSummaryViewModels);
-                _listOfPointSummaryViewModels.Clear();
-                _listOfPointSummaryViewModels.AddRange(sortedPointSummaryList);
+                lock (_listLock)
+                {
+                    var sortedPointSummaryList = SortData(_listOfPointSummaryViewModels);
+                    _listOfPointSummaryViewModels.Clear();
+                    _listOfPointSummaryViewModels.AddRange(sortedPointSummaryList);
+                }
 
             });
         }
