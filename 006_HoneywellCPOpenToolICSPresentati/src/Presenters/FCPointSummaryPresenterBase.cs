@@ -408,7 +408,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             {
                 bool outOfServiceMode = false;
                 // A value that does not parse as a boolean leaves the mode as it was.
-                if (bool.TryParse(epm.Value.ToString(), out outOfServiceMode))
+                if (bool.TryParse(epm.Value?.ToString(), out outOfServiceMode))
                 {
                     vm.DataPointMode = PointDataConverter.GetMode(outOfServiceMode);
                 }
