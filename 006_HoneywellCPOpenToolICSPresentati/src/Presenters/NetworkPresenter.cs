@@ -198,8 +198,11 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 if (_listOfControllerViewModels != null)
                 {
                     var controllerToBeUdpated = _listOfControllerViewModels.FirstOrDefault(x => x.ControllerId == selectedControllerId);
-                    controllerToBeUdpated.UniqueId = selectedController.UniqueId ?? string.Empty;
-                    controllerToBeUdpated.MappedDeviceInstance = selectedController.MappedDeviceInstance;
+                    if (controllerToBeUdpated != null)
+                    {
+                        controllerToBeUdpated.UniqueId = selectedController.UniqueId ?? string.Empty;
+                        controllerToBeUdpated.MappedDeviceInstance = selectedController.MappedDeviceInstance;
+                    }
 
                     // A second view model sharing the mapped controller's instance number also
                     // gets the mapped device instance. The first match may be the same view model
@@ -229,11 +232,14 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 if (_listOfControllerViewModels != null)
                 {
                     var controller = _listOfControllerViewModels.FirstOrDefault(x => x.ControllerId == controllerID);
-                    if(resetUID)
+                    if(resetUID && controller != null)
                     {
                         controller.UniqueId = string.Empty;
                     }                    
-                    controller.MappedDeviceInstance = 0;
+                    if (controller != null)
+                    {
+                        controller.MappedDeviceInstance = 0;
+                    }
                 }
 
                 return _controllerService.UnmapController(controllerID, resetUID);
