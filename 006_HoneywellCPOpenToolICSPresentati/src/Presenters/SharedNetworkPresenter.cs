@@ -149,12 +149,15 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             // instances stop at the null check above.
             _controllerSummaryCoordinator.SetRpmFlag(controller.ControllerTypeId, controller.InstanceNumber);
             //update ui for subscribers when iam was received
-            foreach (var evs in _subscribersEventHanders.Values)
+            lock (_handlersLock)
             {
-                // The I-Am handler runs before the general UI refresh, so a view can react to the
-                // specific instance before it redraws.
-                evs?.Item2?.Invoke(this, new EventArgs<int>(instanceId));
-                evs?.Item1?.Invoke(this, null);
+                foreach (var evs in _subscribersEventHanders.Values)
+                {
+                    // The I-Am handler runs before the general UI refresh, so a view can react to the
+                    // specific instance before it redraws.
+                    evs?.Item2?.Invoke(this, new EventArgs<int>(instanceId));
+                    evs?.Item1?.Invoke(this, null);
+                }
             }
         }
 
@@ -224,7 +227,10 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
         /// <param name="guid">The id.</param>
         public void ResetEventHandler(Guid guid)
         {
-            _subscribersEventHanders.Remove(guid);
+            lock (_handlersLock)
+            {
+                _subscribersEventHanders.Remove(guid);
+            }
         }
 
         /// <summary>
@@ -860,6 +866,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 // readers keep seeing the previous snapshot, or null on the first load.
                 UITaskExecutor.Execute(() =>
                 {
+                    _subscribersData.Clear();
                     _networkData = newData;
                     NotifySubscribersUi();
                 });
