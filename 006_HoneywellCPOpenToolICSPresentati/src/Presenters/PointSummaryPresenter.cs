@@ -390,7 +390,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 bool isOutOfService = false;
                 // The mode is left untouched when the value does not parse as a boolean, so a
                 // malformed value never resets a mode that was already derived.
-                if (bool.TryParse(epm.Value.ToString(), out isOutOfService))
+                if (bool.TryParse(epm.Value?.ToString(), out isOutOfService))
                 {
                     vm.DataPointMode = PointDataConverter.GetMode(isOutOfService);
                 }
