@@ -160,9 +160,12 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 
             if (_currentApplicationFilesForDownload.IsAllFileDownloadComplete)
             {
-                int requestId = _bacnetStackWrapper.SendReinitializeDevice(_currentApplicationFilesForDownload.DeviceInstance, _controllerPassword, (int)ReinitializeState.EndRestore);
-                // Added without the lock, unlike DownloadBinaries.
-                _reinitializeCommandStore.Add(requestId, _currentApplicationFilesForDownload);
+                // Sent and stored under one lock, as in DownloadBinaries.
+                lock (_lockForStore)
+                {
+                    int requestId = _bacnetStackWrapper.SendReinitializeDevice(_currentApplicationFilesForDownload.DeviceInstance, _controllerPassword, (int)ReinitializeState.EndRestore);
+                    _reinitializeCommandStore.Add(requestId, _currentApplicationFilesForDownload);
+                }
             }
             else
             {
