@@ -63,6 +63,12 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileUploader
             {
                 var requestId = _bacnetStackWrapper.ReadBacnetFile(uploadData.Device, uploadData.FileInstance,
                     BacnetFileAccessType.StreamAccess, uploadData.StartIndexToRead, uploadData.FileSizeToRead);
+                if (requestId < 0)
+                {
+                    uploadData.CallBack(new UploadFileResult { IsComplete = false, Reason = "Failed to upload file. File read request was not sent", FileType = uploadData.FileType });
+                    return;
+                }
+
                 _mapOfRequestIdAndFileData.Add(requestId, uploadData);
             }
         }
