@@ -65,9 +65,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
         public void ReadComplete(byte[] bytes)
         {
             DataBytes.AddRange(bytes);
-            // Advances by the chunk size computed before this read, not by the count of bytes
-            // received.
-            StartIndexToRead += FileSizeToRead;
+            // Advances by the count of bytes received, which may be fewer than requested.
+            StartIndexToRead += (uint)bytes.Length;
             SizeRead = bytes.Length;
             if (StartIndexToRead > TotalFileSize)
                 StartIndexToRead = TotalFileSize;
