@@ -155,17 +155,17 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android
         // Response received by Bacnetresponselistener.
         private void OnReadWriteResponseAvailable(object sender, EventArgs<ReadWriteResponse> eventArgs)
         {
-            _stackResponses.Enqueue(eventArgs.Value);
-
             // Only the first response of a burst starts a worker task. Later ones just enqueue and
-            // rely on the running ReadBacnetResponse loop to drain them. The flag is read and
-            // written without the lock, so two events racing here can start two tasks.
-            // ReadBacnetResponseLock still makes them run one after the other.
-            if (!_processingResponse)
+            // rely on the running ReadBacnetResponse loop to drain them. The enqueue and the flag
+            // are one step under _stackResponses, as is the worker's clearing of the flag.
+            lock (_stackResponses)
             {
+                _stackResponses.Enqueue(eventArgs.Value);
+                if (_processingResponse)
+                    return;
                 _processingResponse = true;
-                Task.Factory.StartNew(ReadBacnetResponse).ContinueWith(CustomTaskExceptionHandler.HandleTaskExceptionWithoutWait);
             }
+            Task.Factory.StartNew(ReadBacnetResponse).ContinueWith(CustomTaskExceptionHandler.HandleTaskExceptionWithoutWait);
         }
 
         private void OnRequestTimedOut(object sender, EventArgs<int> e)
@@ -231,7 +231,14 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android
                     new Action<ReadWriteResponse>(_bacnetEventBroker.Publish).Invoke(readWriteResponseStackMessage);
                 }
 
-                _processingResponse = false;
+                // A response enqueued after the last empty dequeue starts a new task.
+                lock (_stackResponses)
+                {
+                    _processingResponse = !_stackResponses.IsEmpty;
+                    if (!_processingResponse)
+                        return;
+                }
+                Task.Factory.StartNew(ReadBacnetResponse).ContinueWith(CustomTaskExceptionHandler.HandleTaskExceptionWithoutWait);
             }
         }
 
