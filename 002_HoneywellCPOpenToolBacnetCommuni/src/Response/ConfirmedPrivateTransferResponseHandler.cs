@@ -27,18 +27,22 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
 
         public void ClearRequests()
         {
-            _listOfConfirmedPrivateTransferRequests.Clear();
+            lock (_listOfConfirmedPrivateTransferRequests)
+                _listOfConfirmedPrivateTransferRequests.Clear();
         }
 
         public void CallbackWhenResponseIsAvailable(BacnetConfirmedPrivateTransferRequestBag bacnetRequestBag)
         {
             // Subscribes to the broker lazily, on the first request, and only once.
-            if (_privateTransferResponseSubscriptionToken==null)
+            lock (_listOfConfirmedPrivateTransferRequests)
             {
-                _privateTransferResponseSubscriptionToken=
-                    _bacnetEventBroker.Subscribe<PrivateTransferResponse>(OnPrivateTransferResponseRecieved);
+                if (_privateTransferResponseSubscriptionToken==null)
+                {
+                    _privateTransferResponseSubscriptionToken=
+                        _bacnetEventBroker.Subscribe<PrivateTransferResponse>(OnPrivateTransferResponseRecieved);
+                }
+                _listOfConfirmedPrivateTransferRequests.Add(bacnetRequestBag);
             }
-            _listOfConfirmedPrivateTransferRequests.Add(bacnetRequestBag);
         }
 
         private void OnPrivateTransferResponseRecieved(PrivateTransferResponse privateTransferResponse)
@@ -54,8 +58,10 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
                     privateTransferResponse.Buffer, privateTransferResponse.ResponseLength);
 
             // The first request with the id wins. Any duplicates wait for later acks.
-            var bacnetResponseBag = _listOfConfirmedPrivateTransferRequests.FirstOrDefault(
-                x => x.BacnetRequestToken.RequestId == privateTransferResponse.RequestId);
+            BacnetConfirmedPrivateTransferRequestBag bacnetResponseBag;
+            lock (_listOfConfirmedPrivateTransferRequests)
+                bacnetResponseBag = _listOfConfirmedPrivateTransferRequests.FirstOrDefault(
+                    x => x.BacnetRequestToken.RequestId == privateTransferResponse.RequestId);
 
             // An ack with no waiting request is dropped.
             if (bacnetResponseBag == null)
@@ -63,7 +69,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
             bacnetResponseBag.BacnetPrivateRequest.CallbackForConfirmedRequest.Invoke(privateTransferAck);
             // The request is removed only after its callback returns. If the callback throws, the
             // broker swallows the exception and the request stays in the list.
-            _listOfConfirmedPrivateTransferRequests.Remove(bacnetResponseBag);
+            lock (_listOfConfirmedPrivateTransferRequests)
+                _listOfConfirmedPrivateTransferRequests.Remove(bacnetResponseBag);
         }
 
 
