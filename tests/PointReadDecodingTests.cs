@@ -70,6 +70,24 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         [Fact]
+        public void ADateWithAnUnspecifiedDayOfWeekKeepsItsValue()
+        {
+            Assert.Equal("2024/5/31(***)", Read(ReadPropertyDevice, BacnetObjectType.AnalogInput, BacNetPropertyType.local_date).Value);
+        }
+
+        [Fact]
+        public void ReadPropertyOfABooleanArrayGivesEveryElement()
+        {
+            Assert.Equal("TRUE;FALSE", Read(ReadPropertyDevice, BacnetObjectType.AnalogInput, (BacNetPropertyType)172).Value);
+        }
+
+        [Fact]
+        public void AWeeklyScheduleWithAnEmptyDayGivesEveryTimeValue()
+        {
+            Assert.Equal("{8:0:1;17:0:0}", Read(ReadPropertyMultipleDevice, BacnetObjectType.MultiStateValue, BacNetPropertyType.weekly_schedule).Value);
+        }
+
+        [Fact]
         public void AMultistatePriorityArrayStaysAnArray()
         {
             var priorityArray = Read(ReadPropertyMultipleDevice, BacnetObjectType.MultiStateValue, BacNetPropertyType.priority_array).Value;
