@@ -3,8 +3,10 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.Android;
+using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Init;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces;
 using Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Interfaces.Application;
@@ -202,6 +204,36 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             Assert.True(result.TryTake(out refused, TimeSpan.FromSeconds(30)));
             Assert.False(refused.IsDownloadComplete);
             Assert.Equal(new uint[] { 4, 26 }, new[] { refused.BacnetProperty.ErrorClass, refused.BacnetProperty.ErrorCode });
+        }
+
+        /// <summary>
+        /// The stack, sending all else, refuses to send file writes (a negative request id).
+        /// </summary>
+        public class StackRefusingFileWrites : DispatchProxy
+        {
+            public IBacnetStackWrapper Stack;
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                return method.Name == nameof(IBacnetStackWrapper.SendFileWriteRequest) ? -1 : method.Invoke(Stack, args);
+            }
+        }
+
+        [Fact]
+        public void AFileWriteTheStackDoesNotSendEndsTheDownloadInFailure()
+        {
+            var stack = DispatchProxy.Create<IBacnetStackWrapper, StackRefusingFileWrites>();
+            ((StackRefusingFileWrites)(object)stack).Stack = _container.Create<IBacnetStackWrapper>();
+            var downloader = new BacnetFileDownloader(stack, _container.Create<IBacnetEventBroker>(), _container.Create<IReadPropertyResponseDecodeCoordinatorFactory>(),
+                _container.Create<IBacnetPropertyDataFormater>(), _container.Create<IAsynchronousBacnetRequestSender>(), _container.Create<IApplicationDownloadProgressEventBroker>());
+            var result = new BlockingCollection<FileDownloadResult>();
+
+            downloader.DownloadFile(new DownloadFileData { DeviceInstance = VavController, FileInstance = 1, FileType = "app",
+                FilePath = Path.Combine(NewFolder("application.app", 1000), "application.app"), FileWriteDelay = new FileWriteDelay(0) }, result.Add, 440);
+
+            FileDownloadResult failed;
+            Assert.True(result.TryTake(out failed, Patience));
+            Assert.False(failed.IsDownloadComplete);
         }
 
         [Fact]
