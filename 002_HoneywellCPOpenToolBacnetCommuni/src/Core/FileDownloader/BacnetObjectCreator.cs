@@ -24,6 +24,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
         private readonly ICreateObjectDataEncoder _createObjectDataEncoder;
         private readonly Dictionary<int, Action<ObjectDeleteResult>> _requestIdMapForDelectObject;
         private IReadPropertyResponseDecodeCoordinator _simpleAckDecoder;
+        private readonly object _lockForRequestMaps = new object();
 
         /// <summary>
         /// Filled lazily on the first property encode; a property id without an entry makes the
@@ -54,17 +55,20 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
 
         private void OnCreatResponseAvailable(ObjectCreateResponse createResponse)
         {
-            if (!_requestIdMapForCreateObject.ContainsKey(createResponse.RequestId))
+            Action<ObjectCreateResult> requestIdData;
+            // The entry is looked up and removed under the lock that the send holds until the id is
+            // stored, and before the callback runs, so each callback fires at most once even if a
+            // late error or timeout arrives for the same id.
+            lock (_lockForRequestMaps)
             {
-                return;
+                if (!_requestIdMapForCreateObject.TryGetValue(createResponse.RequestId, out requestIdData))
+                {
+                    return;
+                }
+                _requestIdMapForCreateObject.Remove(createResponse.RequestId);
             }
 
             var decodedData = _decoder.Decode(createResponse.Buffer, createResponse.ResponseLength);
-
-            // The entry is removed before the callback runs, so each callback fires at most once
-            // even if a late error or timeout arrives for the same id.
-            var requestIdData = _requestIdMapForCreateObject[createResponse.RequestId];
-            _requestIdMapForCreateObject.Remove(createResponse.RequestId);
 
             HandleCreateResponse(decodedData.ToList(), requestIdData);
         }
@@ -114,34 +118,41 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             creatObjectParams.NoOfInitialProperties = (uint)initialPropertyValues.Count();
             creatObjectParams.DataBytes = GetEncodedPropertiesData(initialPropertyValues, bacnetDevice);
 
-            int requestId = _bacnetStackWrapper.CreateBacnetObject(bacnetDevice, creatObjectParams);
-            // The callback is registered only after the send returns, so a reply handled before
-            // Add finds no entry and is dropped; Add also throws if the stack reuses a live id.
-            _requestIdMapForCreateObject.Add(requestId, callBackAction);
+            // The send and the registration of the callback are one step under the lock that the
+            // reply handlers take, so a fast reply finds its entry; Add throws if the stack reuses a
+            // live id.
+            lock (_lockForRequestMaps)
+            {
+                int requestId = _bacnetStackWrapper.CreateBacnetObject(bacnetDevice, creatObjectParams);
+                _requestIdMapForCreateObject.Add(requestId, callBackAction);
+            }
         }
 
         private void OnErrorOccured(ReadWriteResponse obj)
         {
             int requestId = obj.RequestId;
 
-            if (_requestIdMapForCreateObject.ContainsKey(requestId))
+            lock (_lockForRequestMaps)
             {
-                Action<ObjectCreateResult> createObjectCallBack = _requestIdMapForCreateObject[requestId];
-                _requestIdMapForCreateObject.Remove(requestId);
-                // Error replies for both creates and deletes are decoded with the simple-ack
-                // decoder, not the create decoder.
-                var decodedData = _simpleAckDecoder.Decode(obj.Buffer, obj.ResponseLength);
-                HandleCreateResponse(decodedData.ToList(), createObjectCallBack);
-            }
+                if (_requestIdMapForCreateObject.ContainsKey(requestId))
+                {
+                    Action<ObjectCreateResult> createObjectCallBack = _requestIdMapForCreateObject[requestId];
+                    _requestIdMapForCreateObject.Remove(requestId);
+                    // Error replies for both creates and deletes are decoded with the simple-ack
+                    // decoder, not the create decoder.
+                    var decodedData = _simpleAckDecoder.Decode(obj.Buffer, obj.ResponseLength);
+                    HandleCreateResponse(decodedData.ToList(), createObjectCallBack);
+                }
 
-            // The create and delete maps are checked independently, so an id held in both maps
-            // gets both callbacks.
-            if (_requestIdMapForDelectObject.ContainsKey(requestId))
-            {
-                var actionParams = _requestIdMapForDelectObject[requestId];
-                _requestIdMapForDelectObject.Remove(requestId);
-                var rawData = _simpleAckDecoder.Decode(obj.Buffer, obj.ResponseLength);
-                HandleDeletResponse(rawData.ToList(), actionParams);
+                // The create and delete maps are checked independently, so an id held in both maps
+                // gets both callbacks.
+                if (_requestIdMapForDelectObject.ContainsKey(requestId))
+                {
+                    var actionParams = _requestIdMapForDelectObject[requestId];
+                    _requestIdMapForDelectObject.Remove(requestId);
+                    var rawData = _simpleAckDecoder.Decode(obj.Buffer, obj.ResponseLength);
+                    HandleDeletResponse(rawData.ToList(), actionParams);
+                }
             }
         }
 
@@ -173,25 +184,31 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
         {
             int requestId = obj.RequestId;
 
-            if (_requestIdMapForCreateObject.ContainsKey(requestId))
+            lock (_lockForRequestMaps)
             {
-                var actionParams = _requestIdMapForCreateObject[requestId];
-                _requestIdMapForCreateObject.Remove(requestId);
-                actionParams.Invoke(new ObjectCreateResult { IsSuccessFull = false });
-            }
+                if (_requestIdMapForCreateObject.ContainsKey(requestId))
+                {
+                    var actionParams = _requestIdMapForCreateObject[requestId];
+                    _requestIdMapForCreateObject.Remove(requestId);
+                    actionParams.Invoke(new ObjectCreateResult { IsSuccessFull = false });
+                }
 
-            if (_requestIdMapForDelectObject.ContainsKey(requestId))
-            {
-                var actionParams = _requestIdMapForDelectObject[requestId];
-                _requestIdMapForDelectObject.Remove(requestId);
-                actionParams.Invoke(new ObjectDeleteResult { IsSuccessFull = false });
+                if (_requestIdMapForDelectObject.ContainsKey(requestId))
+                {
+                    var actionParams = _requestIdMapForDelectObject[requestId];
+                    _requestIdMapForDelectObject.Remove(requestId);
+                    actionParams.Invoke(new ObjectDeleteResult { IsSuccessFull = false });
+                }
             }
         }
 
         public void Delete(uint deviceInstance, uint objectId, Action<ObjectDeleteResult> onObjectDelect)
         {
-            int requestId = _bacnetStackWrapper.DeleteObject(deviceInstance, objectId);
-            _requestIdMapForDelectObject.Add(requestId, onObjectDelect);
+            lock (_lockForRequestMaps)
+            {
+                int requestId = _bacnetStackWrapper.DeleteObject(deviceInstance, objectId);
+                _requestIdMapForDelectObject.Add(requestId, onObjectDelect);
+            }
         }
 
         private byte[] GetEncodedPropertiesData(IEnumerable<BacnetProperty> initialPropertyValues, BacnetDevice bacnetDevice)
