@@ -75,8 +75,12 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             try
             {
                 // The whole list is replaced on every full load, so handlers that arrive
-                // afterwards only match points from this latest load.
-                _listOfPointSummaryViewModels.Clear();
+                // afterwards only match points from this latest load. The list is cleared under the
+                // lock that the property handlers search it under.
+                lock (_lockForObject)
+                {
+                    _listOfPointSummaryViewModels.Clear();
+                }
                 var pointSummaryEntityModels = _pointSummaryCoordinator.GetListofPointSummaryEntityModel(pointSummaryContext);
                 var pointSummaryViewModels = ConvertPointSummaryEntityModelsToViewModels(pointSummaryEntityModels);
 
@@ -118,7 +122,10 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 // be requested starting from 0 or earlier results stay mixed in.
                 if (pageNum == 0)
                 {
-                    _listOfPointSummaryViewModels.Clear();
+                    lock (_lockForObject)
+                    {
+                        _listOfPointSummaryViewModels.Clear();
+                    }
                 }
                 var pointSummaryEntityModels = _pointSummaryCoordinator.GetListofPointSummaryEntityModelPaged(pointSummaryContext, pageNum, pageSize);
                 var pointSummaryViewModels = ConvertPointSummaryEntityModelsToViewModels(pointSummaryEntityModels);
