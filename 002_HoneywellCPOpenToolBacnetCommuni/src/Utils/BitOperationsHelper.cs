@@ -6,7 +6,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Utils
         /// <summary>
         /// Keeps the upper nibble in place without shifting, e.g. 0xAB gives 0xA0.
         /// </summary>
-        public static int GetIntValueFromLsb(byte data)
+        public static int GetUpperNibbleInPlace(byte data)
         {
             return data & 0xF0;
         }

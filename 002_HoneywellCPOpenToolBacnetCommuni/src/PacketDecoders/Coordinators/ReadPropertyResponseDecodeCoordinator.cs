@@ -28,7 +28,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
                 return new List<UnformattedBacnetPropertyData> { new UnformattedBacnetPropertyData { ApplicationDataType = ApplicationDatatypes.AdtError, ErrorClass = BacnetDataDecodeHelper.DecodeEnum(data), ErrorCode = (int)BacnetDataDecodeHelper.DecodeEnum(data) } };
             }
 
-            int segment = BitOperationsHelper.GetIntValueFromLsb(data.GetByte);
+            int segment = BitOperationsHelper.GetUpperNibbleInPlace(data.GetByte);
 
             if (segment != 0)
             {
@@ -38,7 +38,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
             unformattedBacnetPropertyData.ObjectId = BacnetDataDecodeHelper.DecodeUnsignedWord(data);
             unformattedBacnetPropertyData.PropertyId = BacnetDataDecodeHelper.DecodeUnsignedWord(data);
             
-            if (BitOperationsHelper.GetIntValueFromLsb(data.GetByte) == 0x20)
+            if (BitOperationsHelper.GetUpperNibbleInPlace(data.GetByte) == 0x20)
             {
                 unformattedBacnetPropertyData.ArrayIndex = (int)BacnetDataDecodeHelper.DecodeUnsignedWord(data);
             }
