@@ -307,16 +307,16 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             //// If all the file download is complete, we need to send the final ReinitializeDevice request
             if (this._firmwareFileForDownload.IsAllFileDownloadComplete)
             {
-                // The final restart, with the value 133 where the first request used 132,
-                // activates the downloaded firmware; its reply comes back through
-                // OnReinitializeResponse.
+                // The final restart, endfirmbacnetdownload where the first request used
+                // startfirmbacnetdownload, activates the downloaded firmware; its reply comes back
+                // through OnReinitializeResponse.
                 // The request is sent and its id stored under one lock, as in DownloadBinaries.
                 lock (this._lockForStore)
                 {
                     var requestId = this._bacnetStackWrapper.SendReinitializeDevice(
                         this._firmwareFileForDownload.DeviceInstance, 
                         this._controllerPassword, 
-                        133);
+                        (int)ReinitializeState.endfirmbacnetdownload);
                     this._reinitializeCommandStore.Add(requestId, this._firmwareFileForDownload);
                 }
 
@@ -382,7 +382,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
                 var requestId = this._bacnetStackWrapper.SendReinitializeDevice(
                     deviceInstance, 
                     controllerPassword, 
-                    132);
+                    (int)ReinitializeState.startfirmbacnetdownload);
                 this._firmwareFileForDownload = new ApplicationDownloadStore();
                 this._firmwareFileForDownload.SetData(
                     binaryPath, 

@@ -186,9 +186,9 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             {
                 lock (_lockForStore)
                 {
-                    // A restart request with code 5 is sent after the last file, and its reply
+                    // An end-restore request is sent after the last file, and its reply
                     // reaches ReadWriteResponse, which reports completion.
-                    var reinitializeRequestId = _bacnetStackWrapper.SendReinitializeDevice(_firmwareFileForDownload.DeviceInstance, _controllerPassword, 5);
+                    var reinitializeRequestId = _bacnetStackWrapper.SendReinitializeDevice(_firmwareFileForDownload.DeviceInstance, _controllerPassword, (int)ReinitializeState.EndRestore);
                     _reinitializeCommandStore.Add(reinitializeRequestId, _firmwareFileForDownload);
                 }
             }
@@ -204,7 +204,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             _controllerPassword = controllerPassword;
             _callBackMethod = callBackMethod;
             // send reinitialize to stop controller not getting unresponsive when you send multiple lines in digger
-            _bacnetStackWrapper.SendReinitializeDevice(deviceInstance, controllerPassword, 126);
+            _bacnetStackWrapper.SendReinitializeDevice(deviceInstance, controllerPassword, (int)ReinitializeState.startfirmwaredownload);
             // Waits 5 s before the tracked restart request is sent.
             Thread.Sleep(5000);
             _firmwareFileForDownload = new ApplicationDownloadStore();
@@ -214,7 +214,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             {
                 // The id is added under the lock, and the response handler takes the same lock, so
                 // a fast reply waits until the id is stored.
-                expectedRequestId = _bacnetStackWrapper.SendReinitializeDevice(deviceInstance, controllerPassword, 4);
+                expectedRequestId = _bacnetStackWrapper.SendReinitializeDevice(deviceInstance, controllerPassword, (int)ReinitializeState.StartRestore);
                 _reinitializeCommandStore.Add(expectedRequestId, _firmwareFileForDownload);
             }
         }
