@@ -147,7 +147,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketEncoders
         /// </summary>
         private byte[] GetDeviceObjPropEntry(uint deviceObjectId, uint pointObjectId, uint propId, int arrayIndex)
         {
-            var gapefrstruct = new DeviceObjPropRefStackData
+            var deviceObjectPropertyReference = new DeviceObjPropRefStackData
             {
                 objid = BitConverter.GetBytes(pointObjectId),
                 propid = BitConverter.GetBytes(propId),
@@ -155,7 +155,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketEncoders
                 deviceid = BitConverter.GetBytes(deviceObjectId)
             };
 
-            return GetBytes(gapefrstruct);
+            return GetBytes(deviceObjectPropertyReference);
         }
 
         /// <summary>
@@ -180,8 +180,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketEncoders
             var sps = new List<ObjPropRefStackData>();
             for (int i = 0; i < consuctCount; i++)
             {
-                var gapefrstruct = GetObjectPropRef(valuearr[j++]);
-                sps.Add(gapefrstruct);
+                var propertyReference = GetObjectPropRef(valuearr[j++]);
+                sps.Add(propertyReference);
             }
             return GetBytes(consuctCount, sps);
         }
@@ -192,7 +192,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketEncoders
         /// </summary>
         private ObjPropRefStackData GetObjectPropRef(string valueString)
         {
-            var gapefrstruct = new ObjPropRefStackData();
+            var propertyReference = new ObjPropRefStackData();
             var valarr = valueString.Split(";:".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             int j = 0;
             var pobjectId = int.Parse(valarr[j++]);
@@ -201,12 +201,12 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketEncoders
             var listInde = int.Parse(valarr[j++]);
             var diviceid = int.Parse(valarr[j++]);
 
-            gapefrstruct.objid = BitConverter.GetBytes(pobjectId);
-            gapefrstruct.propid = BitConverter.GetBytes(popertiid);
-            gapefrstruct.arrayindex = BitConverter.GetBytes(arrayIndex);
-            gapefrstruct.listelement = BitConverter.GetBytes(listInde);
-            gapefrstruct.deviceid = BitConverter.GetBytes(diviceid);
-            return gapefrstruct;
+            propertyReference.objid = BitConverter.GetBytes(pobjectId);
+            propertyReference.propid = BitConverter.GetBytes(popertiid);
+            propertyReference.arrayindex = BitConverter.GetBytes(arrayIndex);
+            propertyReference.listelement = BitConverter.GetBytes(listInde);
+            propertyReference.deviceid = BitConverter.GetBytes(diviceid);
+            return propertyReference;
         }
 
         /// <summary>
