@@ -17,9 +17,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Response
         /// The locks are static, so every instance shares them and serialises against the others,
         /// not just against itself.
         /// </summary>
-        private static readonly object IamCallBackSubscribeLock = new object();
         private static readonly object IamReceivedLock = new object();
-        private static readonly object DeviceGoesOfflineLock = new object();
         private static readonly object DeviceOfflineLock = new object();
 
         private readonly IBacnetEventBroker _bacnetEventBroker;
