@@ -82,6 +82,22 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         [Fact]
+        public void APositiveIntegerInOneOctetAndADoubleOfZeroKeepTheirValues()
+        {
+            Assert.Equal("5", Read(ReadPropertyDevice, BacnetObjectType.AnalogInput, BacNetPropertyType.utc_offset).Value);
+            Assert.Equal("0", Read(ReadPropertyDevice, BacnetObjectType.AnalogInput, (BacNetPropertyType)5000).Value);
+        }
+
+        [Fact]
+        public void StringsWithALengthOctetOrALongerLengthAreReadWhole()
+        {
+            Assert.Equal(string.Concat(Enumerable.Repeat("0123456789", 26)), Read(ReadPropertyDevice, BacnetObjectType.AnalogInput, BacNetPropertyType.description).Value);
+            Assert.Equal("a1a2a3a4a5a6", Read(ReadPropertyDevice, BacnetObjectType.AnalogInput, (BacNetPropertyType)5001).Value);
+            Assert.Equal(string.Concat(Enumerable.Range(0, 260).Select(x => (x % 256).ToString("x2"))),
+                Read(ReadPropertyDevice, BacnetObjectType.AnalogInput, (BacNetPropertyType)5002).Value);
+        }
+
+        [Fact]
         public void AWeeklyScheduleWithAnEmptyDayGivesEveryTimeValue()
         {
             Assert.Equal("{8:0:1;17:0:0}", Read(ReadPropertyMultipleDevice, BacnetObjectType.MultiStateValue, BacNetPropertyType.weekly_schedule).Value);

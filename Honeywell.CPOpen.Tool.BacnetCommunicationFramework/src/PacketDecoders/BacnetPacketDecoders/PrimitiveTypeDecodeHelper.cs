@@ -247,7 +247,11 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Bacn
         /// <returns>0 on success and negative on failure </returns>
         static int FillOctString(DecoderMethodDependency methodDependency, UnformattedBacnetPropertyData unformattedBacnetPropertyData)
         {
+            int seekIndex = methodDependency.BanetByteData.NextSeekIndex;
             int length = BacnetDataDecodeHelper.DecodeLength(methodDependency.BanetByteData);
+            // The cursor is rewound so the octet string decoder can read the tag and length again
+            // itself.
+            methodDependency.BanetByteData.NextSeekIndex = seekIndex;
             unformattedBacnetPropertyData.Data = BacnetDataDecodeHelper.DecodeOctetString(length, methodDependency.BanetByteData);
             return 0;
         }

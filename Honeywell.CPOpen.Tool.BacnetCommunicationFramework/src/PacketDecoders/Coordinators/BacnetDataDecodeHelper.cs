@@ -50,9 +50,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
                 else
                 {
                     bacnetByteData.MoveToNextByte();
-                    length =
-                        BitConverter.ToInt32(
-                            new[] {bacnetByteData.GetByteAndMoveNext(), bacnetByteData.GetByteAndMoveNext()}, 0);
+                    // Two octets, the high one first.
+                    length = (bacnetByteData.GetByteAndMoveNext() << 8) | bacnetByteData.GetByteAndMoveNext();
                 }
             }
             StringBuilder stringBuilder = new StringBuilder(length);
@@ -91,9 +90,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
                 else
                 {
                     bacnetByteData.MoveToNextByte();
-                    length =
-                        BitConverter.ToInt32(
-                            new[] {bacnetByteData.GetByteAndMoveNext(), bacnetByteData.GetByteAndMoveNext()}, 0);
+                    // Two octets, the high one first.
+                    length = (bacnetByteData.GetByteAndMoveNext() << 8) | bacnetByteData.GetByteAndMoveNext();
                 }
             }
 
@@ -129,9 +127,8 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
                 else
                 {
                     bacnetByteData.MoveToNextByte();
-                    actualLength =
-                        BitConverter.ToInt32(
-                            new[] { bacnetByteData.GetByteAndMoveNext(), bacnetByteData.GetByteAndMoveNext() }, 0);
+                    // Two octets, the high one first.
+                    actualLength = (bacnetByteData.GetByteAndMoveNext() << 8) | bacnetByteData.GetByteAndMoveNext();
                 }
             }
             actualLength--;
@@ -238,7 +235,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
             //Discard app Tag
             bacnetByteData.MoveToNextByte();
             byte[] value = new byte[8] { 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff };
-            for (int index = 3; index >= 0; index--)
+            for (int index = 7; index >= 0; index--)
             {
                 value[index] = bacnetByteData.GetByteAndMoveNext();
             }
@@ -331,7 +328,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
         public static int DecodeSignedWord(BacnetByteData bacnetByteData)
         {
             int length = bacnetByteData.GetByteAndMoveNext() & BinaryThreeBits;
-            byte[] value = new byte[4] { 0xff, 0xff, 0xff, 0xff };
+            byte[] value = new byte[4];
             if (length == 0)
             {
                 return 0;
@@ -343,6 +340,11 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
             for (int index = length - 1; index >= 0; index--)
             {
                 value[index] = bacnetByteData.GetByteAndMoveNext();
+            }
+            // The octets not sent take the sign of the highest octet sent.
+            for (int index = length; index < 4; index++)
+            {
+                value[index] = (byte)(value[length - 1] >= 0x80 ? 0xff : 0);
             }
 
             return BitConverter.ToInt32(value, 0);
