@@ -32,7 +32,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         /// <summary>
-        /// Downloads and gathers the results that come within the patience, up to the count.
+        /// Downloads and gathers the results that come within the patience, up to the count; no more may follow.
         /// </summary>
         private List<FileDownloadResult> Download(int device, string password, int results, ConcurrentBag<FileProgressData> progress = null)
         {
@@ -46,6 +46,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             }
 
             Assert.Equal(results, list.Count);
+            Assert.False(received.TryTake(out result, TimeSpan.FromSeconds(1)));
             return list;
         }
 
@@ -75,16 +76,15 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
         }
 
         /// <summary>
-        /// The controller refuses the restore, then the file writes of the download that goes on: both end in failure.
+        /// The controller refuses the restore: the download ends there, in one failure.
         /// </summary>
         [Fact]
         public void ApplicationDownloadWithAWrongPasswordEndsInFailure()
         {
-            var results = Download(Device, "wrong", 2);
+            var result = Download(Device, "wrong", 1).Single();
 
-            Assert.All(results, x => Assert.False(x.IsDownloadComplete));
-            Assert.Equal(new uint[] { 4, 26 }, new[] { results[0].BacnetProperty.ErrorClass, results[0].BacnetProperty.ErrorCode });
-            Assert.Equal(new uint[] { 1, 5 }, new[] { results[1].BacnetProperty.ErrorClass, results[1].BacnetProperty.ErrorCode });
+            Assert.False(result.IsDownloadComplete);
+            Assert.Equal(new uint[] { 4, 26 }, new[] { result.BacnetProperty.ErrorClass, result.BacnetProperty.ErrorCode });
         }
 
         /// <summary>

@@ -98,11 +98,12 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Core.FileDownloader
             if (formatPropertyData != null && formatPropertyData.Any())
             {
                 BacnetProperty bacnetProperty = formatPropertyData.FirstOrDefault();
-                // An error is reported only when both class and code are non-zero. Processing then
-                // carries on, so the callback can fire a second time.
+                // An error is reported only when both class and code are non-zero. It ends the
+                // download, so the callback fires once.
                 if ((bacnetProperty.ErrorClass != 0) && (bacnetProperty.ErrorCode != 0))
                 {
                     _callBackMethod.Invoke(new FileDownloadResult() { IsDownloadComplete = false, DeviceInstance = _currentApplicationFilesForDownload.DeviceInstance, BacnetProperty = bacnetProperty, FileType = _currentApplicationFilesForDownload.SelectedFileToDownload.Type, ReasonForFailure = "OnReinitialize command failed" });
+                    return;
                 }
             }
             else
