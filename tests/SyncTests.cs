@@ -183,6 +183,23 @@ namespace Honeywell.CPOpen.Tool.ICS.Tests
             Assert.Empty(TestDatabase.Repository<ChangeTracking>().Where(x => x.ProjectId == point.ProjectId).ToList());
         }
 
+        /// <summary>
+        /// One presenter lists each project it is asked for, not the first project's controllers again.
+        /// </summary>
+        [Fact]
+        public void TheControllerTreeOfASecondProjectIsThatProjectsOwn()
+        {
+            Assert.True(_sync.SyncFromStudio(Address, Passcode, 0).IsCompleted);
+            var presenter = _container.Create<IBinaryImportPresenter>();
+
+            Assert.Empty(presenter.GetPlantControllersWithChannelData(SampleProjectId() + 1000, -1, -1));
+            var tree = presenter.GetPlantControllersWithChannelData(SampleProjectId(), -1, -1);
+
+            Assert.NotEmpty(tree);
+            Assert.Equal(_container.Create<IBinaryImportPresenter>().GetPlantControllersWithChannelData(SampleProjectId(), -1, -1).Select(x => x.PlantController.ControllerId),
+                tree.Select(x => x.PlantController.ControllerId));
+        }
+
         [Fact]
         public void BinariesOfThePickedControllersLandAsFiles()
         {

@@ -174,8 +174,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             try
             {
                 // This filter has no PlantControllerIds, so it returns every controller in the
-                // subnet. The result also replaces the cached _allPlantControllerViewModels that
-                // GetPlantControllersWithChannelData reuses.
+                // subnet. The result also replaces _allPlantControllerViewModels.
                 var controllers =  _controllerService.GetFiltered(new ControllerSearchParameters { SubnetIds = new List<int?> { subnetId }, ProjectId = projectId }).ToList();
 
                 _allPlantControllerViewModels = controllers.Select(c => new ControllerViewModel(c)).ToList();
@@ -217,21 +216,13 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
                 // each plant controller that has channels.
                 _listOfControllerViewModels = new List<ControllerViewModel>();                
 
-                // The subnet list is loaded on the first call and reused afterwards. Later calls
-                // with a different projectId still use the first project's subnets.
-                if (_allSubnetCoreModels == null)
-                {
-                    _allSubnetCoreModels = GetAllSubnetsInProject(projectId).ToList();
-                }
+                // The subnet list is loaded again on every call, so each call sees its own project's
+                // subnets.
+                _allSubnetCoreModels = GetAllSubnetsInProject(projectId).ToList();
 
-                // This is also cached once. The first call's subnetId decides the contents: -1
-                // loads the project's top-level plant controllers, and any other value loads that
-                // subnet's controllers. GetAllPlantControllersOfSubnet sets this field as well, so
-                // calling it earlier fixes the cache to that subnet.
-                if (_allPlantControllerViewModels == null)
-                {
-                    _allPlantControllerViewModels = (subnetId == -1) ? GetAllPlantControllersOfProject(projectId).ToList() : GetAllPlantControllersOfSubnet(subnetId, projectId).ToList();
-                }
+                // This is also loaded on every call: a subnetId of -1 loads the project's
+                // top-level plant controllers, and any other value loads that subnet's controllers.
+                _allPlantControllerViewModels = (subnetId == -1) ? GetAllPlantControllersOfProject(projectId).ToList() : GetAllPlantControllersOfSubnet(subnetId, projectId).ToList();
 
                 // A subnetId of -1 means every subnet of the project. For example, if the project
                 // has subnets 3 and 7, the coordinator receives {3, 7}. For any other value it
