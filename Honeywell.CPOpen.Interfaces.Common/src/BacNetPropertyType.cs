@@ -241,10 +241,7 @@ namespace Honeywell.CPOpen.Interfaces.Common
         damper_type = 602,
         damper_control_type = 603,
         time_to_open = 604,
-        /// <summary>
-        /// Shares the value 604 with time_to_open, so both names convert to the same number.
-        /// </summary>
-        time_to_close = 604,
+        time_to_close = 605,
         duct_area = 606,
         measured_max_airflow = 607,
         measured_min_airflow = 608,
