@@ -72,11 +72,11 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
             // The fixed object id is passed as given; the controller's reply supplies the id
             // actually created, exposed through NewObjectId.
             return CreateObject(device, 88080383u,
-                GetInitialPropValues(objectName, description, pointObjectId, device.InstanceId));
+                GetInitialPropValues(objectName, description, pointObjectId, propertyId, device.InstanceId));
         }
 
         private IList<BacnetProperty> GetInitialPropValues(string objectName, string description, uint pointObjectId,
-            uint deviceInstance)
+            uint propertyId, uint deviceInstance)
         {
             var objectIdString =
                 BitOperationsHelper.GetObjectId(BacnetObjectType.Deviceobject, deviceInstance);
@@ -100,7 +100,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
                     ParentBacnetObjectType = BacnetObjectType.Trendlogobject,
                     Value =
                         string.Format("[{0},{1},{2},{3}]",
-                            pointObjectId, (uint) BacnetPropertyType.PresentValue, -1, objectIdString)
+                            pointObjectId, propertyId, -1, objectIdString)
                 }
             };
         }
