@@ -53,8 +53,7 @@ namespace Honeywell.CPOpen.Tool.ICS.Interfaces.Common.Model
             EngineeringUnit = record.EngineeringUnit;
             Comment = record.Comment;
             StateText = record.StateText;
-            // The source's HistoryId is written into PointId here.
-            PointId = record.HistoryId;
+            PointId = record.PointId;
             DataPointType = record.DataPointType;
             // The list is shared by reference, not copied.
             CheckoutReasons = record.CheckoutReasons;
