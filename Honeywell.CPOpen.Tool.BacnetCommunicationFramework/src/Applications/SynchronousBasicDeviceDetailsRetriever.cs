@@ -218,11 +218,10 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.Applications
 
         private void ResponseRecieved(BacnetReadWriteRequestCallBackData callBackData)
         {
-            // Stored before the request-id check, so a reply to another request can still become
-            // the result if it arrives during the wait.
-            _responseRecievedprops = callBackData;
+            // Only a reply to the current request becomes the result.
             if (_requestIdForReadRequest.Contains(callBackData.RequestId))
             {
+                _responseRecievedprops = callBackData;
                 _readComplete.Set();
             }
         }
