@@ -206,7 +206,12 @@ namespace Honeywell.CPOpen.Tool.ICS.Presentation.Presenters
             foreach (var entityModel in pointSummaryEntityModels)
             {
                 //// Mode property is arriving from ReadProperty Multiple call
-                var pointSummaryViewModel = _listOfPointSummaryViewModels.FirstOrDefault(x => x.InstanceNumber == entityModel.PointEntityCommonData.PointInstanceId && x.DataPointType == PointDataConverter.GetDbPointTypeId((int) entityModel.PointEntityCommonData.PointType));
+                PointSummaryViewModel pointSummaryViewModel;
+                // Searched under the lock that the loads change the list under.
+                lock (_lockForObject)
+                {
+                    pointSummaryViewModel = _listOfPointSummaryViewModels.FirstOrDefault(x => x.InstanceNumber == entityModel.PointEntityCommonData.PointInstanceId && x.DataPointType == PointDataConverter.GetDbPointTypeId((int) entityModel.PointEntityCommonData.PointType));
+                }
                 //// this is data point just polled, mode arrived without polling , This may be due to check in/refresh is invoked. 
                 //// no point in updating, as both take incremental update of mode after sending read.
                 if (pointSummaryViewModel == null)
