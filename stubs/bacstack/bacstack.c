@@ -19,9 +19,10 @@
  *   0x8005 file ack    the single byte 30; error 50 id 07 91 class 91 code
  *   0x8009 create ack  30 id 0A C4 oid(4); error 50 id 0A 0E 91 class 91 code 0F
  *   0x8008 timeout     a2 = 0, a3 = id, timeout-ms after a request to a device not in the file
- * Values are application-tagged; Integer always takes 4 octets (34 xx xx xx xx). Errors (class/code): unknown object 1/31, unknown property 2/32, not an
- * array 2/50, bad array index 2/42, read-only 2/40, wrong datatype 2/9, object exists 1/24,
- * password 4/26, file start position 5/11, file access denied 1/5.
+ * Values are application-tagged; Integer always takes 4 octets (34 xx xx xx xx). Errors
+ * (class/code): unknown object 1/31, unknown property 2/32, not an array 2/50, bad array index
+ * 2/42, read-only 2/40, wrong datatype 2/9, object exists 1/24, password 4/26, file start
+ * position 5/11, file access denied 1/5.
  *
  * Request payloads (no length is passed; integers little-endian). WriteProperty by datatype id:
  * 0 Null (1 byte), 1 Boolean (1), 2 Unsigned (4), 3 Integer (4), 4 Real (4, float),

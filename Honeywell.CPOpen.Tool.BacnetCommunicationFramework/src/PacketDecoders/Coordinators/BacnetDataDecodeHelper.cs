@@ -234,7 +234,7 @@ namespace Honeywell.CPOpen.Tool.BacnetCommunicationFramework.PacketDecoders.Coor
             bacnetByteData.MoveToNextByte();
             //Discard app Tag
             bacnetByteData.MoveToNextByte();
-            byte[] value = new byte[8] { 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff };
+            byte[] value = new byte[8];
             for (int index = 7; index >= 0; index--)
             {
                 value[index] = bacnetByteData.GetByteAndMoveNext();
